@@ -1,0 +1,217 @@
+using System;
+using System.Linq;
+using Xamarin.Forms.Internals;
+using Newtonsoft.Json;
+
+/// <summary>
+/// Bits are stored in 32-bit words, least significant bit first; index 37 lives in word 1 at bit 5.
+/// Unset words read as zero.
+/// </summary>
+public class BitSet
+{
+    /// <summary>
+    /// Serialized privately so the word array round-trips through JSON.
+    /// </summary>
+    [JsonProperty]
+    private UInt32[] m_bits;
+
+    public string bitsString {
+        get {
+            if (m_bits.Length == 1)
+            {
+                return m_bits [0].ToString();
+            }
+            return string.Join (',', m_bits);
+        }
+    }
+
+    public BitSet ()
+    {
+        m_bits = new UInt32 [1];
+    }
+
+    public BitSet(uint val)
+    {
+        m_bits = new UInt32 [1];
+        m_bits [0] = val;
+    }
+
+    public BitSet(uint[] values)
+    {
+        Array.Resize (ref m_bits, values.Length);
+        Array.Copy (values, m_bits, m_bits.Length);
+    }
+
+    public bool IsSet (int index)
+    {
+        // Word index is index / 32; bit position is index % 32, so index 33 maps to word 1, bit 1.
+        int bitNum = index >> 5;
+        if (bitNum >= m_bits.Length) {
+            return false;
+        }
+        return (m_bits [bitNum] & (1 << (index & 0x1F))) != 0;
+    }
+
+    /// <summary>
+    /// True if any listed index is set, not all; an empty array gives false.
+    /// </summary>
+    public bool IsSet (int[] indexes)
+    {
+        foreach (int index in indexes) {
+            if (IsSet (index)) {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public void SetBit (int index)
+    {
+        int bitNum = index >> 5;
+        if (bitNum >= m_bits.Length) {
+            // Grows the array so the word exists; new words start at zero.
+            Array.Resize (ref m_bits, bitNum + 1);
+        }
+        m_bits [bitNum] |= (uint) (1 << (index & 0x1F));
+    }
+
+    public void SetBits(BitSet other)
+    {
+        if (other.m_bits.Length > m_bits.Length)
+        {
+            Array.Resize (ref m_bits, other.m_bits.Length);
+        }
+        for (int i = 0; i < other.m_bits.Length; ++i)
+        {
+            m_bits [i] |= other.m_bits [i];
+        }
+    }
+
+    /// <summary>
+    /// Indexes past the stored words are already clear, so nothing is allocated.
+    /// </summary>
+    public void ClearBit (int index)
+    {
+        int bitNum = index >> 5;
+        if (bitNum >= m_bits.Length) {
+            return;
+        }
+        m_bits [bitNum] &= (uint)~(1 << (index & 0x1F));
+    }
+
+    /// <summary>
+    /// Only fills words already allocated; bits past the current length stay unset.
+    /// </summary>
+    public void SetAll()
+    {
+        int count = m_bits.Length;
+        for (int i = 0; i < count; ++i)
+        {
+            m_bits [i] = 0xFFFFFFFF;
+        }
+    }
+
+    public void ClearAll()
+    {
+        Array.Clear (m_bits, 0, m_bits.Length);
+    }
+
+    public bool IsSubsetOf (BitSet other)
+    {
+        if (other == null)
+        {
+            throw new ArgumentNullException ("other");
+        }
+
+        uint[] otherBits = other.m_bits;
+        int sharedLength = Math.Min(m_bits.Length, otherBits.Length);
+
+        for (int i = 0; i < sharedLength; i++)
+        {
+            UInt32 mine = m_bits [i];
+            if ((mine & otherBits [i]) != mine) {
+                return false;
+            }
+        }
+
+        // If there are any set bits left on the longer array that are beyond
+        // the bounds of the shorter array, the first set is not a subset
+        // of the second
+        int longerLength = m_bits.Length - sharedLength;
+        for (int i = 0; i < longerLength; ++i)
+        {
+            if (m_bits [sharedLength + i] != 0) {
+                return false;
+            }
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// Tests only the first word, and returns true as soon as one value covers it.
+    /// </summary>
+    public bool IsSubsetOfIntValues (uint[] values)
+    {
+        foreach (uint value in values)
+        {
+            if ((m_bits [0] & value) == m_bits [0])
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// True when every bit of other is also set here.
+    /// </summary>
+    public bool HasFlag(BitSet other)
+    {
+        return other.IsSubsetOf (this);
+    }
+
+    public override bool Equals(object obj)
+    {
+        var other = obj as BitSet;
+        // Compares word values as a collection regardless of position, so words in a different
+        // order still compare equal.
+        if (other != null)
+            return 
+                m_bits.Length == other.m_bits.Length &&
+                m_bits.All(x => other.m_bits.Contains(x));
+        else
+            return base.Equals(obj);
+    }
+
+    public override int GetHashCode() {
+        var hash = new HashCode();
+        // Hash depends on word order and count.
+        m_bits.ForEach(x => hash.Add(x));
+        return hash.ToHashCode();
+    }
+
+    public override string ToString ()
+    {
+        return bitsString;
+    }
+
+    public static bool operator==(BitSet obj1, BitSet obj2)
+    {
+        if (ReferenceEquals(obj1, obj2))
+            return true;
+
+        if (ReferenceEquals(obj1, null))
+            return false;
+
+        if (ReferenceEquals(obj2, null))
+            return false;
+
+        return obj1.Equals(obj2);
+    }
+
+    public static bool operator !=(BitSet obj1, BitSet obj2)
+    {
+        return !(obj1 == obj2);
+    }
+}

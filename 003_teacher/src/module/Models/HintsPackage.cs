@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace teacher.module.Models
+{
+    /// <summary>
+    /// Starts with an empty items list so a package with no hints stays usable.
+    /// </summary>
+    public class HintsPackage
+    {
+        public HintsPackage()
+        {
+            items = new List<HintData>();
+        }
+        public List<HintData> items;
+    }
+}

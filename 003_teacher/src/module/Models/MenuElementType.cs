@@ -1,0 +1,17 @@
+namespace teacher.module.Models
+{
+    public enum MenuElementType
+    {
+        DatabaseSelector,
+        AllQuestions,
+        Regulations,
+        Errors,
+        Search,
+        Landing,
+        Favorite,
+        ExamSelector,
+        Exam,
+        Settings,
+        Activation,
+    }
+}

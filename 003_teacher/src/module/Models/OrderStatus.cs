@@ -1,0 +1,10 @@
+namespace teacher.module.Models
+{
+    public enum OrderStatus
+    {
+        Initial,
+        OrderCreated,
+        SentToPay,
+        Paid
+    }
+}

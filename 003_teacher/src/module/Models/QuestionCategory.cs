@@ -1,0 +1,63 @@
+using Newtonsoft.Json;
+
+namespace teacher.module.Models
+{
+    public class QuestionCategory
+    {
+        public QuestionTypeMask mask;
+        string name_;
+        public string name
+        {
+            get
+            {
+                return name_;
+            }
+            set
+            {
+                name_ = value;
+            }
+        }
+        string shortName_;
+        public string shortName
+        {
+            get
+            {
+                return shortName_;
+            }
+            set
+            {
+                shortName_ = value;
+            }
+        }
+        /// <summary>
+        /// Runtime position only; it is not serialized.
+        /// </summary>
+        [JsonIgnore]
+        public int index;
+
+        /// <summary>
+        /// Prefixes the category name with the name of the item type whose mask matches, unless the
+        /// two are equal. The full or short name is chosen by the useFullCategories preference.
+        /// useNewLine puts the type name on its own line.
+        /// </summary>
+        public string GetNameWithType(bool useNewLine = false)
+        {
+            var list = Xamarin.Forms.DependencyService.Get<teacher.Services.MockDataStore>().config.cfg.itemTypes;
+            var item = list.Find(c => c.mask == (int)mask);
+            if (Services.Prefs.useFullCategories)
+            {
+                if (item != null && item.name != name)
+                    return item.name + " " + (useNewLine ? "\n" : "") + name;
+                else
+                    return name;
+            }
+            else
+            {
+                if (item != null && item.name != shortName)
+                    return item.name + " " + (useNewLine ? "\n" : "") + shortName;
+                else
+                    return shortName;
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace teacher.module.Models
+{
+	public class QuestionPackage
+	{
+		/// <summary>
+		/// Starts empty; filled after construction.
+		/// </summary>
+		public List<QuestionItem> items;
+		
+		public QuestionPackage()
+		{
+			this.items = new List<QuestionItem>();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using Microsoft.Maui.Controls;
+
+namespace Teacher.module.viewModels
+{
+    public class CustomCarouselView : CarouselView
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using Microsoft.Maui.Controls;
+
+namespace Teacher.module.views;
+
+public partial class MyPlanPage : BaseContentPage
+{
+}
