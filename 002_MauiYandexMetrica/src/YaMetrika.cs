@@ -113,7 +113,7 @@ namespace MauiYandexMetrica
         try {
             JniArgumentValue* __args = stackalloc JniArgumentValue [2];
             __args [0] = new JniArgumentValue (__id);
-            __args [1] = new JniArgumentValue ((exception == null) ? IntPtr.Zero : ((global::Java.Lang.Object) exception).Handle);
+            __args [1] = new JniArgumentValue ((exception == null) ? IntPtr.Zero : exception.Handle);
             _members.StaticMethods.InvokeVoidMethod ("ReportError.(Ljava/lang/String;Ljava/lang/Throwable;)V", __args);
         } finally {
             global::Android.Runtime.JNIEnv.DeleteLocalRef (__id);

@@ -2,22 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using teacher;
-using teacher.module.Services;
-using teacher.Services;
-using teacher.Views;
+using Teacher;
+using Teacher.module.services;
+using Teacher.Views;
 
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace teacher {
+namespace Teacher {
 
-    public class CargoItem : teacher.ViewModels.BaseViewModel
+    public class CargoItem : Teacher.module.viewModels.BaseViewModel
     {
         public string name { get; set; }
         public int UNID { get; set; }
 
-        public CargoItem(module.Views.BaseContentPage content) : base(content)
+        public CargoItem(module.views.BaseContentPage content) : base(content)
         {
         }
 
@@ -26,18 +25,21 @@ namespace teacher {
 
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class App : Xamarin.Forms.Application {
+    public partial class App : Microsoft.Maui.Controls.Application {
 
         public static readonly List<CargoItem> cargo = new List<CargoItem>();
         
         public static Action<bool> OnVolumeClick;
         public static Action OnAppSleep;
+        public static Action OnAppResume;
+        public static Action OnAppDeactivated;
+        public static Action onAppRestoredFromDeepBackground;
 
         public App() {
 
             // The theme is applied before InitializeComponent so that the XAML resources are built
             // with the chosen colours.
-            module.Services.Prefs.ApplyColorTheme();
+            module.services.Prefs.ApplyColorTheme();
             InitializeComponent();
 
             DependencyService.Register<MockDataStore>();
@@ -56,7 +58,7 @@ namespace teacher {
         private void onConfigChanged(AppConfig c)
         {
             if(!string.IsNullOrEmpty(c.message))
-                Acr.UserDialogs.UserDialogs.Instance.Alert(c.message, "Уведомление", "Ок");
+                module.views.MainPage.DisplayAlertStatic("Уведомление", c.message, "Ок");
         }
 
        ~App()
@@ -69,7 +71,7 @@ namespace teacher {
         {
             System.Action click = () =>
             {
-                MenuPage.rootPage.NavigateFromMenu(new NavigationPage(new CargoPage()), true);
+                MenuPage.rootPage.NavigateFromMenu(new CargoPage(), true);
                 ApiManager.ReportEvent?.Invoke("cargo");
             };
             // The integers after the null argument are passed as 1, 2 and 3 across the three
@@ -99,16 +101,10 @@ namespace teacher {
             {
                 if(f.Key.EndsWith(".json"))
                 {
-                    using (var memoryStream = new System.IO.MemoryStream())
+                    // The entry is read through the archive opened with the database password.
+                    using (var memoryStream = f.Value.ConstructStream())
                     {
-                        // The password is uniKey written twice in a row; any other value fails
-                        // extraction.
-                        f.Value.ExtractWithPassword(memoryStream, ProjectSettings.uniKey + ProjectSettings.uniKey);
-                        memoryStream.Position = 0;
-
-                        // GetBuffer returns the whole backing array, which can be longer than the
-                        // written data, so the string may end in trailing zero characters.
-                        string k = Encoding.UTF8.GetString(memoryStream.GetBuffer());
+                        string k = Encoding.UTF8.GetString(memoryStream.ToArray());
                         // A file that fails to parse is skipped silently, so one bad file drops
                         // only its own tickets and leaves the others loaded.
                         try
@@ -132,11 +128,25 @@ namespace teacher {
 
         protected override void OnSleep() {
             OnAppSleep?.Invoke();
-
+            OnAppDeactivated?.Invoke();
         }
 
         protected override void OnResume() {
             AppConfig.DownloadAppConfig();
+            OnAppResume?.Invoke();
+        }
+
+        bool m_windowCreated;
+
+        /// <summary>
+        /// A second window means the platform rebuilt the app's views after a deep background
+        /// (on Android the activity is recreated), so behaviours must hook the new native views.
+        /// </summary>
+        protected override Window CreateWindow(IActivationState activationState) {
+            if (m_windowCreated)
+                onAppRestoredFromDeepBackground?.Invoke();
+            m_windowCreated = true;
+            return base.CreateWindow(activationState);
         }
     }
 }

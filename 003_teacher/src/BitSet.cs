@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Xamarin.Forms.Internals;
 using Newtonsoft.Json;
 
 /// <summary>
@@ -171,6 +170,49 @@ public class BitSet
         return other.IsSubsetOf (this);
     }
 
+    /// <summary>
+    /// The mask test of the type filters: true when every flag of other is set here (an empty
+    /// other matches any mask), as HasFlag did for the int masks.
+    /// </summary>
+    public bool IsFlagsEquils(BitSet other)
+    {
+        return other != null && other.IsSubsetOf (this);
+    }
+
+    /// <summary>
+    /// Masks kept as int (preferences, the int-mask pages) convert to and from the first word.
+    /// </summary>
+    public static implicit operator BitSet(int value) => new BitSet ((uint) value);
+
+    public static implicit operator int(BitSet value) => value == null || value.m_bits.Length == 0 ? 0 : (int) value.m_bits [0];
+
+    /// <summary>
+    /// Reads a mask of the data files written as a number or an array of numbers (words, least
+    /// significant first); an object falls back to the m_bits shape.
+    /// </summary>
+    public class MaskConverter : JsonConverter
+    {
+        public override bool CanConvert(Type objectType) => objectType == typeof(BitSet);
+
+        public override bool CanWrite => false;
+
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            switch (reader.TokenType)
+            {
+                case JsonToken.Null: return new BitSet ();
+                case JsonToken.Integer: return new BitSet (Convert.ToUInt32 (reader.Value));
+                case JsonToken.StartArray: return new BitSet (serializer.Deserialize<uint[]> (reader));
+                default:
+                    var bits = new BitSet ();
+                    serializer.Populate (reader, bits);
+                    return bits;
+            }
+        }
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => throw new NotSupportedException ();
+    }
+
     public override bool Equals(object obj)
     {
         var other = obj as BitSet;
@@ -187,7 +229,7 @@ public class BitSet
     public override int GetHashCode() {
         var hash = new HashCode();
         // Hash depends on word order and count.
-        m_bits.ForEach(x => hash.Add(x));
+        foreach (var x in m_bits) hash.Add(x);
         return hash.ToHashCode();
     }
 

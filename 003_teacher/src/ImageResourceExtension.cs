@@ -1,9 +1,9 @@
-namespace teacher
+namespace Teacher.module.extensions
 {
 using System;
 using System.Reflection;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
 [ContentProperty("Source")]
 public class ImageResourceExtension : IMarkupExtension
@@ -11,7 +11,7 @@ public class ImageResourceExtension : IMarkupExtension
 	public string Source { get; set; }
 
 	/// <summary>
-	/// Loads an embedded resource from this assembly; Source must be its full resource name.
+	/// Loads an app image by its file name (e.g. "godrays.png"), as MAUI resolves the app's images.
 	/// </summary>
 	public object ProvideValue(IServiceProvider serviceProvider)
 	{
@@ -21,7 +21,7 @@ public class ImageResourceExtension : IMarkupExtension
 			return null;
 		}
 
-		return ImageSource.FromResource(Source, typeof(ImageResourceExtension).GetTypeInfo().Assembly);
+		return ImageSource.FromFile(Source);
 	}
 }
 }

@@ -1,14 +1,10 @@
-using Android.Views;
 using CommunityToolkit.Maui;
-using MauiYandexAds;
-using MauiYandexMetrica;
 using Microcharts.Maui;
 using Microsoft.Maui.Handlers;
 using Microsoft.Maui.Platform;
 using Newtonsoft.Json;
 using Teacher.module;
 using Teacher.module.viewModels;
-using Teacher.Platforms.Android.module_android.android;
 
 namespace Teacher
 {
@@ -26,10 +22,12 @@ namespace Teacher
             // a tap opens the picker without first moving keyboard focus to it.
             PickerHandler.Mapper.AppendToMapping("DisableFocus", (handler, view) =>
             {
+#if ANDROID
                 if (view is Picker)
                 {
                     handler.PlatformView.Focusable = false;
                 }
+#endif
             });
 
             builder

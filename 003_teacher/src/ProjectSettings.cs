@@ -1,7 +1,8 @@
-namespace teacher
+namespace Teacher
 {
 using System;
-using Xamarin.Essentials;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Devices;
 
 public static class ProjectSettings
 {
@@ -53,6 +54,11 @@ public static class ProjectSettings
 		get { return "no_ads_1828479_3";}
 	}
 
+	public static string SKU_Premium
+	{
+		get { return "SKU_PREMIUM";}
+	}
+
 	/// <summary>
 	/// Recomputed on every read, so the year follows the device clock.
 	/// </summary>
@@ -62,10 +68,22 @@ public static class ProjectSettings
 	/// Chooses the button caption by platform: Android gets one label, every other platform the
 	/// other.
 	/// </summary>
-	public static string menuBuyButton => string.Equals(Xamarin.Forms.Device.RuntimePlatform, Xamarin.Forms.Device.Android) ? "Полный pass (включая историю)" : "Отвязать";
+	public static string menuBuyButton => DeviceInfo.Platform == DevicePlatform.Android ? "Полный pass (включая историю)" : "Отвязать";
 
 	public static int oldAppSiteCode => 150;
 	public static int newAppSiteCode => 13;
+	/// <summary>
+	/// The app's code on the shop site (orders, prices, licences).
+	/// </summary>
+	public static int appSiteCode => newAppSiteCode;
+
+	/// <summary>
+	/// The learning site with accounts, sync and Premium; getSitePunyDecoded is its address with
+	/// the host in Unicode, as shown to the user.
+	/// </summary>
+	public static string syncSiteUrl => "https://learn.maker.example";
+	public static string getSitePunyDecoded => syncSiteUrl.Replace(new Uri(syncSiteUrl).Host, new System.Globalization.IdnMapping().GetUnicode(new Uri(syncSiteUrl).Host));
+	public static int syncProtocolVersion => 1;
 
 	/// <summary>
 	/// Both URLs end in newAppSiteCode, so changing it swaps both files, e.g. 13 gives
@@ -88,18 +106,29 @@ public static class ProjectSettings
 	/// <summary>
 	/// A fresh array per read; paid features are separate from the ones unlocked by video ads.
 	/// </summary>
-	public static module.Models.PaidFeature[] paidFeatures => new[]
+	public static module.models.PaidFeature[] paidFeatures => new[]
 	{
-		module.Models.PaidFeature.LiteratureSearchAndBookmarks,
-		module.Models.PaidFeature.MarathonByErrorsAndFavorites
+		module.models.PaidFeature.LiteratureSearchAndBookmarks,
+		module.models.PaidFeature.MarathonByErrorsAndFavorites
 	};
 
-	public static module.Models.PaidFeature[] videoAdsFeatures => new[]
+	public static module.models.PaidFeature[] videoAdsFeatures => new[]
 	{
-		module.Models.PaidFeature.Errors,
-		module.Models.PaidFeature.Search,
-		module.Models.PaidFeature.Exam
+		module.models.PaidFeature.Errors,
+		module.models.PaidFeature.Search,
+		module.models.PaidFeature.Exam
 	};
+
+	/// <summary>
+	/// Texts an app may set in place of the screens' own ones; null keeps the default text.
+	/// </summary>
+	public static string fullVersionAdvantages => null;
+	public static string questionsDescription => null;
+
+	/// <summary>
+	/// The library shows the hint that its texts come from official sources.
+	/// </summary>
+	public static bool showGovDisclaimer => true;
 
 	public static string patchNotes =>
 		"- исправлены ошибки.\n"

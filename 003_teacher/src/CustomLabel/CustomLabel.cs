@@ -1,11 +1,11 @@
-using Xamarin.Forms;
+using Microsoft.Maui.Controls;
 
-namespace CustomLabel
+namespace Teacher.module.viewModels
 {
     public class CustomLabel : Label
     {
-        public int maxFontSize { get; set; } = 50;
-        public int minFontSize { get; set; } = 20;
+        public int MaxFontSize { get; set; } = 50;
+        public int MinFontSize { get; set; } = 20;
         public bool justify { get; set; } = false;
 
         public bool autoSize { get; set; } = false;
@@ -33,12 +33,12 @@ namespace CustomLabel
                 return;
             }
 
-            var c = (double) maxFontSize;
+            var c = (double) MaxFontSize;
 
-            // Shrinks one point at a time from maxFontSize until the text fits Width or
-            // minFontSize is reached, so text that never fits ends at minFontSize and still
+            // Shrinks one point at a time from MaxFontSize until the text fits Width or
+            // MinFontSize is reached, so text that never fits ends at MinFontSize and still
             // overflows.
-            while (getTextWith(c) > Width && c > minFontSize)
+            while (getTextWith(c) > Width && c > MinFontSize)
             {
                 c--;
             }
@@ -51,8 +51,8 @@ namespace CustomLabel
             FontSize = c;
             // Measures with unbounded width to get the text's natural single-line width at font
             // size c.
-            var m = OnMeasure(double.PositiveInfinity, Height);
-            return m.Request.Width;
+            var m = Measure(double.PositiveInfinity, Height);
+            return m.Width;
         }
 
         /// <summary>

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Xamarin.Forms;
+using Microsoft.Maui.Controls;
 using Newtonsoft.Json;
 using System.Collections.Concurrent;
-using Xamarin.Essentials;
-using teacher.module.Models;
+using Microsoft.Maui.ApplicationModel;
+using Teacher.module.models;
 
-namespace teacher.Services
+namespace Teacher.module.services
 {
     public interface IDataStore
     {

@@ -2,20 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using teacher.module.Services;
-using teacher.module.Views;
-using teacher.Services;
-using teacher.Views;
+using Teacher.module.services;
+using Teacher.module.views;
+using Teacher.Views;
 using System.Collections.ObjectModel;
-using Xamarin.Forms.Xaml;
-using teacher.ViewModels;
-using Rg.Plugins.Popup.Services;
-using teacher.Helpers;
-using Xamarin.Essentials;
-using Xamarin.Forms;
-using Xamarin.Forms.Internals;
+using Microsoft.Maui.Controls.Xaml;
+using Teacher.module.viewModels;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CargoPage : BaseContentPage
@@ -197,7 +193,7 @@ namespace teacher.Views
             ListItem item = (ListItem)((BindableObject)sender).BindingContext;
             // Lookup is by CargoItem reference, which works because list was built from the same
             // items as listData.
-            int index = listData.IndexOf(x => x.dataItem == item.dataItem);
+            int index = listData.FindIndex(x => x.dataItem == item.dataItem);
             await Navigation.PushAsync(new CargoSinglePage(listData[index].dataItem));
         }
 

@@ -2,18 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using teacher.Models;
-using teacher.module.Views;
-using teacher.ViewModels;
-using teacher.Services;
-using Ionic.Zip;
-using Xamarin.Essentials;
-using Xamarin.Forms;
-using Xamarin.Forms.Internals;
+using Teacher.module.views;
+using Teacher.module.viewModels;
+using Teacher.module.services;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
+using Microsoft.Maui.Controls.Xaml;
 using System.Collections.ObjectModel;
-using Acr.UserDialogs;
+using CommunityToolkit.Maui.Alerts;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CargoSinglePage : BaseContentPage
@@ -43,14 +42,14 @@ namespace teacher.Views
             dataItem.contentPage = this;
             // The ID row is always first, so every page has at least one row even when parameters
             // is empty.
-            prmList.Add(new CargoParamItem(this) { name = c("Page.Search.Headers.UNID"), value = dataItem.UNID.ToString() });
+            prmList.Add(new CargoParamItem(this) { name = "Номер", value = dataItem.UNID.ToString() });
             dataItem.parameters.ForEach(pr =>
             {
                 var prm = new CargoParamItem(this) { name = pr.Key, value = pr.Value };
                 prmList.Add(prm);
                 // Only the parameter whose name matches this key is parsed for images, and only
                 // when its value differs from the placeholder text.
-                if (prm.name == c("DataModel.Cargo.Parameter.1722") && prm.value != c("Page.Cargo.Text.942"))
+                if (prm.name == "Изображения" && prm.value != "-")
                 {
                     try
                     {
@@ -58,9 +57,9 @@ namespace teacher.Views
                         // trailing add no images.
                         if (!string.IsNullOrEmpty(prm.value))
                         {
-                            List<string> images = prm.value.Split(new string[] { c("ViewModel.DocAdd.Text.6") }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                            List<string> images = prm.value.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList();
                             for(int i = 0; i < images.Count; i++)
-                                prm.images.Add(new CargoParamItemImage(this) { imageSrc = c("ViewModel.Cargo.Text.7021") + images[i].Trim() + c("Page.Search.Text.7067"), isLast = i + 1 == images.Count});
+                                prm.images.Add(new CargoParamItemImage(this) { imageSrc = "images/" + images[i].Trim(), isLast = i + 1 == images.Count});
                         }
                     } catch
                     {
@@ -77,7 +76,7 @@ namespace teacher.Views
 
         public class CargoParamItemImage : BaseViewModel
         {
-            public CargoParamItemImage(teacher.module.Views.BaseContentPage content) : base(content) { }
+            public CargoParamItemImage(Teacher.module.views.BaseContentPage content) : base(content) { }
 
             public bool isLast { get; set; }
             public string imageSrc;
@@ -86,14 +85,13 @@ namespace teacher.Views
                     {
                         try
                         {
-                            // If no entry matches imageSrc, file stays null and the extract call
+                            // If no entry matches imageSrc, file stays null and the read
                             // throws; the catch turns that into a null image.
-                            DependencyService.Get<MockDataStore>().files.TryGetValue(imageSrc, out ZipEntry file);
-                            MemoryStream mstr = new MemoryStream();
-                            // Each access to image extracts the entry again into a new stream, so
-                            // the full-size page gets its own copy; the factory lambda returns the
+                            DependencyService.Get<MockDataStore>().files.TryGetValue(imageSrc, out MockDataStore.MockFile file);
+                            // Each access to image reads the entry into a new stream, so the
+                            // full-size page gets its own copy; the factory lambda returns the
                             // same stream, which is rewound only once here.
-                            file.ExtractWithPassword(mstr, ProjectSettings.uniKey + ProjectSettings.uniKey);
+                            MemoryStream mstr = file.ConstructStream();
                             mstr.Position = 0;
                             return ImageSource.FromStream(() => mstr);
                         }
@@ -109,7 +107,7 @@ namespace teacher.Views
 
         public  class CargoParamItem : BaseViewModel
         {
-            public CargoParamItem(teacher.module.Views.BaseContentPage pg) : base(pg)
+            public CargoParamItem(Teacher.module.views.BaseContentPage pg) : base(pg)
             {
                 images = new ObservableCollection<CargoParamItemImage>();
             }
@@ -134,9 +132,9 @@ namespace teacher.Views
             // is name, separator, value.
             var l = ((CargoParamItem)((BindableObject)sender).BindingContext);
 
-            await Clipboard.SetTextAsync(l.name + c("Page.Cargo.Text.7031") + l.value);
+            await Clipboard.SetTextAsync(l.name + ": " + l.value);
 
-            UserDialogs.Instance.Toast(c("Page.Cargo.Text.7046"));
+            await Toast.Make("Скопировано").Show();
         }
 
         private void OnClickedImageItem(object c, EventArgs e)
@@ -148,9 +146,9 @@ namespace teacher.Views
 
         private async void OnClicked(object sender, EventArgs e)
         {
-            await Clipboard.SetTextAsync(string.Format(c("Page.Cargo.Text.565"), dataItem.UNID, dataItem.name));
+            await Clipboard.SetTextAsync(string.Format("{0} {1}", dataItem.UNID, dataItem.name));
 
-            UserDialogs.Instance.Toast(c("Page.Search.Text.6658"));
+            await Toast.Make("Скопировано").Show();
         }
     }
 }

@@ -1,31 +1,28 @@
-using teacher.module.Models;
-using teacher.module.Services;
-using teacher.Services;
+using Teacher.module.models;
+using Teacher.module.services;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
-using Xamarin.CommunityToolkit.ObjectModel;
-using Xamarin.CommunityToolkit.UI.Views;
-using Xamarin.Essentials;
-using Xamarin.Forms;
-using Xamarin.Forms.Internals;
-using Xamarin.Forms.Xaml;
-using ContentPage = teacher.module.Views.BaseContentPage;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using localization;
+using ContentPage = Teacher.module.views.BaseContentPage;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ErrorsPage : ContentPage
     {
+        bool limitReached;
+
         async Task UpdateData()
         {
             try
             {
                 var mockDataStore = DependencyService.Get<MockDataStore>();
 
-                var items = new List<ListItem>();
+                var items = new List<ErrorsPageListItem>();
 
                 var data = await mockDataStore.GetItemsAsync(true);
 
@@ -34,17 +31,17 @@ namespace teacher.Views
                     var errorCount = Prefs.GetItemErrors(dataItem);
                     // Questions never answered wrongly (count zero) are left out entirely.
                     if (errorCount > 0)
-                        items.Add(new ListItem(this)
+                        items.Add(new ErrorsPageListItem(this)
                         {
                             dataItem = dataItem,
-                            title = mockDataStore.config.ItemTypeToString(dataItem.itemType),
-                            errors = string.Format(StringDictionary.errorsPageErrors[language.code], errorCount),
+                            title = mockDataStore.config.ItemTypeToString(dataItem.bitMask),
+                            errors = string.Format(Locales.generic_errors_counter5, errorCount),
                             hasRemoveButton = true,
                             order = errorCount,
                         });
                 }
 
-                items.Sort(delegate (ListItem left, ListItem right)
+                items.Sort(delegate (ErrorsPageListItem left, ErrorsPageListItem right)
                 {
                     // Negated difference sorts descending by error count, so the most-missed
                     // questions come first. Counts are error tallies, so the subtraction stays far
@@ -65,7 +62,7 @@ namespace teacher.Views
 
                 // A new collection replaces the old one, so the property change has to be raised
                 // explicitly for the binding to pick it up.
-                this.list = new ObservableCollection<ListItem>(items);
+                this.list = new ObservableCollection<ErrorsPageListItem>(items);
                 OnPropertyChanged(nameof(this.list));
             }
             catch (Exception) { }
@@ -73,7 +70,7 @@ namespace teacher.Views
 
         async void StartMarathon_Clicked(System.Object sender, System.EventArgs e)
         {
-            var page = new module.Views.MarathonListPage();
+            var page = new MarathonListPage();
             await MenuPage.rootPage.NavigateFromMenu(page, true);
             // The delay gives the navigation time to settle before the button animation starts on
             // the new page.
@@ -87,16 +84,16 @@ namespace teacher.Views
 
         async void ClearFavorites_Clicked(object sender, EventArgs e)
         {
-            string phraseFavorites = StringDictionary.clearFavoritesPhases[language.code];
-            var action = await DisplayActionSheet(StringDictionary.clearAction[language.code], StringDictionary.cancelAction[language.code], null, phraseFavorites);
+            string phraseFavorites = Locales.errors_page_reset_list;
+            var action = await DisplayActionSheet(Locales.generic_select_action, Locales.generic_cancel, null, phraseFavorites);
 
             if (action == phraseFavorites)
             {
                 // The same button clears errors or favourites depending on page mode, and each
                 // path asks for a second confirmation first.
-                if (mode == PageMode.Errors)
+                if (mode == ErrorsPageMode.Errors)
                 {
-                    bool confirm = await UserDialogs.Instance.ConfirmAsync(StringDictionary.clearErrorsAttention[language.code], StringDictionary.attentionTitle[language.code], StringDictionary.clearErrorsAttentionYes[language.code], StringDictionary.clearFavoritesAttentionNo[language.code]);
+                    bool confirm = await MainPage.DisplayAlertStatic(Locales.generic_attension, Locales.errors_page_confirm_errors, Locales.generic_yes, Locales.generic_no);
                     if (confirm)
                     {
                         await Prefs.ClearErrors();
@@ -107,7 +104,7 @@ namespace teacher.Views
                 else
                 {
                     bool confirm;
-                    confirm = await UserDialogs.Instance.ConfirmAsync(StringDictionary.clearFavoritesAttention[language.code], StringDictionary.attentionTitle[language.code], StringDictionary.clearErrorsAttentionYes[language.code], StringDictionary.clearFavoritesAttentionNo[language.code]);
+                    confirm = await MainPage.DisplayAlertStatic(Locales.generic_attension, Locales.errors_page_confirm_favorites, Locales.generic_yes, Locales.generic_no);
                     if (confirm)
                     {
                         await Prefs.ClearFavorites();

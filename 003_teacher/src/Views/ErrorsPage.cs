@@ -1,15 +1,18 @@
 using System;
-using FFImageLoading.Forms;
-using Xamarin.CommunityToolkit.Converters;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using CommunityToolkit.Maui.Converters;
+using Teacher.module.extensions;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
-    public partial class ErrorsPage : teacher.module.Views.BaseContentPage
+    public partial class ErrorsPage : Teacher.module.views.BaseContentPage
     {
         private sealed partial class ij
         {
+            internal object[] parentValues;
+            internal ErrorsPage root;
+
             /// <summary>
             /// Builds one row; each call returns a new tree, so the same template can be inflated
             /// once per item without sharing views between rows.
@@ -25,7 +28,7 @@ namespace teacher.Views
                 Frame frame = new Frame();
                 frame.Margin = new Thickness(10.0, 0.0, 10.0, 0.0);
                 frame.Padding = new Thickness(10.0, 0.0, 10.0, 0.0);
-                frame.Style = (Style)FindResource("label_default");
+                frame.Style = (Style)FindResource("itemFrameStyle");
 
                 StackLayout content = new StackLayout();
                 content.VerticalOptions = LayoutOptions.Start;
@@ -36,7 +39,7 @@ namespace teacher.Views
                 itemTap.NumberOfTapsRequired = 1;
                 // A tap anywhere on the card body goes to this handler. The subtitle layout
                 // carries its own recognizer, so tapping it reaches a separate handler.
-                itemTap.Tapped += new EventHandler(root.KmdgBVa4g6);
+                itemTap.Tapped += root.ItemTapped;
                 content.GestureRecognizers.Add(itemTap);
 
                 Grid header = new Grid();
@@ -56,47 +59,47 @@ namespace teacher.Views
                 titleLabel.SetBinding(Label.TextProperty, new Binding("title"));
                 titleLabel.HorizontalTextAlignment = TextAlignment.Center;
                 titleLabel.SetBinding(Label.FontSizeProperty, new Binding("_TitleFontSize"));
-                titleLabel.Style = (Style)FindResource("subtitle_selected_grid");
+                titleLabel.Style = (Style)FindResource("itemHeaderStyle");
                 header.Children.Add(titleLabel);
 
                 Label secondaryTitleLabel = new Label();
                 Grid.SetColumn(secondaryTitleLabel, 1);
                 secondaryTitleLabel.Margin = new Thickness(0.0);
                 secondaryTitleLabel.Padding = new Thickness(0.0);
-                // Shown only while Value is false; the subtitle layout below binds the same Value
-                // without the converter, so exactly one of the two fills column 1 of the header.
-                secondaryTitleLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Value", converter: new InvertedBoolConverter()));
-                secondaryTitleLabel.SetBinding(Label.TextProperty, new Binding("title"));
+                // Shown only while hasRemoveButton is false; the subtitle layout below binds the same
+                // flag without the converter, so exactly one of the two fills column 1 of the header.
+                secondaryTitleLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("hasRemoveButton", converter: new InvertedBoolConverter()));
+                secondaryTitleLabel.SetBinding(Label.TextProperty, new Binding("errors"));
                 secondaryTitleLabel.HorizontalTextAlignment = TextAlignment.Start;
                 secondaryTitleLabel.VerticalTextAlignment = TextAlignment.Start;
                 secondaryTitleLabel.SetBinding(Label.FontSizeProperty, new Binding("_TitleFontSize"));
-                secondaryTitleLabel.Style = (Style)FindResource("label_default");
+                secondaryTitleLabel.Style = (Style)FindResource("itemErrorsStyle");
                 header.Children.Add(secondaryTitleLabel);
 
                 StackLayout subTitleLayout = new StackLayout();
-                // Visible only when Value is true, taking column 1 in place of the secondary
-                // title.
-                subTitleLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("Value"));
+                // Visible only when hasRemoveButton is true, taking column 1 in place of the
+                // secondary title; a tap removes the row from the list.
+                subTitleLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("hasRemoveButton"));
                 subTitleLayout.Orientation = StackOrientation.Horizontal;
                 subTitleLayout.HorizontalOptions = LayoutOptions.End;
                 Grid.SetColumn(subTitleLayout, 1);
                 TapGestureRecognizer subTitleTap = new TapGestureRecognizer();
                 subTitleTap.NumberOfTapsRequired = 1;
-                subTitleTap.Tapped += new EventHandler(root.FgIgrD28V0);
+                subTitleTap.Tapped += (sender, e) => root.RemoveFromList((ErrorsPageListItem)((BindableObject)sender).BindingContext);
                 subTitleLayout.GestureRecognizers.Add(subTitleTap);
 
                 Label subTitleLabel = new Label();
                 subTitleLabel.Margin = new Thickness(0.0);
                 subTitleLabel.Padding = new Thickness(0.0);
-                subTitleLabel.SetBinding(Label.TextProperty, new Binding("SubTitle"));
+                subTitleLabel.SetBinding(Label.TextProperty, new Binding("errors"));
                 subTitleLabel.HorizontalTextAlignment = TextAlignment.End;
                 subTitleLabel.SetBinding(Label.FontSizeProperty, new Binding("_SubTitleFontSize"));
-                subTitleLabel.Style = (Style)FindResource("label_default");
+                subTitleLabel.Style = (Style)FindResource("itemErrorsStyle");
                 subTitleLabel.VerticalTextAlignment = TextAlignment.Center;
                 subTitleLayout.Children.Add(subTitleLabel);
 
                 Image chevron = new Image();
-                chevron.Style = (Style)FindResource("icon_default");
+                chevron.Style = (Style)FindResource("BlockArrowStyle");
                 chevron.Margin = new Thickness(0.0);
                 ImageResourceExtension chevronSource = new ImageResourceExtension();
                 chevronSource.Source = "icon_next_chevron";
@@ -114,9 +117,9 @@ namespace teacher.Views
                 content.Children.Add(header);
 
                 Grid childrenGrid = new Grid();
-                // Shown only when children has items; the empty label below uses the opposite
+                // Shown only when the question has an image; the label below uses the opposite
                 // converter on the same path, so exactly one of the two is visible.
-                childrenGrid.SetBinding(VisualElement.IsVisibleProperty, new Binding("children", converter: new IsNotNullOrEmptyConverter()));
+                childrenGrid.SetBinding(VisualElement.IsVisibleProperty, new Binding("dataItem.image", converter: new IsStringNotNullOrEmptyConverter()));
                 childrenGrid.ColumnSpacing = 0.0;
                 childrenGrid.RowSpacing = 0.0;
                 childrenGrid.Padding = new Thickness(0.0, 2.0, 0.0, 10.0);
@@ -126,7 +129,7 @@ namespace teacher.Views
                 childrenGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(100.0) });
                 childrenGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
 
-                CachedImage icon = new CachedImage();
+                Image icon = new Image();
                 icon.Aspect = Aspect.AspectFill;
                 icon.HeightRequest = 75.0;
                 icon.WidthRequest = 75.0;
@@ -134,31 +137,31 @@ namespace teacher.Views
                 // only a request and AspectFill crops rather than distorts.
                 icon.VerticalOptions = LayoutOptions.FillAndExpand;
                 Grid.SetColumn(icon, 0);
-                icon.SetBinding(CachedImage.SourceProperty, new Binding("icon"));
+                icon.SetBinding(Image.SourceProperty, new Binding("dataItem.getImage"));
                 childrenGrid.Children.Add(icon);
 
                 Label childTitleLabel = new Label();
                 childTitleLabel.Padding = new Thickness(10.0, 0.0, 10.0, 0.0);
                 Grid.SetColumn(childTitleLabel, 1);
                 childTitleLabel.VerticalOptions = LayoutOptions.Center;
-                childTitleLabel.SetBinding(Label.TextProperty, new Binding("title"));
-                childTitleLabel.Style = (Style)FindResource("subtitle_selected");
+                childTitleLabel.SetBinding(Label.TextProperty, new Binding("dataItem.question"));
+                childTitleLabel.Style = (Style)FindResource("itemTextStyle");
                 childTitleLabel.SetBinding(Label.FontSizeProperty, new Binding("_SubTitleFontSize"));
                 childrenGrid.Children.Add(childTitleLabel);
 
                 content.Children.Add(childrenGrid);
 
                 Label emptyLabel = new Label();
-                // Shown when children is null or empty, so rows without child items still get a
-                // closing line of text.
-                emptyLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("children", converter: new IsNullOrEmptyConverter()));
+                // Shown when the question has no image, so rows without one still get the question
+                // text.
+                emptyLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("dataItem.image", converter: new IsStringNullOrEmptyConverter()));
                 emptyLabel.Padding = new Thickness(0.0, 0.0, 0.0, 10.0);
                 // content is a StackLayout, so this column setting has no effect unless the label
                 // is moved into a grid.
                 Grid.SetColumn(emptyLabel, 1);
                 emptyLabel.VerticalOptions = LayoutOptions.Center;
-                emptyLabel.SetBinding(Label.TextProperty, new Binding("subtitle"));
-                emptyLabel.Style = (Style)FindResource("subtitle_unselected");
+                emptyLabel.SetBinding(Label.TextProperty, new Binding("dataItem.question"));
+                emptyLabel.Style = (Style)FindResource("itemTextStyle");
                 emptyLabel.SetBinding(Label.FontSizeProperty, new Binding("_SubTitleFontSize"));
                 content.Children.Add(emptyLabel);
 

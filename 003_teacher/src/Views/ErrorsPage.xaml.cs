@@ -3,63 +3,23 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
-using teacher.Services;
-using teacher.ViewModels;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using teacher.CustomRenderers;
-using teacher.module.Models;
-using teacher.module.Services;
-using teacher.module.Views;
-using teacher;
-using Xamarin.Essentials;
+using Teacher.module.services;
+using Teacher.module.viewModels;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using Teacher.module.models;
+using Teacher.module.views;
+using Microsoft.Maui.ApplicationModel;
+using localization;
+using Mode = Teacher.Views.ErrorsPageMode;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
+    public enum ErrorsPageMode { Errors, Favorites, Queue }
+
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ErrorsPage : BaseContentPage
     {
-        /// <summary>
-        /// One row on the page. It wraps a question with its display title and error count, and
-        /// holds the page that created it.
-        /// </summary>
-        public class ListItem
-        {
-            public ErrorsPage page;
-
-            public ListItem(ErrorsPage page)
-            {
-                this.page = page;
-            }
-
-            /// <summary>
-            /// The question this row stands for; filtering and the marathon read its item type and
-            /// data from here.
-            /// </summary>
-            public QuestionItem dataItem { set; get; }
-            public string title { set; get; }
-            public string errors { set; get; }
-            /// <summary>
-            /// Sort key: the stored error count, or 0 when the question has no errors.
-            /// </summary>
-            public int order = 0;
-            public Command command { set; get; }
-            public bool hasRemoveButton { set; get; }
-        }
-
-        public class FilterItem
-        {
-            public string title { set; get; }
-            public Command command { set; get; }
-            public QuestionTypeMask mask { set; get; }
-            public FilterItem(string title, Command command)
-            {
-                this.title = title;
-                this.command = command;
-            }
-        }
-
         bool _showMarathonHint;
         public bool showMarathonHint
         {
@@ -70,16 +30,15 @@ namespace teacher.Views
                 OnPropertyChanged();
             }
         }
-        public enum Mode { Errors, Favorites, Queue }
         private Mode mode = Mode.Errors;
         public bool hasMultipleAnswers { get; set; }
-        public List<ListItem> srcList;
+        public List<ErrorsPageListItem> srcList;
 
         private static bool warningShown;
         private static bool showReadingWarning;
 
-        ObservableCollection<ListItem> _list;
-        public ObservableCollection<ListItem> list
+        ObservableCollection<ErrorsPageListItem> _list;
+        public ObservableCollection<ErrorsPageListItem> list
         {
             get => _list;
             set => _list = value;
@@ -94,17 +53,17 @@ namespace teacher.Views
 
         public ErrorsPage(string title, List<QuestionItem> items = null, Mode mode = Mode.Errors)
         {
-            _list = new ObservableCollection<ListItem>();
+            _list = new ObservableCollection<ErrorsPageListItem>();
             _filterList = new ObservableCollection<FilterItem>();
 
             InitializeComponent();
 
             // On Android the segment frame is drawn without a background, border, shadow or
             // rounded corners.
-            if (Device.RuntimePlatform == Device.Android)
+            if (DeviceInfo.Platform == DevicePlatform.Android)
             {
-                frameSegment.BackgroundColor = Color.Transparent;
-                frameSegment.BorderColor = Color.Transparent;
+                frameSegment.BackgroundColor = Colors.Transparent;
+                frameSegment.BorderColor = Colors.Transparent;
                 frameSegment.HasShadow = false;
                 frameSegment.CornerRadius = 0;
             }
@@ -125,24 +84,24 @@ namespace teacher.Views
 
             // Snapshot of the unfiltered rows; FilterList always rebuilds the visible list from
             // this copy, so filtering never narrows an already filtered set.
-            srcList = new List<ListItem>(list);
+            srcList = new List<ErrorsPageListItem>(list);
 
-            var allFilter = new FilterItem(dataStore.config.cfg.statsFilterAllLabel, null);
+            var allFilter = new FilterItem(this, Locales.generic_all);
             filterList.Add(allFilter);
 
             foreach (var flt in dataStore.config.cfg.itemTypes)
             {
                 // Types sharing a name with an existing filter are skipped, so each title appears
                 // once.
-                if (filterList.FirstOrDefault(f => f.title == flt.name) == null)
+                if (filterList.FirstOrDefault(f => f.name == flt.name) == null)
                 {
                     // A type with several categories gets a filter only when the list holds
                     // exactly as many of its items as it has categories. A single-category type
                     // needs just one matching item.
-                    if ((dataStore.config.ItemTypeHasMultipleCategories((QuestionTypeMask)flt.mask) && list.Count(l => l.dataItem.itemType == (QuestionTypeMask)flt.mask) == dataStore.config.GetItemTypeCategoriesCount((QuestionTypeMask)flt.mask)) ||
-                        (!dataStore.config.ItemTypeHasMultipleCategories((QuestionTypeMask)flt.mask) && list.FirstOrDefault(l => l.dataItem.itemType == (QuestionTypeMask)flt.mask) != null))
+                    if ((dataStore.config.ItemTypeHasMultipleCategories(flt.bitMask) && list.Count(l => l.dataItem.bitMask == flt.bitMask) == dataStore.config.GetItemTypeCategoriesCount(flt.bitMask)) ||
+                        (!dataStore.config.ItemTypeHasMultipleCategories(flt.bitMask) && list.FirstOrDefault(l => l.dataItem.bitMask == flt.bitMask) != null))
                     {
-                        filterList.Add(new FilterItem(flt.name, null) { mask = (QuestionTypeMask)flt.mask });
+                        filterList.Add(new FilterItem(this, flt.name) { mask = flt.bitMask });
                     }
                 }
             }
@@ -150,8 +109,6 @@ namespace teacher.Views
             OnPropertyChanged("filterList");
 
             BindingContext = this;
-
-            initAsync();
 
             // The hint appears only when there is something to practise and the learner has not
             // dismissed it before.
@@ -161,33 +118,31 @@ namespace teacher.Views
 
         private async Task RefreshDbList()
         {
-            var load = UserDialogs.Instance.Loading("...");
+            var dataStore = DependencyService.Get<MockDataStore>();
 
+            // The lists are read from the stored progress of the current database's questions.
             List<QuestionItem> items;
             if (mode == Mode.Errors)
-                items = await Prefs.GetErrors();
+                items = dataStore.config.items.FindAll(x => Prefs.GetItemErrors(x) > 0);
             else if (mode == Mode.Favorites)
-                items = await Prefs.GetFavorites();
+                items = dataStore.config.items.FindAll(x => Prefs.GetItemFavorite(x));
             else
-                items = await Prefs.GetQueue();
+                items = null; // no queue is kept
 
-            // With no stored items the current list is kept as it is, but the loading dialog must
-            // still be hidden.
+            // With no stored items the current list is kept as it is.
             if (items == null)
             {
-                load.Hide();
                 return;
             }
 
             UpdateDataList(items);
-            load.Hide();
         }
 
         private void UpdateDataList(List<QuestionItem> items)
         {
             try
             {
-                var tmp = new List<ListItem>();
+                var tmp = new List<ErrorsPageListItem>();
                 foreach (var item in items)
                 {
                     var errors = Prefs.GetItemErrors(item);
@@ -196,19 +151,19 @@ namespace teacher.Views
                     // Only rows with errors get an error label; rows with zero errors leave it
                     // null.
                     if (errors > 0)
-                        tmp.Add(new ListItem(this)
+                        tmp.Add(new ErrorsPageListItem(this)
                         {
                             dataItem = item,
-                            title = dataStore.config.ItemTypeToString(item.itemType),
+                            title = dataStore.config.ItemTypeToString(item.bitMask),
                             errors = $"{errors}",
                             order = errors,
                             hasRemoveButton = mode == Mode.Favorites
                         });
                     else
-                        tmp.Add(new ListItem(this)
+                        tmp.Add(new ErrorsPageListItem(this)
                         {
                             dataItem = item,
-                            title = dataStore.config.ItemTypeToString(item.itemType),
+                            title = dataStore.config.ItemTypeToString(item.bitMask),
                             order = 0,
                             hasRemoveButton = mode == Mode.Favorites
                         });
@@ -217,7 +172,7 @@ namespace teacher.Views
                 tmp.Sort((left, right) => { return -left.order + right.order; });
                 // The list is replaced rather than changed in place, and the setter raises
                 // nothing, so the explicit OnPropertyChanged below is what refreshes the view.
-                list = new ObservableCollection<ListItem>(tmp);
+                list = new ObservableCollection<ErrorsPageListItem>(tmp);
                 OnPropertyChanged("list");
             }
             catch (Exception)
@@ -233,13 +188,13 @@ namespace teacher.Views
             // row.
             if (sel <= 0)
             {
-                list = new ObservableCollection<ListItem>(srcList);
+                list = new ObservableCollection<ErrorsPageListItem>(srcList);
             }
             else
             {
                 // The picker index is used directly as an index into filterList, so the picker
                 // must list filters in the same order, with the "all" entry at index 0.
-                list = new ObservableCollection<ListItem>(srcList.FindAll(l => l.dataItem.itemType == filterList[sel].mask));
+                list = new ObservableCollection<ErrorsPageListItem>(srcList.FindAll(l => l.dataItem.bitMask == filterList[sel].mask));
             }
             OnPropertyChanged("list");
         }
@@ -254,7 +209,7 @@ namespace teacher.Views
             }
         }
 
-        private void RemoveFromList(ListItem item)
+        private void RemoveFromList(ErrorsPageListItem item)
         {
             // The favourite flag is cleared in Prefs before the row leaves the visible list, so
             // the removal persists.
@@ -265,14 +220,21 @@ namespace teacher.Views
 
         void OnClose(object sender, EventArgs e)
         {
-            MenuPage.rootPage.NavigateFromMenu((int)MenuPage.MenuItemType.Marathons);
+            MenuPage.rootPage.NavigateFromMenu(new MarathonListPage(true));
         }
 
         async void OnPlay(object sender, EventArgs e)
         {
             // Starts the marathon with the rows currently shown, so an active filter limits the
-            // questions.
-            await Marathon.Start(list.Select(item => item.dataItem).ToList());
+            // questions: it is saved to the marathon list, which opens it.
+            var marathon = new Marathon { name = Title, dateCreated = DateTime.Now.Ticks };
+            marathon.questions.AddRange(list.Select(item => new MarathonQuestion { id = item.dataItem.id }));
+            var marathons = Prefs.GetMarathonList(null);
+            marathons.list.Add(marathon);
+            Prefs.SetMarathonList(marathons);
+            var page = new MarathonListPage(true);
+            page.FindAndSelect(marathon);
+            await MenuPage.rootPage.NavigateFromMenu(page, true);
         }
 
         protected override void OnAppearing()
@@ -284,7 +246,7 @@ namespace teacher.Views
             if (showReadingWarning && !warningShown)
             {
                 warningShown = true;
-                UserDialogs.Instance.AlertAsync("Этот вопрос содержит существенные опечатки. Не расстраивайтесь, если не сможете прочесть его. Мы уже работаем над исправлением этой проблемы", null, null);
+                MainPage.DisplayAlertStatic(null, "Этот вопрос содержит существенные опечатки. Не расстраивайтесь, если не сможете прочесть его. Мы уже работаем над исправлением этой проблемы", "OK");
             }
         }
 
@@ -297,7 +259,7 @@ namespace teacher.Views
 
         void OnHintMarathon(object sender, EventArgs e)
         {
-            UserDialogs.Instance.Alert("Интересуетесь, как работает марафон? За несколько минут в день вы сможете повысить оценку, научиться отвечать на вопросы и подготовиться к кабинетному тестированию. Марафон начинается каждый понедельник. В течение 7 дней вы получаете доступ к подборке вопросов. После окончания марафона вопросы становятся недоступны до следующей недели, но вы сможете вернуться к ним после завершения обучения в моменте р'IMAV3KDSTvTRg NTQARD Невозможно'/", "Что такое марафон?");
+            MainPage.DisplayAlertStatic("Что такое марафон?", "Интересуетесь, как работает марафон? За несколько минут в день вы сможете повысить оценку, научиться отвечать на вопросы и подготовиться к кабинетному тестированию. Марафон начинается каждый понедельник. В течение 7 дней вы получаете доступ к подборке вопросов. После окончания марафона вопросы становятся недоступны до следующей недели, но вы сможете вернуться к ним после завершения обучения в моменте р'IMAV3KDSTvTRg NTQARD Невозможно'/", "OK");
         }
     }
 }

@@ -1,22 +1,20 @@
-using Xamarin.Forms;
+using Microsoft.Maui.Controls;
 using System.Collections.Generic;
-using Xamarin.Forms.Xaml;
-using teacher.module.Views;
-using teacher.module.Network;
+using Microsoft.Maui.Controls.Xaml;
+using Teacher.module.views;
 using Newtonsoft.Json;
-using teacher.module.Models;
+using Teacher.module.models;
 using System.Net.Http;
-using teacher.Models;
-using Acr.UserDialogs;
-using teacher.module;
-using Xamarin.CommunityToolkit.Effects;
-using Xamarin.CommunityToolkit.Converters;
-using teacher.Modules;
+using Teacher.module.extensions;
+using CommunityToolkit.Maui.Converters;
+using localization;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
     public partial class ErrorsPage : BaseContentPage
     {
+        Frame frameSegment;
+
         /// <summary>
         /// Builds the page in code: title view with two tappable icons, info banner, filter picker,
         /// empty-state label, then the error list.
@@ -24,13 +22,13 @@ namespace teacher.Views
         private void InitializeComponent()
         {
             Title = "Ошибки приложения";
-            Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("تمBltE0Up8PhtvgG±KhÓ×")];
+            Style = (Style)Application.Current.Resources["PageStyle"];
 
             var titleView = new StackLayout
             {
                 Spacing = 10d,
                 Margin = new Thickness(0),
-                Padding = (Thickness)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("¼ü·¢¯ÿìøÇäÝëý´")],
+                Padding = (Thickness)Application.Current.Resources["TitleViewPadding"],
                 Orientation = StackOrientation.Horizontal,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.CenterAndExpand
@@ -47,9 +45,9 @@ namespace teacher.Views
             };
 
             var titleLabel = new Label();
-            titleLabel.SetBinding(Label.TextProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÏçüQXZÙyD"));
+            titleLabel.SetBinding(Label.TextProperty, "Title");
             titleLabel.FontSize = 14d;
-            titleLabel.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("T ¶ª¾®¯à°§¹´ÊßËï¼¨ËÆäÏæð´÷ûòY¹ñ¼1[Þ")];
+            titleLabel.Style = (Style)Application.Current.Resources["TitleLabelStyle"];
             titleLabel.VerticalTextAlignment = TextAlignment.Center;
             titleLabel.HorizontalTextAlignment = TextAlignment.Start;
             titleLabel.HorizontalOptions = LayoutOptions.CenterAndExpand;
@@ -70,36 +68,34 @@ namespace teacher.Views
             };
 
             var firstTitleIcon = new Image();
-            firstTitleIcon.Source = (ImageSource)((IMarkupExtension)new teacher.Modules.ImageResourceExtension
+            firstTitleIcon.Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension
             {
-                Source = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("­Ñ:=¤Ë6EÉ\r¾çñö*¦ÈôÂ×æ®å]")
+                Source = "teacher.Images.play.png"
             }).ProvideValue(null);
-            firstTitleIcon.SetValue(TouchEffect.PressedScaleProperty, 0.9d);
-            firstTitleIcon.SetDynamicResource(VisualElement.WidthRequestProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("\rwÉ¨\'D6ÁÚü§ÿn÷oò\0 "));
-            firstTitleIcon.SetDynamicResource(VisualElement.HeightRequestProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("\rwÉ¨\'D6ÁÚü§ÿn÷oò\0 "));
+            firstTitleIcon.SetDynamicResource(VisualElement.WidthRequestProperty, "ToolbarIconHeight");
+            firstTitleIcon.SetDynamicResource(VisualElement.HeightRequestProperty, "ToolbarIconHeight");
             var firstTitleIconTap = new TapGestureRecognizer();
-            firstTitleIconTap.Tapped += OnFirstTitleIconTapped;
+            firstTitleIconTap.Tapped += OnPlay;
             firstTitleIcon.GestureRecognizers.Add(firstTitleIconTap);
             titleIconsLayout.Children.Add(firstTitleIcon);
 
             var secondTitleIcon = new Image();
-            secondTitleIcon.Source = (ImageSource)((IMarkupExtension)new teacher.Modules.ImageResourceExtension
+            secondTitleIcon.Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension
             {
-                Source = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("GÞNú@ÝæÌGV Ý±ì­")
+                Source = "teacher.Images.more.png"
             }).ProvideValue(null);
             secondTitleIcon.Margin = new Thickness(8, 0, 0, 0);
-            secondTitleIcon.SetValue(TouchEffect.PressedScaleProperty, 0.9d);
             secondTitleIcon.WidthRequest = 12d;
-            secondTitleIcon.SetDynamicResource(VisualElement.HeightRequestProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("N¶þÇ­¦øî½4û1ÿÐØÊÙÈÖüçס°úÀòûÇâäÜ"));
+            secondTitleIcon.SetDynamicResource(VisualElement.HeightRequestProperty, "ToolbarIconHeight");
             var secondTitleIconTap = new TapGestureRecognizer();
-            secondTitleIconTap.Tapped += OnSecondTitleIconTapped;
+            secondTitleIconTap.Tapped += ClearFavorites_Clicked;
             secondTitleIcon.GestureRecognizers.Add(secondTitleIconTap);
             titleIconsLayout.Children.Add(secondTitleIcon);
             titleView.Children.Add(titleIconsLayout);
             NavigationPage.SetTitleView(this, titleView);
 
             var rootLayout = new StackLayout();
-            rootLayout.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("\u001A¦\0: µÎ \rôºõ©7V®»Ðß¯ýÍÁ¹ÞÿÉóÝÿÞÚ")];
+            rootLayout.Style = (Style)Application.Current.Resources["searchPanelStyle"];
             rootLayout.VerticalOptions = LayoutOptions.FillAndExpand;
             rootLayout.HorizontalOptions = LayoutOptions.FillAndExpand;
             rootLayout.Margin = new Thickness(0);
@@ -107,22 +103,22 @@ namespace teacher.Views
             rootLayout.Padding = new Thickness(0);
 
             var infoLayout = new StackLayout();
-            infoLayout.SetBinding(VisualElement.IsVisibleProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÈçîÞ\\ÙññÞâù"));
+            infoLayout.SetBinding(VisualElement.IsVisibleProperty, "showMarathonHint");
             infoLayout.HorizontalOptions = LayoutOptions.FillAndExpand;
             infoLayout.VerticalOptions = LayoutOptions.Start;
             infoLayout.Padding = new Thickness(0);
             infoLayout.Margin = new Thickness(0);
             infoLayout.Spacing = 0d;
-            infoLayout.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("\u001A¦\0: µÎ \rûªü·ñädV8íÖíîµÒ")];
+            infoLayout.Style = (Style)Application.Current.Resources["searchPanelStyle"];
 
             var infoFrame = new Frame();
-            infoFrame.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("\\ãÿïÆúßùïõ®ôöèáêÖãàÒ¿·òð£°")];
+            infoFrame.Style = (Style)Application.Current.Resources["itemFrameStyle"];
             infoFrame.Padding = new Thickness(0);
             infoFrame.Margin = new Thickness(10);
             infoFrame.HorizontalOptions = LayoutOptions.FillAndExpand;
             infoFrame.VerticalOptions = LayoutOptions.Start;
             var infoFrameTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
-            infoFrameTap.Tapped += OnInfoFrameTapped;
+            infoFrameTap.Tapped += StartMarathon_Clicked;
             infoFrame.GestureRecognizers.Add(infoFrameTap);
 
             var infoContent = new StackLayout
@@ -151,10 +147,10 @@ namespace teacher.Views
 
             var infoIcon = new Image();
             Grid.SetColumn(infoIcon, 0);
-            infoIcon.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("øò Õäöèÿß×æç³¸è®æéº")];
-            infoIcon.Source = (ImageSource)((IMarkupExtension)new teacher.Modules.ImageResourceExtension
+            infoIcon.Style = (Style)Application.Current.Resources["BlockArrowStyle"];
+            infoIcon.Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension
             {
-                Source = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("\tÒìý×¶âÙÃÙÓüÞáë÷")
+                Source = "teacher.Images.info.png"
             }).ProvideValue(null);
             infoIcon.Opacity = 1d;
             infoIcon.HeightRequest = 24d;
@@ -173,11 +169,11 @@ namespace teacher.Views
             infoHeaderLayout.HorizontalOptions = LayoutOptions.FillAndExpand;
 
             var infoHeaderLabel = new Label();
-            infoHeaderLabel.Text = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÇëÔáî÷¢ëï˺ó²¬ÜÓÜÛÙ¨¢Ö");
-            infoHeaderLabel.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("Çûµ»ÉÌúã§¯ÏÃÂÕçÆ÷§¨²")];
+            infoHeaderLabel.Text = Locales.generic_landing_marathon;
+            infoHeaderLabel.Style = (Style)Application.Current.Resources["itemHeaderStyle"];
             infoHeaderLabel.FontAttributes = FontAttributes.Bold;
             infoHeaderLabel.VerticalTextAlignment = TextAlignment.Center;
-            infoHeaderLabel.SetBinding(Label.FontSizeProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÖÔÚ¹ÚÈß\"ÐÕØÊ>n\'\rõv?s"));
+            infoHeaderLabel.SetBinding(Label.FontSizeProperty, "mainFontSize");
             infoHeaderLabel.HorizontalOptions = LayoutOptions.FillAndExpand;
             infoHeaderLabel.VerticalOptions = LayoutOptions.Start;
             infoHeaderLayout.Children.Add(infoHeaderLabel);
@@ -185,10 +181,10 @@ namespace teacher.Views
 
             var infoActionIcon = new Image();
             Grid.SetColumn(infoActionIcon, 2);
-            infoActionIcon.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("&_bè¢ÔÖÙè¼¼áÜÆ³ñï÷¼²ÊºèîÕ¯¶")];
-            infoActionIcon.Source = (ImageSource)((IMarkupExtension)new teacher.Modules.ImageResourceExtension
+            infoActionIcon.Style = (Style)Application.Current.Resources["BlockArrowStyle"];
+            infoActionIcon.Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension
             {
-                Source = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("\"(x$\'÷*âÛÆÚ¸éHæÊÓÀØÅæÛÙ Î")
+                Source = "teacher.Images.close.png"
             }).ProvideValue(null);
             infoActionIcon.Opacity = 1d;
             infoActionIcon.HeightRequest = 24d;
@@ -197,16 +193,16 @@ namespace teacher.Views
             infoActionIcon.HorizontalOptions = LayoutOptions.Start;
             infoActionIcon.Margin = new Thickness(0);
             var infoActionIconTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
-            infoActionIconTap.Tapped += OnInfoActionIconTapped;
+            infoActionIconTap.Tapped += tapGestureRecognizer_Tapped;
             infoActionIcon.GestureRecognizers.Add(infoActionIconTap);
             infoGrid.Children.Add(infoActionIcon);
             infoContent.Children.Add(infoGrid);
 
             var infoTextLabel = new Label();
-            infoTextLabel.Text = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("­Ëâ®¿üñì");
-            infoTextLabel.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÔÐÄòÑú¹³ùÙ·àôÆ")];
+            infoTextLabel.Text = Locales.generic_landing_marathon_desc;
+            infoTextLabel.Style = (Style)Application.Current.Resources["itemTextStyle"];
             infoTextLabel.VerticalTextAlignment = TextAlignment.Center;
-            infoTextLabel.SetBinding(Label.FontSizeProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("¡­°úêãÖØÓáõ¥ó¦ÐÞÐÉ"));
+            infoTextLabel.SetBinding(Label.FontSizeProperty, "secondaryFontSize");
             infoTextLabel.HorizontalOptions = LayoutOptions.FillAndExpand;
             infoTextLabel.VerticalOptions = LayoutOptions.Start;
             infoContent.Children.Add(infoTextLabel);
@@ -223,86 +219,83 @@ namespace teacher.Views
                 Spacing = 0d
             };
 
-            SettingsStack = new Frame();
-            SettingsStack.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÍÓÒÿ¿Ó¸ÌáþÀåùÀ")];
-            SettingsStack.HorizontalOptions = LayoutOptions.FillAndExpand;
-            SettingsStack.VerticalOptions = LayoutOptions.Start;
+            frameSegment = new Frame();
+            frameSegment.Style = (Style)Application.Current.Resources["filterFrameStyle"];
+            frameSegment.HorizontalOptions = LayoutOptions.FillAndExpand;
+            frameSegment.VerticalOptions = LayoutOptions.Start;
 
             var settingsMargin = new OnPlatform<Thickness>();
             settingsMargin.Platforms.Add(new On
             {
-                Platform = new List<string>(1) { (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÇºÂ¾ÎÿîÁÛÈÌè£ÄÌË×Æß") },
-                Value = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÜÉÛÉÙÿ¿ýýÀûù¾¹¾±àþúÃýòùáù±ýÓÚÉúÿÿ³Ôý³Ãù¶¾ê¯°ÂÀÃ´¸ò¶õ¶¾¹¿°ü°ÏÑÂ¬¿µñéÿòßã±êýúþÿ¼¾í¬ÅÄ·²¹·¼áîßÏ¹Û·¼ýªû«Ù©ÞþªüÉÅÚúø¿³¹öîéÖôēäÛÿêľÐßÙáÔ¹´ñɱīîûÃ°þ¼µýÄÅÞ¾ýú·óÁÌÆµÏûÿÍ¿ÞÅÀÝýÀÃðýÊÍý")
+                Platform = new List<string>(1) { "iOS" },
+                Value = "10,5"
             });
             settingsMargin.Platforms.Add(new On
             {
-                Platform = new List<string>(1) { (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("¿éÆûøéûý±ÅøÖÅÛÏ××") },
-                Value = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("®æÒû¼©ÉöþôÅùûìö¯ùø÷÷¯ë©±þØñþÐâýÿÙþû­ûÒ´ü¶û½¹ÊæÅ¬ð²÷ïò¿¨áÁÇ¸æ¼¨ÖÅßßñæ¸¼ë¸ûÉêæ¾ÈÒÀøîîÙÆÃ¶Ô¼÷üý³ÆºêØç·¹àÁì¼û¾èï¦ÀÓÚé«Ç÷ü¼è¸õÙå×ÉéÍÄ³¼äÀÌ°Ü¿¿ÈÝúÆ¼ÒßÊÅýèÔ´ÌÏîýý½óÕñÆÕǱåò©ÐÔמŦÀÍÞÞë¦ÖÂé²éÿÊÒ動Ã³Ìñ¤ëÄÉû§Ìö⹩§æ©Ã·ÄÏ÷ÆüøÄþµ¸¼ÐÏÄ´íåÎäÇ·ÐìÉÕÜÉúíÚÆÑ£ªÏûÍÅöñ±ÂüøËÄ")
+                Platform = new List<string>(1) { "Android" },
+                Value = "10,5"
             });
-            SettingsStack.Margin = (Thickness)settingsMargin;
+            frameSegment.Margin = (Thickness)settingsMargin;
 
             var settingsPadding = new OnPlatform<Thickness>();
             settingsPadding.Platforms.Add(new On
             {
-                Platform = new List<string>(1) { (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("óÁ×³ùÇ¦Ôúçû×ÝÆ¬Ñøàýàý") },
-                Value = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("½ùÀËü©ñúʱÔôÔî±ØµÖÍ¾Õë¦ÙÖíÿ")
+                Platform = new List<string>(1) { "iOS" },
+                Value = "10,5"
             });
             settingsPadding.Platforms.Add(new On
             {
-                Platform = new List<string>(1) { (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("¿éÆûøéûý±ÅøÖÅÛÏ××") },
-                Value = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("êÊõçÛûóõóãùÏÏùéýü÷Ûµ÷¹ÌûñíÏÙÅÍéè³àõòëÇÊãß´×ìÄë±÷»÷ðèþ±ÞýßÚ§ï°ü¼Ú³¿¿¼ÍÓ½±óÑÆÙîçÆíêûþÌÉÞ½éÙýáñÀßÊÞûåÜÈäìîý")
+                Platform = new List<string>(1) { "Android" },
+                Value = "5,0"
             });
-            SettingsStack.Padding = (Thickness)settingsPadding;
+            frameSegment.Padding = (Thickness)settingsPadding;
 
             var picker = new Picker();
             picker.FontAttributes = FontAttributes.Bold;
-            picker.Title = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("á«ÙÊÙÁßÊÛºõáêçæí");
-            picker.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("×ÛÑÚºÖîóÉõÈõÊùÏ÷")];
-            picker.SetBinding(Picker.ItemsSourceProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("øÔôù÷ÓÆØÆÿÒÙÌÞòÑÐÓûËéÆáËÏ"));
-            picker.ItemDisplayBinding = new Binding((string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÝÓÿ§¶ý¬ÚÏÇéÔ¤¨¦"));
-            picker.SelectedIndexChanged += OnPickerSelectedIndexChanged;
-            picker.SetBinding(Picker.FontSizeProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÈÎíÖÞéÛè¸é§Ù¹Ï¶à£××àâ"));
+            picker.Title = Locales.generic_filter;
+            picker.Style = (Style)Application.Current.Resources["pickerStyle"];
+            picker.SetBinding(Picker.ItemsSourceProperty, "filterList");
+            picker.ItemDisplayBinding = new Binding("name");
+            picker.SelectedIndexChanged += FilterList;
+            picker.SetBinding(Picker.FontSizeProperty, "mainFontSize");
 
             var pickerMargin = new OnPlatform<Thickness>();
             pickerMargin.Platforms.Add(new On
             {
-                Platform = new List<string>(1) { (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("¡ú¬ýÇùðäø¾æ¯ÏÔâèÀøåå") },
-                Value = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("¥³þÒ»ðãÒÏÇê±´¹¤È¶Å×¾²¯úÌîþ°ûÖ»ÔìãÐóÑÖæ¾øÐ")
+                Platform = new List<string>(1) { "iOS" },
+                Value = "0"
             });
             pickerMargin.Platforms.Add(new On
             {
-                Platform = new List<string>(1) { (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("¿éÆûøéûý±ÅøÖÅÛÏ××") },
-                Value = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ßÞì×ñ¸Øñµïäö¡³¤çÛáñó¼ÔÕ¬öô¼ÕéêÊæÜÍðäôïã³®ÞæÉÝ÷")
+                Platform = new List<string>(1) { "Android" },
+                Value = "0"
             });
             picker.Margin = (Thickness)pickerMargin;
-            SettingsStack.Content = picker;
-            settingsLayout.Children.Add(SettingsStack);
+            frameSegment.Content = picker;
+            settingsLayout.Children.Add(frameSegment);
             rootLayout.Children.Add(settingsLayout);
 
             var emptyLabel = new Label();
             emptyLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding(
-                (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("Üäãôþì»úÓ×ÆåÖܳ±¼¿¸¨÷"),
-                converter: new ListIsNullOrEmptyConverter()));
+                "list",
+                converter: new IsListNullOrEmptyConverter()));
             emptyLabel.Padding = new Thickness(20);
-            emptyLabel.Text = (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("âëÉßïíÛñüãøéßÔøòÓÏÌÒ");
+            emptyLabel.Text = Locales.generic_empty_list;
             emptyLabel.VerticalOptions = LayoutOptions.FillAndExpand;
             emptyLabel.VerticalTextAlignment = TextAlignment.Start;
             emptyLabel.HorizontalTextAlignment = TextAlignment.Center;
-            emptyLabel.Style = (Style)Application.Current.Resources[(string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("ÒâõÚÔÙÝÜæâÒÝëè")];
-            emptyLabel.SetBinding(Label.FontSizeProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("£ô¬øÀ÷õÈßçååñë·íîáëÿíù¦°ÅèÕó±"));
+            emptyLabel.Style = (Style)Application.Current.Resources["emptyLabelStyle"];
+            emptyLabel.SetBinding(Label.FontSizeProperty, "mainFontSize");
             rootLayout.Children.Add(emptyLabel);
 
             var errorsList = new CollectionView();
-            errorsList.SetBinding(ItemsView.ItemsSourceProperty, (string)NativeAndroid.IL.sdI2B7gqucOn7FEWme("¤§­ùËÛ×ÚÇÈõÏÕþëû²£ùâµùùùìÿÆÞúûÒ£²á®áýä¨Ý"));
+            errorsList.SetBinding(ItemsView.ItemsSourceProperty, "list");
             errorsList.VerticalOptions = LayoutOptions.FillAndExpand;
             errorsList.HorizontalOptions = LayoutOptions.FillAndExpand;
             errorsList.Margin = new Thickness(0);
-            var itemTemplate = new DataTemplate();
-            ((global::Xamarin.Forms.Internals.IDataTemplate)itemTemplate).LoadTemplate = new ErrorItemTemplateLoader
-            {
-                parentValues = new object[] { itemTemplate, errorsList, rootLayout, this },
-                root = this
-            }.LoadDataTemplate;
+            var templateLoader = new ij { root = this };
+            var itemTemplate = new DataTemplate(templateLoader.LoadDataTemplate);
+            templateLoader.parentValues = new object[] { itemTemplate, errorsList, rootLayout, this };
             errorsList.ItemTemplate = itemTemplate;
             rootLayout.Children.Add(errorsList);
 

@@ -1,14 +1,15 @@
-using Xamarin.CommunityToolkit.Converters;
-using Xamarin.Forms;
-using teacher.module.Views;
+using CommunityToolkit.Maui.Converters;
+using localization;
+using Microsoft.Maui.Controls;
+using Teacher.module.views;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
     public partial class ExamResult : BaseContentPage
     {
         private void InitializeComponent()
         {
-            Title = "Title";
+            Title = Locales.generic_exam;
             Style = GetStyle("PageContentStyle");
 
             var scrollView = new ScrollView();
@@ -32,25 +33,25 @@ namespace teacher.Views
             headerLayout.Style = GetStyle("HeaderLayoutStyle");
 
             var vocabularyLabel = new Label();
-            vocabularyLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("wLogoIsVisibility"));
+            vocabularyLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("examPassed"));
             vocabularyLabel.Style = GetStyle("VisibleHeaderLabelStyle");
             vocabularyLabel.FontAttributes = FontAttributes.Italic;
             vocabularyLabel.HorizontalTextAlignment = TextAlignment.Center;
             vocabularyLabel.VerticalTextAlignment = TextAlignment.Center;
             vocabularyLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Small");
             vocabularyLabel.Padding = new Thickness(0, 0, 0, 0);
-            vocabularyLabel.Text = "Vocabulary";
+            vocabularyLabel.Text = Locales.generic_passed;
             headerLayout.Children.Add(vocabularyLabel);
 
             var readingLabel = new Label();
-            readingLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("wLogoIsVisibility", converter: new InvertedBoolConverter()));
+            readingLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("examPassed", converter: new InvertedBoolConverter()));
             readingLabel.Style = GetStyle("HiddenHeaderLabelStyle");
             readingLabel.FontAttributes = FontAttributes.Italic;
             readingLabel.HorizontalTextAlignment = TextAlignment.Center;
             readingLabel.VerticalTextAlignment = TextAlignment.Center;
             readingLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Small");
             readingLabel.Padding = new Thickness(0, 0, 0, 0);
-            readingLabel.Text = "Reading";
+            readingLabel.Text = Locales.generic_exam;
             readingLabel.Margin = new Thickness(0);
             headerLayout.Children.Add(readingLabel);
 
@@ -61,7 +62,7 @@ namespace teacher.Views
             titleLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Large");
             titleLabel.Padding = new Thickness(40, -2, 40, 13);
             titleLabel.Margin = new Thickness(0);
-            titleLabel.SetBinding(Label.TextProperty, new Binding("wTitle"));
+            titleLabel.SetBinding(Label.TextProperty, new Binding("timeTotals"));
             headerLayout.Children.Add(titleLabel);
 
             var imageLabel = new Label();
@@ -71,7 +72,7 @@ namespace teacher.Views
             imageLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Large");
             imageLabel.Padding = new Thickness(40, 0, 40, 0);
             imageLabel.LineHeight = 1.25;
-            imageLabel.SetBinding(Label.TextProperty, new Binding("wImg"));
+            imageLabel.SetBinding(Label.TextProperty, new Binding("errorsText"));
             headerLayout.Children.Add(imageLabel);
             contentLayout.Children.Add(headerLayout);
 
@@ -81,7 +82,7 @@ namespace teacher.Views
             resultLayout.Margin = new Thickness(0);
 
             var readingHeaderLabel = new Label();
-            readingHeaderLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("wLogoIsVisibility"));
+            readingHeaderLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("examPassed"));
             readingHeaderLabel.Style = GetStyle("NormalTextFontFamil");
             readingHeaderLabel.HorizontalTextAlignment = TextAlignment.Center;
             readingHeaderLabel.VerticalTextAlignment = TextAlignment.Center;
@@ -89,22 +90,22 @@ namespace teacher.Views
             readingHeaderLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Title");
             readingHeaderLabel.FontAttributes = FontAttributes.Italic;
             readingHeaderLabel.Padding = new Thickness(0, 20, 0, 0);
-            readingHeaderLabel.Text = "Reading";
+            readingHeaderLabel.Text = Locales.exam_results_congrats;
             resultLayout.Children.Add(readingHeaderLabel);
 
             var readingResultLabel = new Label();
-            readingResultLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("wLogoIsVisibility"));
+            readingResultLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("examPassed"));
             readingResultLabel.Style = GetStyle("NormalTextFontFamil");
             readingResultLabel.HorizontalTextAlignment = TextAlignment.Center;
             readingResultLabel.VerticalTextAlignment = TextAlignment.Center;
             readingResultLabel.HorizontalOptions = LayoutOptions.FillAndExpand;
             readingResultLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Medium");
             readingResultLabel.Padding = new Thickness(40, 0, 40, 40);
-            readingResultLabel.Text = "ResultReading";
+            readingResultLabel.Text = Locales.exam_results_congrats2;
             resultLayout.Children.Add(readingResultLabel);
 
             var resultHeaderLabel = new Label();
-            resultHeaderLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("wLogoIsVisibility", converter: new InvertedBoolConverter()));
+            resultHeaderLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("examPassed", converter: new InvertedBoolConverter()));
             resultHeaderLabel.Style = GetStyle("NormalTextFontFamil");
             resultHeaderLabel.HorizontalTextAlignment = TextAlignment.Center;
             resultHeaderLabel.VerticalTextAlignment = TextAlignment.Center;
@@ -112,18 +113,18 @@ namespace teacher.Views
             resultHeaderLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Subtitle");
             resultHeaderLabel.FontAttributes = FontAttributes.Italic;
             resultHeaderLabel.Padding = new Thickness(0, 20, 0, 0);
-            resultHeaderLabel.Text = "Result";
+            resultHeaderLabel.Text = Locales.exam_results_failed;
             resultLayout.Children.Add(resultHeaderLabel);
 
             var adviceLabel = new Label();
-            adviceLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("wLogoIsVisibility", converter: new InvertedBoolConverter()));
+            adviceLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("examPassed", converter: new InvertedBoolConverter()));
             adviceLabel.Style = GetStyle("NormalTextFontFamil");
             adviceLabel.HorizontalTextAlignment = TextAlignment.Center;
             adviceLabel.VerticalTextAlignment = TextAlignment.Center;
             adviceLabel.HorizontalOptions = LayoutOptions.FillAndExpand;
             adviceLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Medium");
             adviceLabel.Padding = new Thickness(40, 0, 40, 40);
-            adviceLabel.Text = "Advice";
+            adviceLabel.Text = Locales.exam_results_failed2;
             resultLayout.Children.Add(adviceLabel);
             contentLayout.Children.Add(resultLayout);
 
@@ -138,7 +139,7 @@ namespace teacher.Views
             resultFrame.Style = GetStyle("ResultFrameStyle");
             var resultTap = new TapGestureRecognizer();
             resultTap.NumberOfTapsRequired = 1;
-            resultTap.Tapped += OnResultFrameTapped;
+            resultTap.Tapped += (sender, e) => buttonAskForShowErrorsTapped();
             resultFrame.GestureRecognizers.Add(resultTap);
 
             var resultFrameLabel = new Label();
@@ -146,7 +147,7 @@ namespace teacher.Views
             resultFrameLabel.HorizontalTextAlignment = TextAlignment.Center;
             resultFrameLabel.VerticalTextAlignment = TextAlignment.Center;
             resultFrameLabel.Style = GetStyle("SecondaryTextFontFamil");
-            resultFrameLabel.Text = "ResultA";
+            resultFrameLabel.Text = Locales.exam_results_protocol;
             resultFrame.Content = resultFrameLabel;
             buttonLayout.Children.Add(resultFrame);
 
@@ -156,7 +157,7 @@ namespace teacher.Views
             againFrame.Margin = new Thickness(10, 0, 10, 0);
             var againTap = new TapGestureRecognizer();
             againTap.NumberOfTapsRequired = 1;
-            againTap.Tapped += OnAgainTapped;
+            againTap.Tapped += Retry;
             againFrame.GestureRecognizers.Add(againTap);
 
             var againLabel = new Label();
@@ -164,20 +165,20 @@ namespace teacher.Views
             againLabel.HorizontalTextAlignment = TextAlignment.Center;
             againLabel.VerticalTextAlignment = TextAlignment.Center;
             againLabel.Style = GetStyle("SecondaryTextFontFamil");
-            againLabel.Text = "Again";
+            againLabel.Text = Locales.exam_results_new_btn;
             againFrame.Content = againLabel;
             buttonLayout.Children.Add(againFrame);
             contentLayout.Children.Add(buttonLayout);
 
             var backLabel = new Label();
-            backLabel.Text = "Back";
+            backLabel.Text = Locales.generic_back;
             backLabel.Padding = new Thickness(10, 20, 10, 50);
             backLabel.Style = GetStyle("NormalTextFontFamil");
             backLabel.HorizontalTextAlignment = TextAlignment.Center;
             backLabel.FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("Body");
             var backTap = new TapGestureRecognizer();
             backTap.NumberOfTapsRequired = 1;
-            backTap.Tapped += OnBackTapped;
+            backTap.Tapped += BackToMenu;
             backLabel.GestureRecognizers.Add(backTap);
             contentLayout.Children.Add(backLabel);
 

@@ -1,15 +1,16 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using teacher.module.Services;
-using teacher.module.Views;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using Teacher.module.services;
+using Teacher.module.views;
 using Plugin.StoreReview;
-using teacher.module.Models;
+using Teacher.module.models;
+using localization;
 
-namespace teacher.Views {
-    using ExamItem = ExamPage.ExamCarouselItem;
+namespace Teacher.Views {
+    using ExamItem = Teacher.module.viewModels.ExamCarouselItem;
 
     public partial class ExamResult : BaseContentPage {
 
@@ -19,10 +20,10 @@ namespace teacher.Views {
             var confirm = true;
             if (!Prefs.IsFullVersion()) {
                 if (ProjectSettings.paidFeatures.Contains(PaidFeature.Exam)) {
-                    confirm = await DisplayAlert($"{ProjectSettings.fullVersionName} (PRO)", "Необходимо приобрести полную версию для просмотра.", "Получить", "Закрыть");
+                    confirm = await DisplayAlert($"{Locales.generic_full_version} (PRO)", "Необходимо приобрести полную версию для просмотра.", "Получить", "Закрыть");
                     if (confirm) {
                         try {
-                            await Navigation.PushModalAsync(new NavigationPage(new UserPage()));
+                            await new ShopPage(true).Show();
                         }
                         catch {
                         }
@@ -35,7 +36,7 @@ namespace teacher.Views {
                 }
             }
             if (confirm) {
-                await Navigation.PushAsync(new ExamErrorsPage(exam));
+                await Navigation.PushAsync(new ExamErrorsPage(_allItems));
             }
         }
 
@@ -64,14 +65,14 @@ namespace teacher.Views {
 
         string getTicketsResult() {
             var result = "";
-            foreach (var ticket in exam.tickets) {
+            foreach (var ticket in _tickets) {
                 result += ticket.title + ": ";
-                var itms = exam.items.FindAll( e=> e.ticket == ticket );
+                var itms = _allItems.FindAll( e=> e.ticket == ticket );
                 if( itms.Count == 0 ) {
                     result += "Без вопросов.\n";
                     continue;
                 }
-                result += getResultString( itms.Count );
+                result += errorCount( itms.Count );
                 int extraErrors = 0;
                 itms.ForEach((e) => {
                     if (e.isExtra) {

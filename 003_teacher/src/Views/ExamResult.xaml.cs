@@ -1,14 +1,14 @@
-namespace teacher.Views
+namespace Teacher.Views
 {
 	using System.Collections.Generic;
-	using Xamarin.Forms.Xaml;
-	using teacher.module.Models;
+	using Microsoft.Maui.Controls.Xaml;
+	using Teacher.module.models;
 	using System.Linq;
-	using teacher.module.Services;
-	using teacher.module.Views;
+	using Teacher.module.services;
+	using Teacher.module.views;
+	using Teacher.module.viewModels;
 	using Plugin.StoreReview;
-	using teacher.module.Tools;
-	using Acr.UserDialogs;
+	using localization;
 
 	/// <summary>
 	/// Страница содержит результаты сдачи экзамена.
@@ -16,7 +16,8 @@ namespace teacher.Views
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ExamResult : BaseContentPage
 	{
-		private List<ExamPage.ExamCarouselItem> _allItems;
+		private List<ExamCarouselItem> _allItems;
+		private List<ExamPage.Ticket> _tickets;
 		private string _timeTotals;
 		private bool _examPassed;
 		private bool _noErrors;
@@ -70,14 +71,15 @@ namespace teacher.Views
 		/// <param name="allItems">Ответы данные экзаменационной попытки.</param>
 		/// <param name="mask">Маска с типами вопросов данной экзаменционной попытки.</param>
 		/// <param name="timeTotalString">Общее время, затраченное на данную экзаменационную попытку.</param>
-		public ExamResult(List<ExamPage.Ticket> m_tickets, List<ExamPage.ExamCarouselItem> allItems, QuestionTypeMask mask, string timeTotalString)
+		public ExamResult(List<ExamPage.Ticket> m_tickets, List<ExamCarouselItem> allItems, BitSet mask, string timeTotalString)
 		{
 			InitializeComponent();
 
 			_allItems = allItems;
+			_tickets = m_tickets;
 
 			// список всех вопросов, на которые ответил неверно
-			List<ExamPage.ExamCarouselItem> failedItems = allItems.FindAll(x => x.sortedRightAnswers.All(n => n == -1) || x.sortedRightAnswers.Count != x.answers.Count(p => p.marked));
+			List<ExamCarouselItem> failedItems = allItems.FindAll(x => x.sortedRightAnswers.All(n => n == -1) || x.sortedRightAnswers.Count != x.answers.Count(p => p.marked));
 
 			// Если внутри этого списка оказались правила, то это плохо, ставим текстовые данные, что экзамен не сдан, меняем цвета.
 			examPassed = true;
@@ -90,49 +92,20 @@ namespace teacher.Views
 			string errors = "";
 			m_tickets.ForEach(x =>
 			{
-				// Tickets with zero errors add nothing to the text and never fail the attempt.
-				if (x.errors != 0)
+				// Tickets with zero errors add nothing to the text and never fail the attempt. A ticket
+				// fails when its errors exceed maxErrors or any extra question was answered wrong, as
+				// ExamPage decides.
+				if (x.factErrors != 0)
 				{
-					switch (x.type)
+					if (x.factErrors > x.maxErrors || x.factExtraErrors > 0)
 					{
-						case QuestionType.sign:
-							// Sign questions are matched on both type and signType, so failures of
-							// another sign type do not count against this ticket. The attempt
-							// fails once failures reach x.errors, e.g. x.errors = 2 with 2
-							// matching failures fails.
-							if (x.errors <= failedItems.FindAll(t => t.type == x.type && t.signType == x.signType).Count)
-							{
-								examPassed = false;
-								noErrors = false;
-							}
-
-							break;
-
-						case QuestionType.marking:
-						case QuestionType.specific:
-							// Here x.type is marking or specific, so the sign clause is never true
-							// and only failures of the same type are counted.
-							if (x.errors <= failedItems.FindAll(t => t.type == x.type || (t.type == QuestionType.sign && x.type == QuestionType.sign)).Count)
-							{
-								examPassed = false;
-								noErrors = false;
-							}
-
-							break;
-
-						case QuestionType.vaccination:
-							if (x.errors <= failedItems.FindAll(t => t.type == x.type).Count)
-							{
-								examPassed = false;
-								noErrors = false;
-							}
-
-							break;
+						examPassed = false;
 					}
+					noErrors = false;
 
 					// One line per ticket with errors; the word form comes from the count. The
 					// trailing newline is removed after the loop.
-					errors += $"{QuestionTypeStrings.getStringByQuestionType(x.type)} - {x.errors} {ResultPageConstants.adjectiveFrom0(x.errors, ResultPageConstants.mistakes_1, ResultPageConstants.mistakes_n)}\n";
+					errors += $"{x.title} - {errorCount(x.factErrors)}\n";
 				}
 			});
 
@@ -141,8 +114,6 @@ namespace teacher.Views
 			// The page binds to its own properties, so the values set above are in place before
 			// the binding is made.
 			BindingContext = this;
-
-			PinchToZoomImage();
 
 			// Настала пора оценить приложение.
 			if (examPassed)
@@ -163,7 +134,7 @@ namespace teacher.Views
 		/// </summary>
 		private async void RateUs()
 		{
-			await StoreReviewDialog.RequestReview();
+			await CrossStoreReview.Current.RequestReview(false);
 			// Marked as shown only after the review request completes. Because this is async void,
 			// a failure here is not seen by the constructor.
 			Prefs.OnRateUsDialogShown();
@@ -178,15 +149,15 @@ namespace teacher.Views
 		/// <returns>Фразу с указанием количества возможных ошибок.</returns>
 		private string errorCount(int c)
 		{
-			// Counts ending in 0 or 5-9, and 10 to 20, take the plural form: 11 gives mistakes_n,
-			// 21 gives mistakes_1, 23 gives mistakes_2.
+			// Counts ending in 0 or 5-9, and 10 to 20, take the plural form: 11 gives counter5,
+			// 21 gives counter1, 23 gives counter2.
 			if (c % 10 == 0 || c % 10 >= 5 || (c >= 10 && c <= 20))
-				return $"{c} {ResultPageConstants.mistakes_n}.";
+				return string.Format(Locales.generic_errors_counter5, c) + ".";
 			else
 				if (c % 10 == 1)
-				return $"{c} {ResultPageConstants.mistakes_1}.";
+				return string.Format(Locales.generic_errors_counter1, c) + ".";
 			else
-				return $"{c} {ResultPageConstants.mistakes_2}.";
+				return string.Format(Locales.generic_errors_counter2, c) + ".";
 		}
 
 
@@ -197,7 +168,7 @@ namespace teacher.Views
 		/// <param name="e">Аргументы события.</param>
 		private void BackToMenu(object sender, System.EventArgs e)
 		{
-			(Xamarin.Forms.Application.Current.MainPage as MainPage).IsPresented = true;
+			MainPage.mainPage.FlyoutIsPresented = true;
 		}
 
 
@@ -208,43 +179,7 @@ namespace teacher.Views
 		/// <param name="e">Аргументы события.</param>
 		private void Retry(object sender, System.EventArgs e)
 		{
-			MenuPage.rootPage.NavigateFromMenu((int)MenuItemType.ExamHints);
-		}
-
-
-		/// <summary>
-		/// Обработчик нажатия кнопки "закрыть". Закрывает попытку и удаляет модальную страницу с сводкой со стека.
-		/// </summary>
-		/// <param name="sender">Нажатие на кнопку.</param>
-		/// <param name="e">Аргументы события.</param>
-		private async void CloseExamResult(object sender, System.EventArgs e)
-		{
-			// Called first so repeated taps cannot send several task requests at once.
-			Click_Prevention();
-
-			// Пользователь тапнул по кнопку "закрыть", сводка закрывается и цикл начинается сначала - открытие сводки, тап по кнопку "закрыть", открытие сводки...
-			// Теоретически, при таком подходе можно спамить запросами на получение новой задачи в единицу времени и сломать тем самым приложение. Выполняем 
-			// проверки при нажатии на кнопку.
-			if ((await Api.GetTask(Manager.UserId, new QuestionTypeMask() { examCount = 2 }))?.task?.id == null)
-			{
-				UserDialogs.Instance.Toast(Strings.unable_to_start_new_exam_attempt, System.TimeSpan.FromMilliseconds(2000));
-
-				return;
-			}
-
-			if (MainPage.exam != null)
-			{
-				// The exam is reinitialised before the modal is popped, so the page underneath
-				// already holds the new attempt.
-				await MainPage.exam.InitExam();
-				await App.navigation.PopModalAsync();
-			}
-			else
-			{
-				UserDialogs.Instance.Toast(Strings.unable_to_start_new_exam_attempt, System.TimeSpan.FromMilliseconds(2000));
-
-				return;
-			}
+			MenuPage.rootPage.NavigateFromMenu(7);
 		}
 	}
 }

@@ -1,19 +1,18 @@
 using System;
 using System.Collections.Generic;
-using teacher.module.Models;
-using teacher.ViewModels;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using teacher.module.Services;
-using teacher.Services;
-using teacher.module.Views;
+using Teacher.module.models;
+using Teacher.module.viewModels;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using Teacher.module.services;
+using Teacher.module.views;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
-using teacher.module.Extensions;
+using localization;
+using Teacher.module.extensions;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class QuestionBlocksPage : BaseContentPage
@@ -72,7 +71,7 @@ namespace teacher.Views
             public string titleCategory;
             public string filterCategory;
             public int iterator;
-            public QuestionTypeMask mask;
+            public BitSet mask;
 
             /// <summary>
             /// Ten-millisecond steps of 0.005 take scale from 0.98 back to 1 in about four steps;
@@ -127,10 +126,12 @@ namespace teacher.Views
         ListItem selectedCategory;
         bool isClickDisabled = false;
         Marathon marathon;
+        bool onlyAnswers;
 
-        public QuestionBlocksPage(List<QuestionItem> input, string title = null)
+        public QuestionBlocksPage(List<QuestionItem> input, string title = null, bool onlyAnswers = false)
         {
             InitializeComponent();
+            this.onlyAnswers = onlyAnswers;
             Result = new List<QuestionItem>(input);
             BindingContext = this;
             if (title != null)
@@ -150,7 +151,7 @@ namespace teacher.Views
             // blocks are built and when progress is counted.
             Result = new List<QuestionItem>(this.marathon.questions.ConvertAll<QuestionItem>(x => store.config.items.FirstOrDefault(y => y.id == x.id)));
             BindingContext = this;
-            Title = settings.current.textValues.exercise + ": " + marathon.name;
+            Title = Locales.questions_block_marathon_prefix + ": " + marathon.name;
 
             LoadBody();
         }
@@ -220,8 +221,8 @@ namespace teacher.Views
                 // Red: partly tried with no mistakes. Green: every question tried and done.
                 if (attemptedCount == 0)
                 {
-                    it.text = settings.current.textValues.unstarted;
-                    it.color = "#cccccc".GetColor();
+                    it.text = string.Format("{0}/{1}", 0, it.itemsPack.Count);
+                    it.color = Color.FromArgb("#cccccc");
                     continue;
                 }
                 // The errors text is only set when the block is partly or fully tried, so a block
@@ -229,33 +230,33 @@ namespace teacher.Views
                 if (attemptedCount < it.itemsPack.Count)
                 {
                     it.text = string.Format("{0}/{1}", attemptedCount, it.itemsPack.Count);
-                    it.errors = errorCount > 0 ?  (marathon != null ? string.Format($"   {errorCount} ошибок") : string.Format("   {0} " + settings.current.textValues.mistakes, errorCount)) : "";
+                    it.errors = errorCount > 0 ?  (marathon != null ? string.Format($"   {errorCount} ошибок") : string.Format("   {0} ошибок", errorCount)) : "";
                     if(errorCount > 0)
                     {
-                        it.color = "#ff7307".GetColor();
+                        it.color = Color.FromArgb("#ff7307");
                     } else
                     {
                         it.errors = "";
-                        it.color = "#f0380e".GetColor();
+                        it.color = Color.FromArgb("#f0380e");
                     }
                     continue;
                 }
                 else
                 {
                     it.text = string.Format("{0}/{1}", attemptedCount, it.itemsPack.Count);
-                    it.errors = errorCount > 0 ? (marathon != null ? string.Format($"   {errorCount} ошибок") : string.Format("   {0} " + settings.current.textValues.mistakes, errorCount)) : "";
+                    it.errors = errorCount > 0 ? (marathon != null ? string.Format($"   {errorCount} ошибок") : string.Format("   {0} ошибок", errorCount)) : "";
                     // All questions were tried but not all done; with no counted mistakes the
                     // block shows the choiced text instead of a mistake count.
                     if (doneCount < attemptedCount)
                     {
-                        it.color = "#ff7307".GetColor();
+                        it.color = Color.FromArgb("#ff7307");
                         if(errorCount == 0)
                         {
-                            it.errors = settings.current.textValues.choiced;
+                            it.errors = Locales.generic_watched;
                         }
                         continue;
                     }
-                    it.color = "#09bc8a".GetColor();
+                    it.color = Color.FromArgb("#09bc8a");
                 }
             }
         } 
@@ -266,18 +267,20 @@ namespace teacher.Views
             // pops itself.
             if(Result.All(x => x == null))
             {
-                await DisplayAlert(settings.current.textValues.warning, "То, что вы ищите, находится в разделе \"Марафон\"", "OK");
+                await DisplayAlert(Locales.generic_attension, "То, что вы ищите, находится в разделе \"Марафон\"", "OK");
                 await Navigation.PopAsync();
                 return;
             }
 
+            PleaseWaitPopup loading;
             if(marathon != null)
             {
-                UserDialogs.Instance.ShowLoading("Загрузка...");
+                loading = new PleaseWaitPopup("Загрузка...");
             } else
             {
-                UserDialogs.Instance.ShowLoading(settings.current.textValues.loading);
+                loading = new PleaseWaitPopup(Locales.generic_loading);
             }
+            loading.Show();
 
             // The short delay and yield let the loading dialog appear before the blocking loop
             // runs on the UI thread.
@@ -304,7 +307,7 @@ namespace teacher.Views
                             // Outside a marathon a question joins the first block of the same
                             // short category and item type that still has room, so blocks of one
                             // category but different types are filled side by side.
-                            sc = filteredList.FirstOrDefault(x => x.filterCategory == Result[i].shortCategory && x.itemsPack.Count < blockSize && x.mask == Result[i].itemType);
+                            sc = filteredList.FirstOrDefault(x => x.filterCategory == Result[i].shortCategory && x.itemsPack.Count < blockSize && x.mask == Result[i].bitMask);
                         }
                         else
                         {
@@ -341,8 +344,8 @@ namespace teacher.Views
                             
                             sc = new ListItem(this)
                             {
-                                mask = Result[i].itemType,
-                                color = "#cccccc".GetColor(),
+                                mask = Result[i].bitMask,
+                                color = Color.FromArgb("#cccccc"),
                                 category = (marathon != null ? Title : Result[i].category) + " " + j.ToString(),
                                 filterCategory = Result[i].shortCategory,
                                 titleCategory = Result[i].categoryWithType,
@@ -364,12 +367,12 @@ namespace teacher.Views
             UpdateErrors();
             await Task.Delay(200);
             await Task.Yield();
-            UserDialogs.Instance.HideLoading();
+            await loading.Close();
 
             // The tip is shown once per install; the flag is set only after the alert is closed.
             if(!Prefs.questionBlocksTipsShown)
             {
-                await DisplayAlert(settings.current.textValues.warning, "\"Блок вопросов\" - это одна или несколько групп вопросов\n\nЗначение \"Блок вопросов\" для текущей категории: " + Prefs.questionBlockSize.ToString() + "\n\nЭто значение может повлиять на корректность прохождения блоков. Поэтому если вы хотите зайти, например, в упражнение \"Количество в пределах 100\" и проходить его по порядку, то изменить соотвествующее значение в соответствующей категории на 100 (или больше) в настройках программы (раздне Поддержка, категория Продавец)", "OK");
+                await DisplayAlert(Locales.generic_attension, "\"Блок вопросов\" - это одна или несколько групп вопросов\n\nЗначение \"Блок вопросов\" для текущей категории: " + Prefs.questionBlockSize.ToString() + "\n\nЭто значение может повлиять на корректность прохождения блоков. Поэтому если вы хотите зайти, например, в упражнение \"Количество в пределах 100\" и проходить его по порядку, то изменить соотвествующее значение в соответствующей категории на 100 (или больше) в настройках программы (раздне Поддержка, категория Продавец)", "OK");
                 Prefs.questionBlocksTipsShown = true;
             }
         }
@@ -403,7 +406,7 @@ namespace teacher.Views
             }
             else
             {
-                await Navigation.PushAsync(new CarouselPage(it.itemsPack, it.titleCategory, selected != null ? it.itemsPack.IndexOf(selected) : -1));
+                await Navigation.PushAsync(new CarouselPage(it.itemsPack, it.titleCategory, selected != null ? it.itemsPack.IndexOf(selected) : -1, false, false, false, onlyAnswers));
             }
 
         }
@@ -423,14 +426,24 @@ namespace teacher.Views
             }
         }
 
+        /// <summary>
+        /// Opens the block holding the question the home screen continues from.
+        /// </summary>
+        public async Task SelectFromContinue(QuestionItem dataItem)
+        {
+            var it = filteredList.FirstOrDefault(x => x.itemsPack.Exists(y => y.id == dataItem.id));
+            if (it != null)
+                await ShowItemsPack(it, it.itemsPack.Find(y => y.id == dataItem.id));
+        }
+
         void HeaderClick(object sender, EventArgs e)
         {
-            MenuPage.rootPage.NavigateFromMenu((int)MenuType.menuExercises);
+            MenuPage.rootPage.NavigateFromMenu(1);
         }
 
         void ChoicesClick(object sender, EventArgs e)
         {
-            DisplayAlert(settings.current.textValues.information, Title, settings.current.textValues.iDontKnow);
+            DisplayAlert(Locales.generic_hint, Title, "OK");
         }
     }
 }

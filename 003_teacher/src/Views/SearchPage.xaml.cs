@@ -2,56 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using teacher.Services;
-using Xamarin.Forms.Internals;
-using teacher.module.Models;
-using teacher.module.Views;
-using teacher.module.Services;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using Teacher.module.services;
+using Teacher.module.models;
+using Teacher.module.views;
 using System.Collections.ObjectModel;
+using localization;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class SearchPage : BaseContentPage
 	{
-		/// <summary>
-		/// One search result: the question, its formatted error text and the error count used for
-		/// sorting.
-		/// </summary>
-		public class ListItem : ViewModels.BaseViewModel
-        {
-            QuestionItem _data;
-            string _errors;
-
-            public QuestionItem dataItem { get => _data; set => SetProperty(ref _data, value); }
-            public string errors { get => _errors; set => SetProperty(ref _errors, value); }
-            public int order;
-
-            public ListItem(BaseContentPage content) : base(content)
-            {
-
-            }
-        }
-        /// <summary>
-        /// Picker entry. The mask is compared with HasFlag against each question's itemType.
-        /// </summary>
-        public class FilterItem : ViewModels.BaseViewModel
-        {
-            public QuestionTypeMask mask;
-            string _name;
-            public string name { get => _name; set => SetProperty(ref _name, value); }
-
-            public FilterItem(BaseContentPage content, string n) : base(content)
-            {
-                name = n;
-            }
-        }
-
-        public ObservableCollection<ListItem> list { get; set; }
-        List<ListItem> _old;
-        List<ListItem> _tmpList { get; set; }
+        public ObservableCollection<SearchPageItem> list { get; set; }
+        List<SearchPageItem> _old;
+        List<SearchPageItem> _tmpList { get; set; }
 
         public bool showFilter { get => _showFilter; set { _showFilter = value; OnPropertyChanged("showFilter"); } }
         bool _showFilter;
@@ -63,9 +29,9 @@ namespace teacher.Views
         {
             InitializeComponent();
 
-            list = new ObservableCollection<ListItem>();
-            _old = new List<ListItem>();
-            _tmpList = new List<ListItem>();
+            list = new ObservableCollection<SearchPageItem>();
+            _old = new List<SearchPageItem>();
+            _tmpList = new List<SearchPageItem>();
             filterList = new ObservableCollection<FilterItem>();
 
             // -1 means no type has been picked yet, which is treated like "any type".
@@ -94,7 +60,7 @@ namespace teacher.Views
                     {
                         try
                         {
-                            await Navigation.PushModalAsync(new NavigationPage(new UserPage()));
+                            await new ShopPage(true).Show();
                         }
                         catch { }
                     }
@@ -112,7 +78,7 @@ namespace teacher.Views
             }
             // Dims the tapped row as feedback. Opacity is restored once navigation returns.
             await (sender as StackLayout).FadeTo(0.6f, 100);
-            var ctx = (sender as BindableObject).BindingContext as ListItem;
+            var ctx = (sender as BindableObject).BindingContext as SearchPageItem;
             if (ctx != null)
             {
                 // Locates the tapped item in the current filtered, capped results. The carousel
@@ -181,16 +147,16 @@ namespace teacher.Views
                                 var errors = Prefs.GetItemErrors(item);
                                 if (errors > 0)
                                 {
-                                    _old.Add(new ListItem(this)
+                                    _old.Add(new SearchPageItem(this)
                                     {
                                         dataItem = item,
-                                        errors = string.Format(TextStorage.Localization.SearchInOrder, errors),
+                                        errors = string.Format(Locales.generic_errors_counter5, errors),
                                         order = errors
                                     });
                                 }
                                 else
                                 {
-                                    _old.Add(new ListItem(this)
+                                    _old.Add(new SearchPageItem(this)
                                     {
                                         dataItem = item,
                                         order = 0
@@ -205,11 +171,11 @@ namespace teacher.Views
                         // out-of-range index is also treated as no filter.
                         if (selectedFilter <= 0 || selectedFilter >= filterList.Count)
                         {
-                            _tmpList = new List<ListItem>(_old);
+                            _tmpList = new List<SearchPageItem>(_old);
                         }
                         else
                         {
-                            _tmpList = new List<ListItem>(_old.FindAll(c => filterList[selectedFilter].mask.HasFlag(c.dataItem.itemType)));
+                            _tmpList = new List<SearchPageItem>(_old.FindAll(c => filterList[selectedFilter].mask.HasFlag(c.dataItem.bitMask)));
                         }
                         // Keeps at most 100 results, both for display and for the carousel.
                         if (_tmpList.Count > 100)
@@ -222,18 +188,18 @@ namespace teacher.Views
                     // the picker index is assigned below and differs from the current one.
                     if (selectedFilter <= 0)
                     {
-                        list = new ObservableCollection<ListItem>(_tmpList);
+                        list = new ObservableCollection<SearchPageItem>(_tmpList);
                         OnPropertyChanged("list");
                     }
                     var flist = new List<FilterItem>();
-                    flist.Add(new FilterItem(this, TextStorage.Localization.anyType) { mask = QuestionTypeMask.None });
+                    flist.Add(new FilterItem(this, Locales.generic_all) { mask = new BitSet() });
                     foreach (var cfgitm in config.config.cfg.itemTypes)
                     {
                         // Offers a type only once per name, and only if at least one unfiltered
                         // match has that type.
-                        if (!flist.Exists(x => x.name == cfgitm.name) && _old.FirstOrDefault(x => ((QuestionTypeMask)cfgitm.mask).HasFlag(x.dataItem.itemType)) != null)
+                        if (!flist.Exists(x => x.name == cfgitm.name) && _old.FirstOrDefault(x => cfgitm.bitMask.HasFlag(x.dataItem.bitMask)) != null)
                         {
-                            flist.Add(new FilterItem(this, cfgitm.name) { mask = (QuestionTypeMask)cfgitm.mask });
+                            flist.Add(new FilterItem(this, cfgitm.name) { mask = cfgitm.bitMask });
                         }
                     }
                     if (selectedFilter > 0 && selectedFilter < filterList.Count)
@@ -273,17 +239,17 @@ namespace teacher.Views
             selectedFilter = p.SelectedIndex;
             if (selectedFilter <= 0)
             {
-                _tmpList = new List<ListItem>(_old);
+                _tmpList = new List<SearchPageItem>(_old);
             }
             else
             {
-                _tmpList = new List<ListItem>(_old.FindAll(c => filterList[selectedFilter].mask.HasFlag(c.dataItem.itemType)));
+                _tmpList = new List<SearchPageItem>(_old.FindAll(c => filterList[selectedFilter].mask.HasFlag(c.dataItem.bitMask)));
             }
             if (_tmpList.Count > 100)
             {
                 _tmpList.RemoveRange(100, _tmpList.Count - 100);
             }
-            list = new ObservableCollection<ListItem>(_tmpList);
+            list = new ObservableCollection<SearchPageItem>(_tmpList);
             OnPropertyChanged("list");
         }
     }

@@ -1,24 +1,24 @@
 using System;
 using teacher.Resources.Theme;
-using Xamarin.Essentials;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using teacher.module.Services;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using Teacher.module.services;
 using teacher.Table;
 using System.Runtime.CompilerServices;
 using teacher.Resources;
 using Acr.UserDialogs;
 using teacher.Utils;
-using teacher.module.Extensions;
-using teacher.module.ViewModels;
+using Teacher.module.extensions;
+using Teacher.module.viewModels;
 using teacher.module.Interfaces;
-using teacher.module.Models;
+using Teacher.module.models;
 using Xamarin.Forms.Snap.Enums;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class SettingsPage : teacher.module.Views.BaseContentPage
+    public partial class SettingsPage : Teacher.module.views.BaseContentPage
     {
         /// <summary>
         /// Maps slider position to block size: positions 0 to 9 give 0, 5, ..., 45 questions; the

@@ -1,12 +1,12 @@
-using teacher.module.Services;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Teacher.module.services;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 using System;
-using teacher.module.Views;
-using teacher.module.Extensions;
+using Teacher.module.views;
+using Teacher.module.extensions;
 using System.Threading.Tasks;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingsPage : BaseContentPage
@@ -164,7 +164,7 @@ namespace teacher.Views
         {
             InitializeComponent();
 
-            var c = DependencyService.Get<Services.MockDataStore>().config;
+            var c = DependencyService.Get<MockDataStore>().config;
 
             // Keeps the font size in effect when the page opened, so later code can compare it
             // with the current one.
@@ -209,7 +209,7 @@ namespace teacher.Views
             // On Android the menu swipe gesture is turned off while this page is showing, so
             // dragging a slider does not open the menu. It is turned back on when the page goes
             // away.
-            if (Device.RuntimePlatform == "Android")
+            if (DeviceInfo.Platform == DevicePlatform.Android)
             {
                 MenuPage.rootPage.IsGestureEnabled = false;
             }
@@ -218,7 +218,7 @@ namespace teacher.Views
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            if (Device.RuntimePlatform == "Android")
+            if (DeviceInfo.Platform == DevicePlatform.Android)
             {
                 MenuPage.rootPage.IsGestureEnabled = true;
             }
@@ -269,7 +269,7 @@ namespace teacher.Views
             // colour theme at this font size.
             literatureWebView.Source = new HtmlWebViewSource()
             {
-                Html = "<meta charset=\"UTF-8\"><body style=\"background-color: " + HexColorExtensions.ToHex(UIExtensions.GetColor("backgroundColor")) + "; font-size:" + literatureFontSize + "px; color: " + HexColorExtensions.ToHex(UIExtensions.GetColor("mainTextColor")) + " !important;\"><p>Информация о рекомендованной литературе.<br/><br/>Русанова С.А. Справочник школьника. Уютпринт, 2014.<br/><br/>Купцова, О.В. Я сдам ОГЭ - 2017. Я знаю историю! - Уфа: «Уфимский дом печати», 2016. – 144 с., с ил. <br/>Рубин А.В. Обществознание. Большой справочник для школьников и поступающих в вузы. — М.: Дрофа, 2003.<br/><br/>Рубин</p></body>",
+                Html = "<meta charset=\"UTF-8\"><body style=\"background-color: " + UIExtensions.GetColor("QuestionWindowColor").ToHex() + "; font-size:" + literatureFontSize + "px; color: " + UIExtensions.GetColor("TextMain").ToHex() + " !important;\"><p>Информация о рекомендованной литературе.<br/><br/>Русанова С.А. Справочник школьника. Уютпринт, 2014.<br/><br/>Купцова, О.В. Я сдам ОГЭ - 2017. Я знаю историю! - Уфа: «Уфимский дом печати», 2016. – 144 с., с ил. <br/>Рубин А.В. Обществознание. Большой справочник для школьников и поступающих в вузы. — М.: Дрофа, 2003.<br/><br/>Рубин</p></body>",
             };
         }
         void MainFontSizeSlider_ValueChanged(object sender, ValueChangedEventArgs e)
@@ -335,9 +335,6 @@ namespace teacher.Views
                 questionBlockSize = size.ToString();
                 Prefs.questionBlockSize = b ? -1 : size;
                 questionBlockSizeLabel.Text = $"Блок:\n{(b ? "max" : "" + questionBlockSize)}";
-                // Any cached block page was built with the old block size, so it is dropped and
-                // rebuilt with the new one on next use.
-                QuestionsBlockPage.ClearInstance();
             }
         }
         void OnAutoFindNext(object o, System.EventArgs e)

@@ -1,33 +1,28 @@
-using FFImageLoading.Forms;
-using teacher.Helpers;
-using teacher.le_manok;
-using teacher.module.ViewModels;
-using teacher.module.Views;
-using teacher.Services;
-using teacher.Themes;
-using teacher.Views;
-using Xamarin.CommunityToolkit.Effects;
-using Xamarin.Essentials;
-using Xamarin.Forms;
-using Xamarin.Forms.Internals;
-using Xamarin.Forms.Xaml;
+using Teacher.module.extensions;
+using Teacher.module.viewModels;
+using Teacher.module.views;
+using Teacher.module.services;
+using Teacher.Views;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ThemesPage : BaseContentPage
     {
         /// <summary>
-        /// Builds the navigation title view, an icon that runs nLfhylGUcd when tapped, and a
-        /// collection view whose items come from the ls loader.
+        /// Builds the navigation title view, an icon that runs OnMenuPressed when tapped, and a
+        /// collection view whose items come from CreateThemeTemplate. Its texts and keys are those
+        /// of the same title view and list in QuestionBlocksPage.xaml.
         /// </summary>
         private void InitializeComponent()
         {
-            Style = (Style)Application.Current.Resources[OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(1739921119 ^ 1739921755)];
+            Style = (Style)Application.Current.Resources["PageStyle"];
             StackLayout stackLayout = new StackLayout();
             stackLayout.Spacing = 10.0;
             stackLayout.Margin = new Thickness(0.0);
-            stackLayout.Padding = (Thickness)Application.Current.Resources[OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(unchecked(1866542386 - 1029927023) ^ 836604627)];
+            stackLayout.Padding = (Thickness)Application.Current.Resources["TitleViewPadding"];
             stackLayout.Orientation = StackOrientation.Horizontal;
             stackLayout.HorizontalOptions = LayoutOptions.FillAndExpand;
             stackLayout.VerticalOptions = LayoutOptions.CenterAndExpand;
@@ -39,11 +34,11 @@ namespace teacher.Views
             stackLayout2.HorizontalOptions = LayoutOptions.FillAndExpand;
             stackLayout2.VerticalOptions = LayoutOptions.CenterAndExpand;
             Label label = new Label();
-            label.SetBinding(Label.TextProperty, new Binding(OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(1346838267 << 3 ^ -2110203282)));
-            label.SetValue(Label.FontSizeProperty, new FontSizeConverter().ConvertFromInvariantString(OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(-908142245 ^ -908141499)));
-            label.Style = (Style)Application.Current.Resources[OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(-2037521662 ^ -2037518028)];
-            label.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString(OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(unchecked(-(542973849)) ^ -542972607)));
-            label.SetValue(Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString(OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(-1425690911 ^ -1425691705)));
+            label.SetBinding(Label.TextProperty, new Binding("Title"));
+            label.SetValue(Label.FontSizeProperty, new FontSizeConverter().ConvertFromInvariantString("Medium"));
+            label.Style = (Style)Application.Current.Resources["TitleLabelStyle"];
+            label.SetValue(Label.VerticalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
+            label.SetValue(Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter().ConvertFromInvariantString("Center"));
             label.HorizontalOptions = LayoutOptions.CenterAndExpand;
             label.VerticalOptions = LayoutOptions.Center;
             label.MaxLines = 2;
@@ -59,27 +54,22 @@ namespace teacher.Views
             stackLayout3.Padding = new Thickness(0.0);
             Image image = new Image();
             ImageResourceExtension imageResourceExtension = new ImageResourceExtension();
-            imageResourceExtension.Source = OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(1756082723 << 6 ^ 720152312);
+            imageResourceExtension.Source = "teacher.Images.menu.png";
             image.Source = (ImageSource)((IMarkupExtension)imageResourceExtension).ProvideValue(null);
-            TouchEffect.SetPressedScale(image, 0.9);
-            image.SetDynamicResource(VisualElement.WidthRequestProperty, OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(-1756480380 << 3 ^ -1166947672));
-            image.SetDynamicResource(VisualElement.HeightRequestProperty, OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(unchecked(-57296737 + 195188247) ^ 137895998));
+            image.SetDynamicResource(VisualElement.WidthRequestProperty, "ToolbarIconWidth");
+            image.SetDynamicResource(VisualElement.HeightRequestProperty, "ToolbarIconHeight");
             TapGestureRecognizer tapGestureRecognizer = new TapGestureRecognizer();
-            tapGestureRecognizer.Tapped += nLfhylGUcd;
+            tapGestureRecognizer.Tapped += OnMenuPressed;
             image.GestureRecognizers.Add(tapGestureRecognizer);
             stackLayout3.Children.Add(image);
             stackLayout.Children.Add(stackLayout3);
             NavigationPage.SetTitleView(this, stackLayout);
             CollectionView collectionView = new CollectionView();
-            collectionView.SetBinding(ItemsView.ItemsSourceProperty, new Binding(OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(-1979712323 ^ -1979723243)));
+            collectionView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("menuItems"));
             collectionView.VerticalOptions = LayoutOptions.FillAndExpand;
             collectionView.HorizontalOptions = LayoutOptions.FillAndExpand;
             collectionView.Margin = new Thickness(0.0, 5.0);
-            DataTemplate dataTemplate = new DataTemplate();
-            ls templateLoader = new ls();
-            templateLoader.parentValues = new object[] { dataTemplate, collectionView, this };
-            templateLoader.root = this;
-            ((IDataTemplate)dataTemplate).LoadTemplate = templateLoader.LoadDataTemplate;
+            DataTemplate dataTemplate = CreateThemeTemplate();
             collectionView.ItemTemplate = dataTemplate;
             Content = collectionView;
         }

@@ -1,32 +1,28 @@
 using System;
 using System.Collections.Generic;
 
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using Xamarin.CommunityToolkit.Converters;
-using Xamarin.CommunityToolkit.Effects;
-using teacher.Models;
-using teacher.module.Helper;
-using teacher.module.ViewModels;
-using teacher.module.Services;
-using teacher.module.Queries;
-using teacher.module.Views;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
+using CommunityToolkit.Maui.Converters;
+using Teacher.module.extensions;
+using Teacher.module.viewModels;
+using Teacher.module.services;
+using Teacher.module.views;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ThemesPage : BaseContentPage
     {
-        private const string OffsetPath = "Offset";
-        private const string TitlePath = "Title";
-        private const string TitleFontSizePath = "TitleFontSize";
-        private const string StateFlagPath = "State";
-        private const string DescriptionPath = "Description";
-        private const string DescriptionFontSizePath = "DescriptionFontSize";
-        private const string DescriptionColorPath = "DescriptionColor";
-        private const string DoneCountPath = "DoneCount";
-        private const string TotalCountPath = "TotalCount";
-        private const string ProgressPath = "Progress";
+        private const string OffsetPath = "trX";
+        private const string TitlePath = "title";
+        private const string TitleFontSizePath = "themesPage.mainFontSize";
+        private const string StateFlagPath = "finished";
+        private const string DescriptionPath = "progress";
+        private const string DescriptionFontSizePath = "themesPage.secondaryFontSize";
+        private const string DescriptionColorPath = "progressColor";
+        private const string DoneCountPath = "success";
+        private const string TotalCountPath = "errors";
+        private const string ProgressPath = "progressValue";
 
         private const string FrameStyleKey = "ThemeFrameStyle";
         private const string IconSizeKey = "ThemeIconSize";
@@ -52,7 +48,7 @@ namespace teacher.Views
         private DataTemplate CreateThemeTemplate()
         {
             // Each row is built on demand by the list; every handler and binding below is attached
-            // per row, so all rows share OnThemeTapped and rely on its sender to tell them apart.
+            // per row, so all rows share MenuItem_Tapped and rely on its sender to tell them apart.
             return new DataTemplate(() =>
             {
                 var root = new StackLayout
@@ -65,18 +61,15 @@ namespace teacher.Views
                 };
 
                 var frame = new Frame();
-                // The frame is shifted sideways by the item's Offset, so the card moves while the
+                // The frame is shifted sideways by the item's trX, so the card moves while the
                 // row's outer layout keeps its place.
                 frame.SetBinding(VisualElement.TranslationXProperty, OffsetPath);
                 frame.Style = FindStyle(FrameStyleKey);
                 frame.MinimumHeightRequest = 40;
                 frame.Padding = new Thickness(5);
                 frame.Margin = new Thickness(0);
-                // The pressed scale is stored on the frame only; it takes effect once a touch
-                // effect is active on this frame.
-                frame.SetValue(TouchEffect.PressedScaleProperty, 0.99);
                 var tap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
-                tap.Tapped += OnThemeTapped;
+                tap.Tapped += MenuItem_Tapped;
                 frame.GestureRecognizers.Add(tap);
 
                 var content = new StackLayout
@@ -145,7 +138,7 @@ namespace teacher.Views
                 titleRow.Children.Add(title);
 
                 var closedMarker = new Image { Style = FindStyle(IconStyleKey) };
-                // The closed marker and the count label both show only when State is false, while
+                // The closed marker and the count label both show only when finished is false, while
                 // the open marker and the plain description show only when it is true, so each row
                 // shows exactly one marker and one text line.
                 closedMarker.SetBinding(VisualElement.IsVisibleProperty, new Binding(StateFlagPath, converter: new InvertedBoolConverter()));
@@ -177,9 +170,8 @@ namespace teacher.Views
                 content.Children.Add(header);
 
                 var countLabel = new Label();
-                // When State is false this label shows the description followed by done and total
-                // counts, for example "Lessons 3 / 10" with Description "Lessons", DoneCount 3 and
-                // TotalCount 10.
+                // When finished is false this label shows the progress followed by the solved and
+                // error counts, for example "5/8 3 / 2" with progress "5/8", success 3 and errors 2.
                 countLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding(StateFlagPath, converter: new InvertedBoolConverter()));
                 // This text binding is overridden in effect by FormattedText set below, since
                 // FormattedText takes precedence over Text on a Label.

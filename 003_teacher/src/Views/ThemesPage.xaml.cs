@@ -2,24 +2,24 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using teacher.module.Extensions;
-using teacher.module.Models;
-using teacher.module.Views;
-using teacher.Models;
-using teacher.Services;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Teacher.module.extensions;
+using Teacher.module.models;
+using Teacher.module.views;
+using Teacher.module.services;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace teacher.Views
+namespace Teacher.Views
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ThemesPage : BaseContentPage
     {
-        public ObservableCollection<Item> menuItems { get; set; } = new ObservableCollection<Item>();
+        public ObservableCollection<ThemesPageItem> menuItems { get; set; } = new ObservableCollection<ThemesPageItem>();
 
-        Item lastTheme;
+        ThemesPageItem lastTheme;
+        bool onlyAnswers;
 
-        public ThemesPage(QuestionTypeMask mask, string title = null)
+        public ThemesPage(BitSet mask, string title = null, bool onlyAnswers = false)
 		{
             InitializeComponent();
 
@@ -27,58 +27,28 @@ namespace teacher.Views
             {
                 Title = title;
             }
+            this.onlyAnswers = onlyAnswers;
 
-            int count = 1;
             var itemStore = DependencyService.Get<MockDataStore>();
             var config = itemStore.config;
 
-            // This decides which branch builds the topics, and each branch gives a different
-            // label, description and colour.
-            bool hasMultipleCategories = config.ItemTypeHasMultipleCategories(mask);
-
-            var resultMask = QuestionTypeMask.None;
-            // The "decimals" tag in the config is passed to QuestionType.Load for every topic.
-            bool decimals = config.cfg.HasTag("decimals");
-            if (hasMultipleCategories)
+            // One topic per category of this question type, holding the questions of that category
+            // (a category is a mask plus a name, as the data store builds them).
+            config.categories.ForEach(category =>
             {
-                config.categories.ForEach(category =>
+                if (!mask.IsFlagsEquils(category.mask))
+                    return;
+                var values = config.items.FindAll(itemx => itemx.bitMask == category.mask && itemx.category == category.name);
+                menuItems.Add(new ThemesPageItem(this)
                 {
-                    // Only questions whose type bits overlap the mask and whose topic index
-                    // matches this category are kept.
-                    var masks = itemStore.GetMasksByPredicate(itemx => ((itemx.questionTypeId & (int)mask) != 0) && (itemx.topicId == itemStore.GetTopicIndexById(category.id)));
-                    var values = QuestionType.Load(masks, decimals);
-                    menuItems.Add(new Item
-                    {
-                        category = 'А'.ToString()[0] + count++,
-                        title = category.title,
-                        description = "",
-                        items = values,
-                        color = "#5bb954",
-                        mask = (int)mask,
-                        categoryId = category.id,
-                    });
+                    themesPage = this,
+                    title = category.name,
+                    name = category.shortName,
+                    fullName = category.GetNameWithType(),
+                    category = category,
+                    items = values,
                 });
-            }
-            else
-            {
-                config.categories.ForEach(category =>
-                {
-                    var masks = itemStore.GetMasksByPredicate(itemx => ((itemx.questionTypeId & (int)mask) > 0) && (itemx.topicId == itemStore.GetTopicIndexById(category.id)));
-                    var values = QuestionType.Load(masks, decimals);
-                    // This collects the union of every mask found across the categories.
-                    resultMask |= masks.Aggregate(QuestionTypeMask.None, (a, b) => a | b);
-                    menuItems.Add(new Item
-                    {
-                        category = '0'.ToString()[0] + count++,
-                        title = category.title,
-                        description = "Попробуй-ка эти задания!",
-                        items = values,
-                        color = "#E1490B",
-                        mask = (int)mask,
-                        categoryId = category.id,
-                    });
-                });
-            }
+            });
 
             ApplyProgress();
 
@@ -88,28 +58,19 @@ namespace teacher.Views
 
         private void ApplyProgress()
         {
-            foreach (Item menuItem in menuItems) 
+            foreach (ThemesPageItem menuItem in menuItems) 
             {
                 int successCount = 0;
                 int num = 0;
                 int progressSum = 0;
                 menuItem.items.ForEach(question =>
                 {
-                    TaskLabel taskLabel = TaskLabelStore.Instance().GetLabel(new int?(question.id));
-                    if (taskLabel != null)
+                    // An answered question (in answers-only mode a viewed one) adds to the progress
+                    // sum; one answered right also counts as solved.
+                    if (onlyAnswers ? Prefs.GetItemTries(question) > 0 : (Prefs.GetItemDone(question) > 0 || Prefs.GetItemErrors(question) > 0))
                     {
-                        if (taskLabel.progress != null)
-                        {
-                            progressSum += taskLabel.progress.GetValueOrDefault();
-                        }
-                        // Status -1 and status 1 are both counted as solved; any other status only
-                        // adds to the progress sum.
-                        if (taskLabel.status == -1)
-                        {
-                            successCount++;
-                            return;
-                        }
-                        if (taskLabel.status == 1)
+                        progressSum++;
+                        if (Prefs.GetItemDone(question) > 0)
                         {
                             successCount++;
                             return;
@@ -142,15 +103,15 @@ namespace teacher.Views
                 // The bar is the first colour only when every item is solved and the progress sum
                 // equals that solved count; in every other case it is red.
                 menuItem.progressColor = (successCount == menuItem.items.Count && successCount == progressSum) ?
-                    UIExtensions.GetColor("#03DAC6") : UIExtensions.GetColor("#FF0000");
+                    Color.FromArgb("#03DAC6") : Color.FromArgb("#FF0000");
                 menuItem.finished = (successCount == menuItem.items.Count);
             }
         }
 
         protected override void OnAppearing()
         {
-            // Counts are rebuilt from the label store each time the page shows, not only when it
-            // is built.
+            // Counts are rebuilt from the stored progress each time the page shows, not only when
+            // it is built.
             ApplyProgress();
             // The theme recorded through SetLastTheme is animated back when the page shows again.
             if (this.lastTheme != null)
@@ -160,73 +121,12 @@ namespace teacher.Views
             base.OnAppearing();
         }
 
-        async void ShowRandomMenu(object sender, EventArgs e)
-        {
-            var questions = new List<QuestionItem>();
-            var quests = new List<QuestionItem>();
-            // Taken before the first topic's list is replaced below, so this needs at least one
-            // topic holding at least one item, or the indexer throws.
-            var item = menuItems[0].items[0];
-
-            // Both of the first two topics are pooled only when their lists have the same length.
-            // Otherwise only the first topic is used.
-            if (menuItems.Count >= 2 && menuItems[0].items.Count == menuItems[1].items.Count)
-            {
-                for (int i = 0; i < menuItems[0].items.Count; i++)
-                {
-                    quests.Add(menuItems[0].items[i]);
-                }
-
-                for (int i = 0; i < menuItems[1].items.Count; i++)
-                {
-                    quests.Add(menuItems[1].items[i]);
-                }
-
-                for (int i = 0; i < quests.Count; i++)
-                {
-                    // The random set is capped at 20 questions. Further items in the pool are
-                    // passed over.
-                    if (questions.Count < 20)
-                        questions.Add(quests[i]);
-                }
-
-                for (int i = quests.Count - 1; i > 0; i--)
-                {
-                    if (questions.Count < 20)
-                        questions.Add(quests[i]);
-                }
-
-                // The first topic's own list is replaced by a one-item list, and that topic is
-                // what ItemsPage receives.
-                this.menuItems[0].items = new List<QuestionItem>();
-                this.menuItems[0].items.Add(item);
-            }
-            else
-            {
-                for (int i = 0; i < menuItems[0].items.Count; i++)
-                {
-                    quests.Add(menuItems[0].items[i]);
-                }
-
-                for (int i = quests.Count - 1; i > 0; i--)
-                {
-                    if (questions.Count < 20)
-                        questions.Add(quests[i]);
-                }
-
-                this.menuItems[0].items = new List<QuestionItem>();
-                this.menuItems[0].items.Add(item);
-            }
-
-            await Navigation.PushAsync(new ItemsPage(this.menuItems[0], title: "Решение случайных примеров", themesPage: this, btnBack: false, isRandom: true));
-        }
-
         void OnMenuPressed(object sender, EventArgs e)
         {
-            MenuPage.rootPage.NavigateFromMenu((int)MenuItemType.MENU_PAGE);
+            MenuPage.rootPage.NavigateFromMenu(5);
         }
 
-        public void SetLastTheme(Item theme)
+        public void SetLastTheme(ThemesPageItem theme)
         {
             this.lastTheme = theme;
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace teacher.module.Extensions
+namespace Teacher.module.extensions
 {
     public static class VersionComparer
     {

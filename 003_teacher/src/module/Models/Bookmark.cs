@@ -1,6 +1,7 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     /// <summary>
     /// A saved position inside a page, identified by pageId and position; pinned marks it for
@@ -35,6 +36,14 @@ namespace teacher.module.Models
         public string pageId;
         public string position;
         public bool pinned;
+
+        /// <summary>
+        /// The bookmarked page and the marked text that must still be found in it.
+        /// </summary>
+        [JsonIgnore]
+        public string entryId => pageId;
+        [JsonIgnore]
+        public string searchText => text;
     }
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     /// <summary>
     /// One study database and its menu, item types and tags; isDefault marks the one chosen when
@@ -17,6 +17,18 @@ namespace teacher.module.Models
         public bool showExamSelector;
         public bool isDefault;
         public string regulations;
+        public string bookmarksTitle;
+        public string statsFilterAllLabel;
+        /// <summary>
+        /// Question images lie under imagesRootFolder + "/images/"; null means pagesRootFolder.
+        /// </summary>
+        public string imagesRootFolder;
+        /// <summary>
+        /// Position among the databases in the selector; singleExamTypeOnly lets an exam take one
+        /// question type only.
+        /// </summary>
+        public int order;
+        public bool singleExamTypeOnly;
 
         /// <summary>
         /// Both lists start empty so a configuration missing them still enumerates safely.

@@ -1,4 +1,4 @@
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     /// <summary>
     /// One hint text with the name it is credited to.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     /// <summary>
     /// Starts with an empty items list so a package with no hints stays usable.

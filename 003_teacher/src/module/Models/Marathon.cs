@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     /// <summary>
     /// Answers recorded for one question in a practice run, as small byte codes.

@@ -1,7 +1,7 @@
-using Xamarin.Forms;
+using Microsoft.Maui.Controls;
 using System.Reflection;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     public class MenuElement
     {
@@ -42,15 +42,13 @@ namespace teacher.module.Models
             }
         }
         /// <summary>
-        /// Loads the icon as an embedded resource, prefixing "teacher."; for example icon
-        /// "img.exam.png" becomes resource "teacher.img.exam.png" in the assembly holding
-        /// ImageResourceExtension.
+        /// Loads the icon as an app image by its file name, as ImageResourceExtension does.
         /// </summary>
         public ImageSource getImage
         {
             get
             {
-                return ImageSource.FromResource("teacher." + icon, typeof(ImageResourceExtension).GetTypeInfo().Assembly);
+                return ImageSource.FromFile(icon);
             }
         }
         string folder_;

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     public class PageItem
     {
@@ -34,5 +34,18 @@ namespace teacher.module.Models
         /// Sort position of the page among its siblings.
         /// </summary>
         public int order;
+
+        /// <summary>
+        /// The folder the page lies in (its path below the pages root).
+        /// </summary>
+        [JsonIgnore]
+        public string folder => path;
+
+        /// <summary>
+        /// The page's text without tags, in lower case, for finding a marked text in it.
+        /// </summary>
+        [JsonIgnore]
+        public string searchableText => html == null ? null : m_searchableText ??= System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(html, "<[^>]*>", " ")).ToLowerInvariant();
+        string m_searchableText;
     }
 }

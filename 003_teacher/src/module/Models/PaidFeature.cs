@@ -1,4 +1,4 @@
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     public enum PaidFeature {
         Search,

@@ -1,10 +1,11 @@
+using Microsoft.Maui.Controls;
 using Newtonsoft.Json;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     public class QuestionCategory
     {
-        public QuestionTypeMask mask;
+        public BitSet mask;
         string name_;
         public string name
         {
@@ -42,9 +43,9 @@ namespace teacher.module.Models
         /// </summary>
         public string GetNameWithType(bool useNewLine = false)
         {
-            var list = Xamarin.Forms.DependencyService.Get<teacher.Services.MockDataStore>().config.cfg.itemTypes;
-            var item = list.Find(c => c.mask == (int)mask);
-            if (Services.Prefs.useFullCategories)
+            var list = DependencyService.Get<Teacher.module.services.MockDataStore>().config.cfg.itemTypes;
+            var item = list.Find(c => c.bitMask == mask);
+            if (services.Prefs.useFullCategories)
             {
                 if (item != null && item.name != name)
                     return item.name + " " + (useNewLine ? "\n" : "") + name;

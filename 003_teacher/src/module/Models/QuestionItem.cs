@@ -2,17 +2,28 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using teacher.module.Services;
-using teacher.Services;
-using teacher.Views;
-using Xamarin.Forms;
+using Teacher.module.services;
+using Teacher.module.services;
+using Teacher.Views;
+using Microsoft.Maui.Controls;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
 	public class QuestionItem
 	{
         public string id { get; set; }
-        public QuestionTypeMask itemType {get;set;}	    
+        /// <summary>
+        /// The question's type mask: in the data files a number or an array of numbers; itemType
+        /// is its first word.
+        /// </summary>
+        [JsonConverter(typeof(BitSet.MaskConverter))]
+        public BitSet bitMask { get; set; } = new BitSet();
+        [JsonIgnore]
+        public QuestionTypeMask itemType { get => (QuestionTypeMask)(int)bitMask; set => bitMask = (int)value; }
+        /// <summary>
+        /// The right answers must be marked in their listed order.
+        /// </summary>
+        public bool considerAnswerOrder { get; set; }	    
 		public string category { get; set;} 
 		public string shortCategory { get; set;} 
 		public string question { get; set;} 
@@ -91,11 +102,11 @@ namespace teacher.module.Models
 				var cfg = DependencyService.Get<MockDataStore>();
 				// The type prefix is shown only when more than one question type is configured.
 				if (cfg.config.cfg.itemTypes.Count > 1) {
-					// Picks the first type whose mask contains every bit of itemType; an itemType
-					// of zero matches the first type.
-					var type = cfg.config.cfg.itemTypes.Find(c =>((QuestionTypeMask) c.mask).HasFlag(itemType));
+					// Picks the first type whose mask contains every bit of bitMask; an empty
+					// bitMask matches the first type.
+					var type = cfg.config.cfg.itemTypes.Find(c => c.bitMask.IsFlagsEquils(bitMask));
 
-					if (teacher.module.Services.Prefs.useFullCategories) {
+					if (Teacher.module.services.Prefs.useFullCategories) {
 						return (type == null || type.name == category)
 							? category
 							: type.name + ": " + category;
@@ -105,7 +116,7 @@ namespace teacher.module.Models
 							: type.name + ": " + shortCategory;		
 					}
 				} else {
-					if (teacher.module.Services.Prefs.useFullCategories) {
+					if (Teacher.module.services.Prefs.useFullCategories) {
 						return category;
 					} else {
 						return shortCategory;
@@ -124,14 +135,9 @@ namespace teacher.module.Models
 
 				if (!string.IsNullOrEmpty(image)) {					
 					if (ds.files.TryGetValue(image, out var img)) {
-						var ms = new System.IO.MemoryStream();
-						// Each read extracts the archive entry into a fresh stream, so every
-						// access decompresses the image again.
-						img.ExtractWithPassword(ms, ProjectSettings.uniKey + ProjectSettings.uniKey);
-						ms.Position = 0;
-						// The same stream is returned on every call of the factory, so it can be
-						// read from the start only once.
-						r = ImageSource.FromStream(() => ms);
+						// The entry is read from the database zip once; each call of the factory
+						// gets a fresh stream over its bytes.
+						r = ImageSource.FromStream(() => img.ConstructStream());
 					}
 				}
 

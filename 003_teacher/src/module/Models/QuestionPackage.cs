@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
 	public class QuestionPackage
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace teacher.module.Models
+namespace Teacher.module.models
 {
     [Flags]
     public enum QuestionTypeMask

@@ -43,7 +43,8 @@ public static class AccountService
         InUseOnOtherAccount,
         InvalidProtocol,
         WrongDatetime,
-        PleaseTryAgainLater
+        PleaseTryAgainLater,
+        NoInternet
     }
     public enum AuthMode
     {
@@ -288,6 +289,8 @@ public static class AccountService
                 LogOut();
                 return authResponse.result;
             }
+            if (!response.success)
+                return ResultCodes.NoInternet;
         }
         catch (Exception ex)
         {
@@ -307,13 +310,13 @@ public static class AccountService
             string fromLocal = "Оставить текущий";
             var result = await MultiAnswerDialog.ShowDialog(
                  caption: "Прогресс обучения",
-                 explanation: null,
-                 message:
+                 redSubcaption: null,
+                 text:
                     $"Загрузить ваш прогресс обучения из облака? При этом текущий сохраненный прогресс " +
                     $"на этом устройстве будет перезаписан.\n\n" +
                     $"Иначе текущий прогресс обучения на этом устройстве станет основным, а прогресс в облаке будет им перезаписан.\n\n" +
                     $"Необходимо сделать выбор:",
-                 answers: [fromCloud, fromLocal, "Отмена"]);
+                 buttons: [fromCloud, fromLocal, "Отмена"]);
             if (result == fromCloud)
             {
                 if (!await SyncProgress(SyncMode.ForceUsingRemote, true))
@@ -898,3 +901,14 @@ public static class AccountService
         m_configInitialized = true;
     }
 }
+
+#if !ANDROID
+/// <summary>
+/// Sync in the background when the app leaves the screen needs a platform worker; there is none
+/// here, so the caller syncs at once.
+/// </summary>
+static class SyncWorker
+{
+    public static bool StartBackgroundSync() => false;
+}
+#endif

@@ -42,6 +42,14 @@ namespace Teacher.module.services
         public bool invitesEnabled = true;
     }
 
+    /// <summary>
+    /// Keys of AppConfig.customValues that the app reads (AppConfig.CM).
+    /// </summary>
+    public enum CustomValue
+    {
+        IosHowToBuyInRus
+    }
+
     public class AppConfig
     {
         public SyncConfig sync = new SyncConfig();

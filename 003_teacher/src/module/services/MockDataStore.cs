@@ -23,7 +23,6 @@ using CommunityToolkit.Maui.Storage;
 using SharpCompress.Readers;
 using CommunityToolkit.Maui.Alerts;
 using Teacher.module.views;
-using Teacher.module.popups;
 using SharpCompress;
 
 namespace Teacher.module.services
@@ -64,6 +63,10 @@ namespace Teacher.module.services
             public List<QuestionCategory> categories = new List<QuestionCategory>();
             public TreeBrunch pageRoot = new TreeBrunch();
             public List<PageItem> allPages = new List<PageItem>();
+            /// <summary>
+            /// The menu category of each page folder, from the configuration's menu items.
+            /// </summary>
+            public Dictionary<string, string> allPageCategoriesText = new Dictionary<string, string>();
 
             public ConfigurationItem(Configuration cfg)
             {
@@ -453,6 +456,7 @@ namespace Teacher.module.services
             int t1 = t0;
 
             zipStream = srcStream;
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             // The stream stays open and referenced, because MockFile instances read their entries
             // lazily from this archive after loading. Entry names are decoded with code page 866.
             zip = ZipArchive.Open(srcStream, new ReaderOptions()
@@ -655,6 +659,7 @@ namespace Teacher.module.services
             foreach (var configItem in configList)
             {
                 configItem.pageRoot.folder = configItem.cfg.pagesRootFolder;
+                configItem.cfg.menuItems.ForEach(m => { if (m.folder != null) configItem.allPageCategoriesText[m.folder] = m.category; });
                 configItem.allPages = pagesList.FindAll(x => { return !string.IsNullOrEmpty(configItem.pageRoot.folder) && x.path != null && x.path.StartsWith(configItem.pageRoot.folder); });
 
                 // isLogged is never set here, so the duplicate check runs for every config. An
@@ -762,5 +767,13 @@ namespace Teacher.module.services
             // that returns false.
             if (!await ReadResourcesOnline(onProcess)) await ReadResources(onProcess);
         }
+    }
+
+    /// <summary>
+    /// Orders dotted numbers part by part as numbers ("1.9" before "1.10"), as VersionComparer does.
+    /// </summary>
+    public class StringNumberComparer : IComparer<string>
+    {
+        public int Compare(string x, string y) => VersionComparer.Compare(x, y);
     }
 }

@@ -3,30 +3,35 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Xamarin.Forms;
-using Xamarin.Essentials;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Devices;
+using Microsoft.Maui.Storage;
 using Newtonsoft.Json;
-using teacher.module.Models;
-using Plugin.InAppBilling;
-using teacher.Services;
-using Rg.Plugins.Popup.Services;
-using Acr.UserDialogs;
+using Teacher.module.models;
+using Teacher.module.services;
+using Teacher.module.views;
+using Teacher.module.extensions;
+using localization;
 using System.Globalization;
 
-namespace teacher.module.Services
+namespace Teacher.module.services
 {
 	public static class Prefs
 	{
-		public static event Action onDatabaseChanged;
-		public static event Action onLearningInMenuChanged;
-		public static event Action onShowLandingHintsChanged;
-		public static event Action<string> onSessionChanged;
-		public static event Action<int> onLiteratureFontSizeChanged;
-		public static event Action<int> onMainFontSizeChanged;
-		public static event Action<int> onSecondaryFontSizeChanged;
-		public static event Action<string> onLastQuestionIdChanged;
-		public static event Action onBookmarksChanged;
-		public static event Action onColorThemeChanged;
+		// Events that carried a value pass it as the sender.
+		public static event EventHandler onDatabaseChanged;
+		public static event EventHandler onLearningInMenuChanged;
+		public static event EventHandler onShowLandingHintsChanged;
+		public static event EventHandler onSessionChanged;
+		public static event EventHandler onLiteratureFontSizeChanged;
+		public static event EventHandler onMainFontSizeChanged;
+		public static event EventHandler onSecondaryFontSizeChanged;
+		public static event EventHandler onLastQuestionIdChanged;
+		public static event EventHandler onBookmarksChanged;
+		public static event EventHandler onColorThemeChanged;
+		public static event EventHandler onPremiumChanged;
+		public static event EventHandler onShowOnlyAnswerChanded;
 
 		public static bool showLandingHints
 		{
@@ -36,7 +41,7 @@ namespace teacher.module.Services
 				if (showLandingHints != value)
 				{
 					Preferences.Set(nameof(showLandingHints), value);
-					onShowLandingHintsChanged?.Invoke();
+					onShowLandingHintsChanged?.Invoke(null, EventArgs.Empty);
 				}
 			}
 		}
@@ -68,6 +73,19 @@ namespace teacher.module.Services
 				}
 			}
 		}
+		/// <summary>
+		/// The offline notice shown when the free version has to load ads.
+		/// </summary>
+		public static string localization_free_version_needs_internet => Locales.generic_free_version_needs_internet;
+
+		/// <summary>
+		/// Called when an ad is closed: it was shown, but whether it was watched is not known.
+		/// </summary>
+		public static void AdsShownNotGuaranteed()
+		{
+			ApiManager.ReportEvent?.Invoke("ads_shown_not_guaranteed");
+		}
+
 		public static float adsInterval
 		{
 			get
@@ -95,13 +113,13 @@ namespace teacher.module.Services
 
 		public static int literatureFontSize
 		{
-			get => Preferences.Get(nameof(literatureFontSize), Device.RuntimePlatform == Device.iOS ? 11 : 10);
+			get => Preferences.Get(nameof(literatureFontSize), DeviceInfo.Platform == DevicePlatform.iOS ? 11 : 10);
 			set
 			{
 				if (literatureFontSize != value)
 				{
 					Preferences.Set(nameof(literatureFontSize), value);
-					onLiteratureFontSizeChanged?.Invoke(value);
+					onLiteratureFontSizeChanged?.Invoke(value, EventArgs.Empty);
 				}
 			}
 		}
@@ -113,7 +131,7 @@ namespace teacher.module.Services
 				if (mainFontSize != value)
 				{
 					Preferences.Set(nameof(mainFontSize), value);
-					onMainFontSizeChanged?.Invoke(value);
+					onMainFontSizeChanged?.Invoke(value, EventArgs.Empty);
 				}
 			}
 		}
@@ -125,7 +143,7 @@ namespace teacher.module.Services
 				if (secondaryFontSize != value)
 				{
 					Preferences.Set(nameof(secondaryFontSize), value);
-					onSecondaryFontSizeChanged?.Invoke(value);
+					onSecondaryFontSizeChanged?.Invoke(value, EventArgs.Empty);
 				}
 			}
 		}
@@ -159,26 +177,29 @@ namespace teacher.module.Services
 						// lastCategoryPreservedId is seeded once from the current lastCategoryId
 						// and then written back on every non-empty set. This pins the category to
 						// the one seen on the first non-empty set in this process.
-						if (lastCategoryPreservedId == 0)
+						if (lastCategoryPreservedId == new BitSet())
 						{
 							lastCategoryPreservedId = lastCategoryId;
 						}
 						lastCategoryId = lastCategoryPreservedId;
 					}
+					lastQuestionHaveChanges = true;
 				}
 				// Fires even when the value is unchanged, so listeners are notified on every
 				// assignment.
-				onLastQuestionIdChanged?.Invoke(value);
+				onLastQuestionIdChanged?.Invoke(value, EventArgs.Empty);
 			}
 		}
-		public static int lastCategoryId
+		public static BitSet lastCategoryId
 		{
-			get => Preferences.Get(nameof(lastCategoryId) + GetDbSuffix(), -1);
+			// An empty BitSet means no category.
+			get => Load(nameof(lastCategoryId) + GetDbSuffix(), new BitSet());
 			set
 			{
 				if (lastCategoryId != value)
 				{
-					Preferences.Set(nameof(lastCategoryId) + GetDbSuffix(), value);
+					Save(value, nameof(lastCategoryId) + GetDbSuffix());
+					lastQuestionHaveChanges = true;
 				}
 			}
 		}
@@ -190,6 +211,7 @@ namespace teacher.module.Services
 				if (lastMarathonId != value)
 				{
 					Preferences.Set(nameof(lastMarathonId) + GetDbSuffix(), value);
+					lastQuestionHaveChanges = true;
 				}
 			}
 		}
@@ -215,7 +237,7 @@ namespace teacher.module.Services
 				{
 					Preferences.Set(nameof(colorTheme), value);
 					ApplyColorTheme();
-					onColorThemeChanged?.Invoke();
+					onColorThemeChanged?.Invoke(null, EventArgs.Empty);
 				}
 			}
 		}
@@ -225,15 +247,30 @@ namespace teacher.module.Services
 			switch (colorTheme)
 			{
 				case 0:
-					Application.Current.UserAppTheme = OSAppTheme.Unspecified;
+					Application.Current.UserAppTheme = AppTheme.Unspecified;
 					break;
 				case 1:
-					Application.Current.UserAppTheme = OSAppTheme.Light;
+					Application.Current.UserAppTheme = AppTheme.Light;
 					break;
 				case 2:
-					Application.Current.UserAppTheme = OSAppTheme.Dark;
+					Application.Current.UserAppTheme = AppTheme.Dark;
 					break;
 			}
+		}
+
+		/// <summary>
+		/// While the app follows the system theme (colorTheme 0), a system theme change is passed
+		/// on as onColorThemeChanged.
+		/// </summary>
+		public static void SubscribeToColorThemeChanged()
+		{
+			Application.Current.RequestedThemeChanged -= HandleRequestedThemeChanged;
+			Application.Current.RequestedThemeChanged += HandleRequestedThemeChanged;
+		}
+		private static void HandleRequestedThemeChanged(object sender, AppThemeChangedEventArgs e)
+		{
+			if (colorTheme == 0)
+				onColorThemeChanged?.Invoke(null, EventArgs.Empty);
 		}
 		public static bool filterHintShown
 		{
@@ -262,13 +299,13 @@ namespace teacher.module.Services
 		}
 
 		/// <summary>
-		/// Kept in memory only and reset to 0 on each launch, so lastQuestionId re-seeds it.
+		/// Kept in memory only and empty on each launch, so lastQuestionId re-seeds it.
 		/// </summary>
-		public static int lastCategoryPreservedId = 0;
+		public static BitSet lastCategoryPreservedId = new BitSet();
 
 		public static async Task<AppPrice> GetAppPrice(string promo = null, bool force = false)
 		{
-			if (Device.RuntimePlatform == Device.Android)
+			if (DeviceInfo.Platform == DevicePlatform.Android)
             {
                 try
                 {
@@ -280,7 +317,7 @@ namespace teacher.module.Services
 					// the cached price below is used.
 					if ((now - lastUpdateTime).TotalHours >= 6 || force)
                     {
-                        string uri = promo == null ? ApiManager.GetPriceSingle : string.Format(ApiManager.GetPriceDouble, promo);
+                        var uri = ClientExtensions.Redirect(promo == null ? ApiManager.GetPriceSingle : string.Format(ApiManager.GetPriceWithPromo, promo));
                         using (var requestMessage = new HttpRequestMessage(HttpMethod.Get, uri))
                         {
                             var response = await new HttpClient().SendAsync(requestMessage);
@@ -358,11 +395,55 @@ namespace teacher.module.Services
             }
             else
             {
-				// Prices on platforms other than Android come from the store through IAPManager,
-				// with no caching here.
-				var paidPrice = await IAPManager.GetPaidVersionPrice();
-				return new AppPrice() { basePrice = paidPrice.localizedPrice, pureBasePrice = (float)paidPrice.purePrice };
+				// Prices on platforms other than Android come from the store through IapManager,
+				// with no caching here. No store price gives null.
+				var paidPrice = await IapManager.GetSKUPrice(ProjectSettings.SKU_NoAds);
+				return paidPrice == null ? null : new AppPrice() { basePrice = paidPrice.storeLocalizedPrice, pureBasePrice = (float)paidPrice.price };
 			}
+		}
+		public static Task<AppPrice> GetFullVersionPrice(string promo = null, bool force = false)
+		{
+			return GetAppPrice(promo, force);
+		}
+
+		private static readonly Dictionary<bool, AppPrice> premiumPriceCache = new Dictionary<bool, AppPrice>();
+		/// <summary>
+		/// The premium price for owners (isFullVersionOrPremium) or for everyone else, kept for the
+		/// run until ResetPremiumPriceCache or force. Android asks the sync site, other platforms
+		/// the store. Null when there is no price.
+		/// </summary>
+		public static async Task<AppPrice> GetPremiumPrice(bool isFullVersionOrPremium, bool force = false)
+		{
+			if (!force && premiumPriceCache.TryGetValue(isFullVersionOrPremium, out var cached))
+				return cached;
+			AppPrice price = null;
+			try
+			{
+				if (DeviceInfo.Platform == DevicePlatform.Android)
+				{
+					// The body is a JSON string literal, "price" or "price:discount:mode" as for
+					// GetAppPrice; only the price is read.
+					var res = await new HttpClient().GetStringAsync(ClientExtensions.Redirect(string.Format(ApiManager.GetPremiumPrice, isFullVersionOrPremium ? 1 : 0)));
+					if (float.TryParse(JsonConvert.DeserializeObject<string>(res.Trim())?.Split(':')[0], NumberStyles.Any, CultureInfo.InvariantCulture, out var p) && p > 0)
+						price = new AppPrice() { basePrice = p.ToString("0.##", CultureInfo.InvariantCulture), pureBasePrice = p };
+				}
+				else
+				{
+					var storePrice = await IapManager.GetSKUPrice(ProjectSettings.SKU_Premium);
+					if (storePrice != null)
+						price = new AppPrice() { basePrice = storePrice.storeLocalizedPrice, pureBasePrice = (float)storePrice.price };
+				}
+			}
+			catch
+			{
+			}
+			if (price != null)
+				premiumPriceCache[isFullVersionOrPremium] = price;
+			return price;
+		}
+		public static void ResetPremiumPriceCache()
+		{
+			premiumPriceCache.Clear();
 		}
 
 		public static bool autoSelectRightAnswer
@@ -386,7 +467,7 @@ namespace teacher.module.Services
 			set
 			{
 				Preferences.Set(nameof(showLearningInMenu), value);
-				onLearningInMenuChanged?.Invoke();
+				onLearningInMenuChanged?.Invoke(null, EventArgs.Empty);
 			}
 		}
 		public static bool scrollByVolumeButtons
@@ -400,24 +481,25 @@ namespace teacher.module.Services
 			return Preferences.Get(nameof(IsRateUsEnabled), true);
 		}
 
-		public static void SetCategorySelected(QuestionTypeMask mask, bool val)
+		// A one-word mask prints as its number, so the keys stay those of the int masks.
+		public static void SetCategorySelected(BitSet mask, bool val)
 		{
-			Preferences.Set(nameof(SetCategorySelected) + GetDbSuffixBookmarks() + ((int)mask).ToString(), val);
+			Preferences.Set(nameof(SetCategorySelected) + GetDbSuffixBookmarks() + mask.ToString(), val);
 		}
 
-		public static bool GetCategorySelected(QuestionTypeMask mask, bool defVal)
+		public static bool GetCategorySelected(BitSet mask, bool defVal = true)
 		{
-			return Preferences.Get(nameof(SetCategorySelected) + GetDbSuffixBookmarks() + ((int)mask).ToString(), defVal);
+			return Preferences.Get(nameof(SetCategorySelected) + GetDbSuffixBookmarks() + mask.ToString(), defVal);
 		}
 
-		public static void SetExamCategorySelected(QuestionTypeMask mask, bool val)
+		public static void SetExamCategorySelected(BitSet mask, bool val)
 		{
-			Preferences.Set(nameof(SetExamCategorySelected) + GetDbSuffixBookmarks() + ((int)mask).ToString(), val);
+			Preferences.Set(nameof(SetExamCategorySelected) + GetDbSuffixBookmarks() + mask.ToString(), val);
 		}
 
-		public static bool GetExamCategorySelected(QuestionTypeMask mask, bool defVal)
+		public static bool GetExamCategorySelected(BitSet mask, bool defVal)
 		{
-			return Preferences.Get(nameof(SetExamCategorySelected) + GetDbSuffixBookmarks() + ((int)mask).ToString(), defVal);
+			return Preferences.Get(nameof(SetExamCategorySelected) + GetDbSuffixBookmarks() + mask.ToString(), defVal);
 		}
 
 		/// <summary>
@@ -610,26 +692,32 @@ namespace teacher.module.Services
 		public static void SetBookmarks(Bookmarks bookmarks)
         {
 			Save(bookmarks, nameof(Bookmarks) + GetDbSuffixBookmarks());
-			onBookmarksChanged?.Invoke();
+			bookmarksHaveChanges = true;
+			onBookmarksChanged?.Invoke(null, EventArgs.Empty);
 		}
 
-		public static Bookmarks GetBookmarks()
+		/// <summary>
+		/// A null cfg means the current database.
+		/// </summary>
+		public static Bookmarks GetBookmarks(MockDataStore.ConfigurationItem cfg = null)
         {
-			return Load(nameof(Bookmarks) + GetDbSuffixBookmarks(), new Bookmarks());
+			return Load(nameof(Bookmarks) + GetDbSuffixBookmarks(GetDbPostFix(cfg)), new Bookmarks());
 		}
 
 		public static void SetMarathonList(MarathonList m)
         {
 			Save(m, nameof(MarathonList) + GetDbSuffixBookmarks());
+			marathonsHaveChanges = true;
 		}
-		public static MarathonList GetMarathonList()
+		public static MarathonList GetMarathonList(MockDataStore.ConfigurationItem cfg = null)
         {
-			return Load(nameof(MarathonList) + GetDbSuffixBookmarks(), new MarathonList());
+			return Load(nameof(MarathonList) + GetDbSuffixBookmarks(GetDbPostFix(cfg)), new MarathonList());
 		}
 
 		public static void SetItemDone(QuestionItem item, int count)
 		{
 			Preferences.Set(nameof(GetItemDone) + item.id + GetDbSuffix(), count);
+			SetItemChanged(item);
 		}
 		public static int GetItemErrors(QuestionItem item)
 		{
@@ -638,6 +726,7 @@ namespace teacher.module.Services
 		public static void SetItemErrors(QuestionItem item, int errors)
 		{
 			Preferences.Set(nameof(GetItemErrors) + item.id + GetDbSuffix(), errors);
+			SetItemChanged(item);
 		}
 		public static int GetItemTries(QuestionItem item)
 		{
@@ -648,6 +737,7 @@ namespace teacher.module.Services
 		public static void SetItemTries(QuestionItem item, int tries)
 		{
 			Preferences.Set(nameof(GetItemErrors) + nameof(GetItemTries) + item.id + GetDbSuffix(), tries);
+			SetItemChanged(item);
 		}
 
 		public static int GetCacheVersion()
@@ -669,12 +759,14 @@ namespace teacher.module.Services
 			Preferences.Remove(nameof(GetItemErrors) + suffix);
 			Preferences.Remove(nameof(GetItemErrors) + nameof(GetItemTries) + suffix);
 			Preferences.Remove(nameof(GetItemDone) + suffix);
+			SetItemChanged(item);
 		}
 
 		public static void ClearErrorsItem(QuestionItem item)
 		{
 			var suffix = item.id + GetDbSuffix();
 			Preferences.Remove(nameof(GetItemErrors) + suffix);
+			SetItemChanged(item);
 		}
 		public static void SetDocumentRead(PageItem page, bool val = true)
 		{
@@ -687,11 +779,12 @@ namespace teacher.module.Services
 			return !string.IsNullOrEmpty(page.id) && Preferences.Get(nameof(GetDocumentRead) + page.id, false);
 		}
 
-		public static async Task ClearAll()
+		public static async Task ClearAll(bool showProgress = true)
 		{
-			using (var progressBar = UserDialogs.Instance.Loading(Localize.current.ClearCashed, null, null, true, MaskType.Clear))
+			var progressBar = showProgress ? new PleaseWaitPopup(Locales.generic_please_wait) : null;
+			_ = progressBar?.Show();
+			try
 			{
-				progressBar.Show();
 				await Task.Delay(200);
 				var items = (await DependencyService.Get<MockDataStore>().GetItemsAsync()).ToList();
 				var cnt = items.Count();
@@ -703,8 +796,8 @@ namespace teacher.module.Services
 					// redraw. At 250 items the last update shows 80%.
 					if (index % 100 == 0)
 					{
-						progressBar.PercentComplete = (int)((float)index / cnt * 100);
-						progressBar.Title = string.Format(Localize.current.AppSearching, progressBar.PercentComplete);
+						if (progressBar != null)
+							progressBar.text = $"{Locales.generic_please_wait} {(int)((float)index / cnt * 100)}%";
 						await Task.Delay(10);
 					}
 					index++;
@@ -712,17 +805,22 @@ namespace teacher.module.Services
 				// Setting lastQuestionId to null removes its key instead of storing an empty
 				// value.
 				lastQuestionId = null;
-				lastCategoryId = 0;
+				lastCategoryId = new BitSet();
 				lastMarathonId = 0;
-				progressBar.Hide();
+			}
+			finally
+			{
+				if (progressBar != null)
+					await progressBar.Close();
 			}
 		}
 
 		public static async Task ClearFavorites()
 		{
-			using (var progressBar = UserDialogs.Instance.Loading(Localize.current.ClearCashed, null, null, true, MaskType.Clear))
+			var progressBar = new PleaseWaitPopup(Locales.generic_please_wait);
+			_ = progressBar.Show();
+			try
 			{
-				progressBar.Show();
 				await Task.Delay(200);
 				var items = (await DependencyService.Get<MockDataStore>().GetItemsAsync()).ToList();
 				var cnt = items.Count();
@@ -732,21 +830,24 @@ namespace teacher.module.Services
 					SetItemFavorite(item, false);
 					if (index % 100 == 0)
 					{
-						progressBar.PercentComplete = (int)((float)index / cnt * 100);
-						progressBar.Title = string.Format(Localize.current.AppSearching, progressBar.PercentComplete);
+						progressBar.text = $"{Locales.generic_please_wait} {(int)((float)index / cnt * 100)}%";
 						await Task.Delay(10);
 					}
 					index++;
 				}
-				progressBar.Hide();
+			}
+			finally
+			{
+				await progressBar.Close();
 			}
 		}
 
 		public static async Task ClearErrors()
 		{
-			using (var progressBar = UserDialogs.Instance.Loading(Localize.current.AppErrorsClear, null, null, true, MaskType.Clear))
+			var progressBar = new PleaseWaitPopup(Locales.generic_please_wait);
+			_ = progressBar.Show();
+			try
 			{
-				progressBar.Show();
 				await Task.Delay(200);
 				var items = (await DependencyService.Get<MockDataStore>().GetItemsAsync()).ToList();
 				var cnt = items.Count();
@@ -756,13 +857,15 @@ namespace teacher.module.Services
 					ClearErrorsItem(item);
 					if (index % 100 == 0)
 					{
-						progressBar.PercentComplete = (int)((float)index / cnt * 100);
-						progressBar.Title = string.Format(Localize.current.AppSearching, progressBar.PercentComplete);
+						progressBar.text = $"{Locales.generic_please_wait} {(int)((float)index / cnt * 100)}%";
 						await Task.Delay(10);
 					}
 					index++;
 				}
-				progressBar.Hide();
+			}
+			finally
+			{
+				await progressBar.Close();
 			}
 		}
 
@@ -778,6 +881,7 @@ namespace teacher.module.Services
 				Preferences.Remove("fav_" + item.id + GetDbSuffix());
 			else
 				Preferences.Set("fav_" + item.id + GetDbSuffix(), val);
+			SetItemChanged(item);
 		}
 
 		public static bool GetTerms()
@@ -818,7 +922,7 @@ namespace teacher.module.Services
 		public static void SetSession(string session)
 		{
 			Preferences.Set(nameof(GetSession), session);
-			onSessionChanged?.Invoke(session);
+			onSessionChanged?.Invoke(session, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -839,27 +943,402 @@ namespace teacher.module.Services
 			Preferences.Set(nameof(GetDbName), s);
 			// Both events fire because per-database keys, bookmarks included, depend on the
 			// selected database.
-			onDatabaseChanged?.Invoke();
-			onBookmarksChanged?.Invoke();
+			onDatabaseChanged?.Invoke(null, EventArgs.Empty);
+			onBookmarksChanged?.Invoke(null, EventArgs.Empty);
 		}
 
-		private static string GetDbSuffix()
+		/// <summary>
+		/// dbPrefsKey is a database's GetDbPostFix; null means the current database.
+		/// </summary>
+		private static string GetDbSuffix(string dbPrefsKey = null)
 		{
 			// Strips the edition markers so variants of one database share progress keys. An empty
 			// dbPrefsKey gives no suffix.
-			var config = DependencyService.Get<MockDataStore>().config.cfg;
-			if (!string.IsNullOrEmpty(config.dbPrefsKey))
-				return config.dbPrefsKey.Replace("_more", null).Replace("_index", null).Replace("_full", null).Replace("_audio", null).Replace("_samples_", null);
+			dbPrefsKey ??= GetDbPostFix(null);
+			if (!string.IsNullOrEmpty(dbPrefsKey))
+				return dbPrefsKey.Replace("_more", null).Replace("_index", null).Replace("_full", null).Replace("_audio", null).Replace("_samples_", null);
 			return string.Empty;
 		}
-		private static string GetDbSuffixBookmarks()
+		private static string GetDbSuffixBookmarks(string dbPrefsKey = null)
 		{
-			var config = DependencyService.Get<MockDataStore>().config.cfg;
+			dbPrefsKey ??= GetDbPostFix(null);
 			// These two audio keys use the unsuffixed bookmark and marathon keys, apart from the
 			// other variants.
-			if (!string.IsNullOrEmpty(config.dbPrefsKey) && config.dbPrefsKey != "ualegra_audio" && config.dbPrefsKey != "ukrainian_driving_exam_audio")
-				return config.dbPrefsKey.Replace("_more", null).Replace("_index", null).Replace("_full", null).Replace("_audio", null).Replace("_samples_", null);
+			if (!string.IsNullOrEmpty(dbPrefsKey) && dbPrefsKey != "ualegra_audio" && dbPrefsKey != "ukrainian_driving_exam_audio")
+				return dbPrefsKey.Replace("_more", null).Replace("_index", null).Replace("_full", null).Replace("_audio", null).Replace("_samples_", null);
 			return string.Empty;
+		}
+
+		public static bool showOnlyAnswers
+		{
+			// Kept per database with the last position, and synced with it.
+			get => GetOnlyAnswers(null);
+			set
+			{
+				if (showOnlyAnswers != value)
+				{
+					Preferences.Set(nameof(showOnlyAnswers) + GetDbSuffix(), value);
+					lastQuestionHaveChanges = true;
+					onShowOnlyAnswerChanded?.Invoke(null, EventArgs.Empty);
+				}
+			}
+		}
+		public static bool similarHintShown
+		{
+			get => Preferences.Get(nameof(similarHintShown), false);
+			set => Preferences.Set(nameof(similarHintShown), value);
+		}
+		public static bool govSourceHintShown
+		{
+			get => Preferences.Get(nameof(govSourceHintShown), false);
+			set => Preferences.Set(nameof(govSourceHintShown), value);
+		}
+		/// <summary>
+		/// Block size of a marathon when questionBlockSize is -1 (no blocks).
+		/// </summary>
+		public const int marathonFixedBlockSize = 100;
+		/// <summary>
+		/// Set by the settings page when it stores the font sizes; kept for the run only.
+		/// </summary>
+		public static bool savedMainFontSizeChanged;
+
+		public static void SetCachePatchNotes(string patchNotes)
+		{
+			Preferences.Set(nameof(SetCachePatchNotes), patchNotes);
+		}
+
+		/// <summary>
+		/// Restarts the rateUsInterval wait of NeedToShowRateUs.
+		/// </summary>
+		public static void OnRateUsDialogShown()
+		{
+			Preferences.Set(nameof(NeedToShowRateUs), DateTime.Now.Ticks);
+		}
+
+		/// <summary>
+		/// True while the current database has bookmarks to list.
+		/// </summary>
+		public static bool ShowBookmarks()
+		{
+			return GetBookmarks().list.Count > 0;
+		}
+		public static string GetLocalizedPageTitle(PageItem page)
+		{
+			return page.shortName;
+		}
+
+		// Question lists of the current database.
+		public static async Task<List<QuestionItem>> GetErrors()
+		{
+			return (await DependencyService.Get<MockDataStore>().GetItemsAsync()).Where(x => GetItemErrors(x) > 0).ToList();
+		}
+		public static async Task<List<QuestionItem>> GetFavorites()
+		{
+			return (await DependencyService.Get<MockDataStore>().GetItemsAsync()).Where(x => GetItemFavorite(x)).ToList();
+		}
+		/// <summary>
+		/// The questions not answered yet.
+		/// </summary>
+		public static async Task<List<QuestionItem>> GetQueue()
+		{
+			return (await DependencyService.Get<MockDataStore>().GetItemsAsync()).Where(x => GetItemTries(x) == 0).ToList();
+		}
+
+		public class DailyStats
+		{
+			public int doneCount;
+			public int errorCount;
+			public int secondsSpent;
+		}
+		/// <summary>
+		/// Keyed by the day's date (midnight).
+		/// </summary>
+		public static Dictionary<DateTime, DailyStats> GetDailyStats()
+		{
+			return Load(nameof(DailyStats), new Dictionary<DateTime, DailyStats>());
+		}
+		/// <summary>
+		/// Counts one given answer, right (isAccept) or wrong, for today and in tapsSpent.
+		/// </summary>
+		public static void AddAnswerTapToStats(bool isAccept)
+		{
+			var stats = GetDailyStats();
+			if (!stats.TryGetValue(DateTime.Today, out var today))
+				stats[DateTime.Today] = today = new DailyStats();
+			if (isAccept)
+				today.doneCount++;
+			else
+				today.errorCount++;
+			Save(stats, nameof(DailyStats));
+			tapsSpent++;
+		}
+		/// <summary>
+		/// The totals that the daily stats do not hold: the stored time, and the answers counted
+		/// in tapsSpent but not in any day.
+		/// </summary>
+		public static int deprecatedTimeSpentInSec => timeSpentInSec;
+		public static int deprecatedTapsSpent => Math.Max(0, tapsSpent - GetDailyStats().Values.Sum(x => x.doneCount + x.errorCount));
+		public static int GetTimeSpentInSec()
+		{
+			return deprecatedTimeSpentInSec + GetDailyStats().Values.Sum(x => x.secondsSpent);
+		}
+		public static int examFinished
+		{
+			get => Preferences.Get(nameof(examFinished), 0);
+			set => Preferences.Set(nameof(examFinished), value);
+		}
+		public static int examPassed
+		{
+			get => Preferences.Get(nameof(examPassed), 0);
+			set => Preferences.Set(nameof(examPassed), value);
+		}
+
+		// Account of the sync site (AccountService).
+		public static string GetAuthEmail()
+		{
+			return Preferences.Get(nameof(GetAuthEmail), string.Empty);
+		}
+		public static string GetAuthToken()
+		{
+			return Preferences.Get(nameof(GetAuthToken), string.Empty);
+		}
+		public static string GetAuthName()
+		{
+			return Preferences.Get(nameof(GetAuthName), "Гость");
+		}
+		public static string GetSchool()
+		{
+			return Preferences.Get(nameof(GetSchool), string.Empty);
+		}
+		public static void SetSchool(string school)
+		{
+			Preferences.Set(nameof(GetSchool), school);
+		}
+		public static void SetAuthData(string email, string token, string name, string premiumExpires, string school)
+		{
+			Preferences.Set(nameof(GetAuthEmail), email);
+			Preferences.Set(nameof(GetAuthToken), token);
+			Preferences.Set(nameof(GetAuthName), name);
+			SetSchool(school);
+			SetAuthPremiumExpires(premiumExpires);
+		}
+		/// <summary>
+		/// No premium reads as new DateTime().
+		/// </summary>
+		public static DateTime GetAuthPremiumExpires()
+		{
+			return new DateTime(Preferences.Get(nameof(GetAuthPremiumExpires), 0L));
+		}
+		/// <summary>
+		/// Takes the date as the sync site sends it; empty or unreadable means no premium.
+		/// </summary>
+		public static void SetAuthPremiumExpires(string premiumExpires)
+		{
+			var ticks = DateTime.TryParse(premiumExpires, CultureInfo.InvariantCulture, DateTimeStyles.None, out var expires) ? expires.Ticks : 0L;
+			if (ticks != GetAuthPremiumExpires().Ticks)
+			{
+				Preferences.Set(nameof(GetAuthPremiumExpires), ticks);
+				onPremiumChanged?.Invoke(null, EventArgs.Empty);
+			}
+		}
+		public static bool IsPremiumActive()
+		{
+			return GetAuthPremiumExpires() > DateTime.Now;
+		}
+		public static bool IsFullVersionOrPremium()
+		{
+			return IsFullVersion() || IsPremiumActive();
+		}
+		public static DateTime GetLoginLastDateTime()
+		{
+			return new DateTime(Preferences.Get(nameof(GetLoginLastDateTime), 0L));
+		}
+		public static void SetLoginLastDateTime(DateTime time)
+		{
+			Preferences.Set(nameof(GetLoginLastDateTime), time.Ticks);
+		}
+
+		// Sync state (AccountService).
+		public static int syncGeneration
+		{
+			get => Preferences.Get(nameof(syncGeneration), 0);
+			set => Preferences.Set(nameof(syncGeneration), value);
+		}
+		public static int attemptsToSelectSyncModeCount
+		{
+			get => Preferences.Get(nameof(attemptsToSelectSyncModeCount), 0);
+			set => Preferences.Set(nameof(attemptsToSelectSyncModeCount), value);
+		}
+		public static bool userSelectedSyncFromMeOrCloud
+		{
+			get => Preferences.Get(nameof(userSelectedSyncFromMeOrCloud), false);
+			set => Preferences.Set(nameof(userSelectedSyncFromMeOrCloud), value);
+		}
+		/// <summary>
+		/// Set when the last position (question, category, marathon, only-answers mode) changes here.
+		/// </summary>
+		public static bool lastQuestionHaveChanges
+		{
+			get => Preferences.Get(nameof(lastQuestionHaveChanges), false);
+			set => Preferences.Set(nameof(lastQuestionHaveChanges), value);
+		}
+		public static bool bookmarksHaveChanges
+		{
+			get => Preferences.Get(nameof(bookmarksHaveChanges), false);
+			set => Preferences.Set(nameof(bookmarksHaveChanges), value);
+		}
+		public static bool marathonsHaveChanges
+		{
+			get => Preferences.Get(nameof(marathonsHaveChanges), false);
+			set => Preferences.Set(nameof(marathonsHaveChanges), value);
+		}
+		public static DateTime? GetSyncDatetime()
+		{
+			return Preferences.ContainsKey(nameof(GetSyncDatetime)) ? new DateTime(Preferences.Get(nameof(GetSyncDatetime), 0L)) : null;
+		}
+		public static void SetSyncDatetime(DateTime? time)
+		{
+			if (time == null)
+				Preferences.Remove(nameof(GetSyncDatetime));
+			else
+				Preferences.Set(nameof(GetSyncDatetime), time.Value.Ticks);
+		}
+		public static string GetSyncDatetimeStr()
+		{
+			return GetSyncDatetime()?.ToString("dd MMM yyyy HH:mm") ?? "—";
+		}
+
+		/// <summary>
+		/// The database's dbPrefsKey as the sync site knows it; a null cfg means the current
+		/// database. The keys built from it strip it as GetDbSuffix does.
+		/// </summary>
+		public static string GetDbPostFix(MockDataStore.ConfigurationItem cfg)
+		{
+			return (cfg ?? DependencyService.Get<MockDataStore>().config).cfg.dbPrefsKey ?? string.Empty;
+		}
+		public static string GetPrefsKey_ItemDone(string dbPostFix, string id)
+		{
+			return nameof(GetItemDone) + id + GetDbSuffix(dbPostFix);
+		}
+		public static string GetPrefsKey_ItemErrors(string dbPostFix, string id)
+		{
+			return nameof(GetItemErrors) + id + GetDbSuffix(dbPostFix);
+		}
+		public static string GetPrefsKey_ItemTries(string dbPostFix, string id)
+		{
+			return nameof(GetItemErrors) + nameof(GetItemTries) + id + GetDbSuffix(dbPostFix);
+		}
+		public static string GetPrefsKey_ItemFavorite(string dbPostFix, string id)
+		{
+			return "fav_" + id + GetDbSuffix(dbPostFix);
+		}
+		/// <summary>
+		/// Marks a question whose progress changed here; sync sends the marked questions and then
+		/// removes their marks.
+		/// </summary>
+		public static string GetPrefsKey_ItemChanged(string dbPostFix, string id)
+		{
+			return nameof(GetItemChanged) + id + GetDbSuffix(dbPostFix);
+		}
+		public static string GetPrefsKey_ItemChanged(MockDataStore.ConfigurationItem cfg, string id)
+		{
+			return GetPrefsKey_ItemChanged(GetDbPostFix(cfg), id);
+		}
+		public static bool GetItemChanged(string id)
+		{
+			return GetItemChanged(null, id);
+		}
+		public static bool GetItemChanged(MockDataStore.ConfigurationItem cfg, string id)
+		{
+			return Preferences.Get(GetPrefsKey_ItemChanged(cfg, id), false);
+		}
+		private static void SetItemChanged(QuestionItem item)
+		{
+			Preferences.Set(GetPrefsKey_ItemChanged(GetDbPostFix(null), item.id), true);
+		}
+		public static int GetItemDone(MockDataStore.ConfigurationItem cfg, QuestionItem item)
+		{
+			return Preferences.Get(GetPrefsKey_ItemDone(GetDbPostFix(cfg), item.id), 0);
+		}
+		public static int GetItemErrors(MockDataStore.ConfigurationItem cfg, QuestionItem item)
+		{
+			return Preferences.Get(GetPrefsKey_ItemErrors(GetDbPostFix(cfg), item.id), 0);
+		}
+		public static int GetItemTries(MockDataStore.ConfigurationItem cfg, QuestionItem item)
+		{
+			return Preferences.Get(GetPrefsKey_ItemTries(GetDbPostFix(cfg), item.id), 0);
+		}
+		public static bool GetItemFavorite(MockDataStore.ConfigurationItem cfg, QuestionItem item)
+		{
+			return Preferences.Get(GetPrefsKey_ItemFavorite(GetDbPostFix(cfg), item.id), false);
+		}
+		public static BitSet GetLastCategoryId(MockDataStore.ConfigurationItem cfg)
+		{
+			return Load(nameof(lastCategoryId) + GetDbSuffix(GetDbPostFix(cfg)), new BitSet());
+		}
+		public static long GetLastMarathonId(MockDataStore.ConfigurationItem cfg)
+		{
+			return Preferences.Get(nameof(lastMarathonId) + GetDbSuffix(GetDbPostFix(cfg)), -1L);
+		}
+		public static string GetLastQuestionId(MockDataStore.ConfigurationItem cfg)
+		{
+			return Preferences.Get(nameof(lastQuestionId) + GetDbSuffix(GetDbPostFix(cfg)), string.Empty);
+		}
+		public static bool GetOnlyAnswers(MockDataStore.ConfigurationItem cfg)
+		{
+			return Preferences.Get(nameof(showOnlyAnswers) + GetDbSuffix(GetDbPostFix(cfg)), false);
+		}
+
+		// What sync received, stored without marking it as a change to send back.
+		public static void SetLastCategoryId(string dbPostFix, BitSet id)
+		{
+			Save(id, nameof(lastCategoryId) + GetDbSuffix(dbPostFix));
+		}
+		public static void SetLastMarathonId(string dbPostFix, long? id)
+		{
+			Preferences.Set(nameof(lastMarathonId) + GetDbSuffix(dbPostFix), id ?? -1L);
+		}
+		public static void SetLastQuestionId(string dbPostFix, string id)
+		{
+			if (string.IsNullOrEmpty(id))
+				Preferences.Remove(nameof(lastQuestionId) + GetDbSuffix(dbPostFix));
+			else
+				Preferences.Set(nameof(lastQuestionId) + GetDbSuffix(dbPostFix), id);
+		}
+		public static void SetOnlyAnswers(string dbPostFix, bool val)
+		{
+			Preferences.Set(nameof(showOnlyAnswers) + GetDbSuffix(dbPostFix), val);
+		}
+		public static void Sync_SetBookmarks(string dbPostFix, Bookmarks bookmarks)
+		{
+			Save(bookmarks, nameof(Bookmarks) + GetDbSuffixBookmarks(dbPostFix));
+		}
+		public static void Sync_SetMarathonList(string dbPostFix, MarathonList m)
+		{
+			Save(m, nameof(MarathonList) + GetDbSuffixBookmarks(dbPostFix));
+		}
+		/// <summary>
+		/// Runs before sync writes the questions the site sent: removes the progress and the change
+		/// marks of every question of every synced database that keep does not hold, so an empty
+		/// keep clears them all.
+		/// </summary>
+		public static void ClearQuestionsForAllDatabases(Dictionary<string, AccountService.SyncResponseData> keep)
+		{
+			var keys = new List<string>();
+			foreach (var cfg in DependencyService.Get<MockDataStore>().configList)
+			{
+				var db = GetDbPostFix(cfg);
+				if (string.IsNullOrEmpty(db))
+					continue;
+				keep.TryGetValue(db, out var kept);
+				foreach (var item in cfg.items)
+					if (kept?.questions == null || !kept.questions.ContainsKey(item.id))
+						keys.AddRange(new[] { GetPrefsKey_ItemErrors(db, item.id), GetPrefsKey_ItemTries(db, item.id), GetPrefsKey_ItemDone(db, item.id), GetPrefsKey_ItemFavorite(db, item.id), GetPrefsKey_ItemChanged(db, item.id) });
+			}
+			if (ApiManager.PreferencesBatchRemove != null)
+				ApiManager.PreferencesBatchRemove(keys, null);
+			else
+				keys.ForEach(Preferences.Remove);
 		}
 	}
 }

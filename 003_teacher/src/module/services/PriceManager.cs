@@ -1,9 +1,10 @@
 using System;
-using teacher.module.Models;
-using Xamarin.Forms;
+using Teacher.module.models;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Devices;
 using System.Threading.Tasks;
 
-namespace teacher.module.Services
+namespace Teacher.module.services
 {
     /// <summary>
     /// Holds the live app price and publishes it, with the sale text and countdown, once per second
@@ -47,7 +48,7 @@ namespace teacher.module.Services
         {
             try
             {
-                if (Device.RuntimePlatform == "iOS")
+                if (DeviceInfo.Platform == DevicePlatform.iOS)
                 {
                     currentPrice = await Prefs.GetAppPrice(AppConfig.current.scode, false);
                     while (true)

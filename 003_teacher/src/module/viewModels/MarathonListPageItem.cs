@@ -1,3 +1,5 @@
+using localization;
+
 namespace Teacher.module.viewModels;
 
 /// <summary>

@@ -3,7 +3,6 @@ using Microsoft.Maui.Dispatching;
 using Teacher.module.extensions;
 using Teacher.module.models;
 using Teacher.module.services;
-using Teacher.module.views.menu;
 using Newtonsoft.Json;
 
 namespace Teacher.module.views;

@@ -1,12 +1,12 @@
 using System;
 using System.Threading.Tasks;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
-namespace teacher.module.Views
+namespace Teacher.module.views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class AdsLoadingPage : ContentPage
+    public partial class AdsLoadingPage : BasePopup
     {
         private int countdownValue;
         private string _countdown;
@@ -19,6 +19,10 @@ namespace teacher.module.Views
                 _countdown = value;
                 OnPropertyChanged(nameof(countdown));
             }
+        }
+
+        public AdsLoadingPage() : this(0)
+        {
         }
 
         public AdsLoadingPage(int count)
@@ -64,12 +68,6 @@ namespace teacher.module.Views
                 await Task.Delay(1000);
             }
             updateCountdownText();
-        }
-
-        // Block back button
-        protected override bool OnBackButtonPressed()
-        {
-            return true;
         }
     }
 }

@@ -1,6 +1,6 @@
 using CommunityToolkit.Maui;
 using CommunityToolkit.Maui.Views;
-using Teacher.localization;
+using localization;
 using Teacher.module.extensions;
 using Teacher.module.models;
 using Teacher.module.services;

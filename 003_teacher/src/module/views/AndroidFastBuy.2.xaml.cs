@@ -6,8 +6,6 @@ namespace Teacher.module.views;
 
 public partial class AndroidFastBuy : BasePopup
 {
-    public Order order { get; set; }
-
     private void HandleTapOnPromoCode(object sender, EventArgs e)
     {
         CallFilter.Call(this, 1, () =>

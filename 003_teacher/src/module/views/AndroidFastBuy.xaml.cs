@@ -1,6 +1,5 @@
 using Teacher.module.extensions;
 using Teacher.module.models;
-using Teacher.module.data;
 using Teacher.module.services;
 
 using System.Globalization;

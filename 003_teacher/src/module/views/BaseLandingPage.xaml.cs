@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Storage;
-using Teacher.localization;
+using localization;
 using Teacher.module.extensions;
 using Teacher.module.models;
 using Teacher.module.services;

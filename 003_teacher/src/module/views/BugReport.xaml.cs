@@ -1,4 +1,4 @@
-using Teacher.localization;
+using localization;
 using Teacher.module.extensions;
 using Teacher.module.models;
 using Teacher.module.services;

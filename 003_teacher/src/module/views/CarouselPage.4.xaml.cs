@@ -2,8 +2,6 @@ using Microsoft.Maui.Controls;
 using Teacher.module.models;
 using Teacher.module.viewModels;
 using System.Text.Json;
-using Teacher.models;
-using Teacher.tools;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;

@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using Microsoft.Maui.Controls.Xaml;
 using Teacher.module.extensions;
-using Teacher.module.localization;
+using localization;
 using Teacher.module.models;
 using Teacher.module.services;
 using Teacher.module.viewModels;
@@ -883,4 +883,460 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
         }
     }
     int examScrollLastIndex = 0;
+
+    DataTemplate m_answerItemTemplate;
+    /// <summary>
+    /// The answer row template (CreateAnswerItemTemplate), bound by the card template's answer list
+    /// through each card's carouselPage.
+    /// </summary>
+    public DataTemplate answerItemTemplate => m_answerItemTemplate ??= CreateAnswerItemTemplate();
+
+    DataTemplate m_smallIconTemplate;
+    /// <summary>
+    /// The numbered tile template (CreateSmallIconTemplate) of the exam strip.
+    /// </summary>
+    public DataTemplate smallIconTemplate => m_smallIconTemplate ??= CreateSmallIconTemplate();
+
+    /// <summary>
+    /// Builds the cards of a plain question list. Answers start unmarked, since the progress of
+    /// these runs lives in the stored counters.
+    /// </summary>
+    void ExecuteLoadItemsCommand(List<QuestionItem> input)
+    {
+        var tempList = new List<CarouselItem>();
+        var number = 1;
+        foreach (var item in input)
+        {
+            var it = new CarouselItem(this)
+            {
+                considerAnswersOrder = item.considerAnswerOrder,
+                number = number,
+                dataItem = item,
+                sortedRightAnswers = new List<int>(item.rightAnswers),
+                errors = Prefs.GetItemErrors(item),
+                hasImage = !string.IsNullOrEmpty(item.image),
+                hasComment = !string.IsNullOrEmpty(item.comment),
+                isSpecial = item.special,
+                hasMultipleAnswers = item.rightAnswers.Count > 1,
+                isFavorite = Prefs.GetItemFavorite(item),
+                bottomString = number + Locales.carousel_number_of_number + input.Count,
+            };
+            for (var i = 0; i < item.answers.Count; i++)
+            {
+                it.answers.Add(new CarouselItemAnswer(it, this)
+                {
+                    markedOrderBeforeRandomize = item.rightAnswers.IndexOf(i),
+                    markedOrderStr = item.considerAnswerOrder ? "  " : null,
+                    text = item.answers[i],
+                    isRight = item.rightAnswers.Contains(i),
+                    colorName = "QuestionWindowColor",
+                });
+            }
+
+            // Shuffled as in the marathon constructor: sortedRightAnswers then holds the new
+            // indices of the right answers in their correct-sequence order.
+            if (!it.dataItem.disableRandom && Prefs.randomizeAnswers)
+            {
+                var rng = new Random();
+                for (var i = 0; i < it.answers.Count; i++)
+                {
+                    var j = rng.Next(it.answers.Count);
+                    if (j != i)
+                    {
+                        (it.answers[j], it.answers[i]) = (it.answers[i], it.answers[j]);
+                    }
+                }
+                it.sortedRightAnswers.Clear();
+                for (var i = 0; i < it.answers.Count; i++)
+                {
+                    if (it.answers[i].isRight)
+                    {
+                        it.sortedRightAnswers.Add(i);
+                    }
+                }
+                it.sortedRightAnswers.Sort((l, r) => it.answers[l].markedOrderBeforeRandomize - it.answers[r].markedOrderBeforeRandomize);
+            }
+
+            tempList.Add(it);
+            number++;
+        }
+        list = new ObservableCollection<CarouselItem>(tempList);
+        OnPropertyChanged("list");
+        showBlockProgress = !onlyAnswers && list.Count > ShowBlockProgressQuestionsCount && !m_allFinished;
+    }
+
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+        // The initial ScrollTo waits for m_isAppeared, so it is set once the page has appeared.
+        Dispatcher.Dispatch(() =>
+        {
+            m_isAppeared = true;
+            bottomScrollAlpha = 1.0f;
+            UpdateColors();
+        });
+    }
+
+    protected override void OnDisappearing()
+    {
+        base.OnDisappearing();
+        m_isAppeared = false;
+        SaveMarathon();
+    }
+
+    public void OnPushed()
+    {
+        // Removing before adding keeps exactly one subscription when the page is pushed again.
+        Prefs.onShowOnlyAnswerChanded -= HandleShowOnlyAnswerChanged;
+        Prefs.onShowOnlyAnswerChanded += HandleShowOnlyAnswerChanged;
+    }
+
+    public void OnPopped()
+    {
+        Prefs.onShowOnlyAnswerChanded -= HandleShowOnlyAnswerChanged;
+    }
+
+    /// <summary>
+    /// Writes the marathon, whose questions carry the given answers, back over its stored entry.
+    /// </summary>
+    void SaveMarathon()
+    {
+        if (m_marathon == null)
+        {
+            return;
+        }
+        var marathons = Prefs.GetMarathonList();
+        var index = marathons.list.FindIndex(x => x.dateCreated == m_marathon.dateCreated);
+        if (index > -1)
+        {
+            marathons.list[index] = m_marathon;
+            Prefs.SetMarathonList(marathons);
+        }
+    }
+
+    /// <summary>
+    /// Confirm for a card with several right answers that is not confirmed yet; otherwise next
+    /// open card, or finish on the last one.
+    /// </summary>
+    void UpdateContinueButtonText()
+    {
+        var item = m_lastItem;
+        if (item == null)
+        {
+            return;
+        }
+        if (item.hasMultipleAnswers && !item.confirmed && !onlyAnswers)
+        {
+            continueButtonText = Locales.generic_confirm;
+        }
+        else
+        {
+            continueButtonText = ScrollToFirstUnanswered(item, true) ? Locales.generic_continue : Locales.generic_finish;
+        }
+    }
+
+    /// <summary>
+    /// Colours the tiles of the strip: in local progress by the answers given on the cards,
+    /// otherwise by the stored counters. The block progress is the share of coloured tiles.
+    /// </summary>
+    void UpdateColors()
+    {
+        var answered = 0;
+        foreach (var item in list)
+        {
+            var colorName = "QuestionWindowColor";
+            if (!m_localProgressMode)
+            {
+                if (onlyAnswers)
+                {
+                    colorName = Prefs.GetItemTries(item.dataItem) > 0 ? "QuestionDone" : colorName;
+                }
+                else if (Prefs.GetItemDone(item.dataItem) > 0)
+                {
+                    colorName = "QuestionDone";
+                }
+                else if (Prefs.GetItemErrors(item.dataItem) > 0)
+                {
+                    colorName = "QuestionFailed";
+                }
+            }
+            else if (item.answers.Exists(x => x.marked) && (!item.hasMultipleAnswers || item.confirmed))
+            {
+                colorName = IsAccepted(item) ? "QuestionDone" : "QuestionFailed";
+            }
+            if (colorName != "QuestionWindowColor")
+            {
+                answered++;
+            }
+            item.color = colorName.GetColor();
+        }
+        blockProgress = list.Count > 0 ? (float)answered / list.Count : 0;
+    }
+
+    /// <summary>
+    /// A card is answered right when exactly its right answers are marked; for an ordered question
+    /// each marked one must also sit at its place in sortedRightAnswers.
+    /// </summary>
+    static bool IsAccepted(CarouselItem item)
+    {
+        if (item.considerAnswersOrder)
+        {
+            return item.answers.All(x => (!x.marked && !item.sortedRightAnswers.Contains(item.answers.IndexOf(x))) ||
+                (x.markedOrder >= 0 && x.markedOrder < item.sortedRightAnswers.Count && item.sortedRightAnswers[x.markedOrder] == item.answers.IndexOf(x)));
+        }
+        return item.answers.All(x => x.marked == x.isRight);
+    }
+
+    /// <summary>
+    /// The free-tap limit of the learning modes: past it, without the full version or premium,
+    /// the shop is offered and the tap is dropped.
+    /// </summary>
+    async Task<bool> IsTapLimitReached()
+    {
+        if (!Prefs.IsFullVersionOrPremium() && ProjectSettings.paidFeatures.Contains(PaidFeature.Questions) && Prefs.tapsSpentOnlyCarousel >= ProjectSettings.freeTapsCount)
+        {
+            if (await DisplayAlert(Locales.generic_free_version, Locales.carousel_limited, Locales.generic_buy, Locales.generic_cancel))
+            {
+                try { await new ShopPage(true).Show(); } catch { }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Stores one answer to a card: counters, taps, daily stats and the marathon copy; then opens
+    /// the comment and shows the next button.
+    /// </summary>
+    void RecordAnswer(CarouselItem item, bool isAccept)
+    {
+        if (isAccept)
+        {
+            Prefs.SetItemDone(item.dataItem, Prefs.GetItemDone(item.dataItem) + 1);
+        }
+        else
+        {
+            Prefs.SetItemErrors(item.dataItem, Prefs.GetItemErrors(item.dataItem) + 1);
+        }
+        Prefs.SetItemTries(item.dataItem, Prefs.GetItemTries(item.dataItem) + 1);
+        Prefs.tapsSpent++;
+        Prefs.tapsSpentOnlyCarousel++;
+        Prefs.AddAnswerTapToStats(isAccept);
+        item.errors = Prefs.GetItemErrors(item.dataItem);
+
+        // The marathon keeps the answers as indices into the question's own answer list, in the
+        // order they were marked.
+        if (item.marathonQuestion != null)
+        {
+            item.marathonQuestion.answers.Clear();
+            foreach (var answer in item.answers.Where(x => x.marked).OrderBy(x => x.markedOrder))
+            {
+                item.marathonQuestion.answers.Add((byte)item.dataItem.answers.IndexOf(answer.text));
+            }
+        }
+
+        if (item.hasComment)
+        {
+            item.commentOpened = true;
+        }
+        showNextButton = true;
+        UpdateColors();
+    }
+
+    async void ItemClickHandler(object sender, EventArgs args)
+    {
+        var answer = (sender as BindableObject)?.BindingContext as CarouselItemAnswer;
+        if (answer == null)
+        {
+            return;
+        }
+        var item = answer.owner;
+        m_lastItem = item;
+        // Only-answers cards are read, not answered, and a confirmed card keeps its answers.
+        if (onlyAnswers || item.confirmed)
+        {
+            return;
+        }
+        if (await IsTapLimitReached())
+        {
+            return;
+        }
+
+        if (item.hasMultipleAnswers)
+        {
+            // Several right answers: taps only toggle the marks until the card is confirmed.
+            answer.marked = !answer.marked;
+            if (item.considerAnswersOrder)
+            {
+                if (answer.marked)
+                {
+                    answer.markedOrder = item.answers.Count(x => x.marked) - 1;
+                    answer.markedOrderStr = UIExtensions.GetAnswerOrderText(item.dataItem, answer.markedOrder);
+                }
+                else
+                {
+                    // The later marks move down one place, so the order stays a gap-free sequence.
+                    foreach (var x in item.answers)
+                    {
+                        if (x != answer && x.markedOrder > answer.markedOrder)
+                        {
+                            x.markedOrder--;
+                            x.markedOrderStr = UIExtensions.GetAnswerOrderText(item.dataItem, x.markedOrder);
+                        }
+                    }
+                    answer.markedOrder = -1;
+                    answer.markedOrderStr = "  ";
+                }
+            }
+            answer.colorName = answer.marked ? "TextLightGrey" : "QuestionWindowColor";
+            showNextButton = item.answers.Exists(x => x.marked);
+            return;
+        }
+
+        // One right answer: the latest tap is the answer.
+        foreach (var x in item.answers)
+        {
+            x.marked = false;
+            x.colorName = "QuestionWindowColor";
+        }
+        answer.marked = true;
+        answer.colorName = answer.isRight ? "QuestionDone" : "QuestionFailed";
+        if (!answer.isRight && Prefs.autoSelectRightAnswer && item.sortedRightAnswers.Count > 0)
+        {
+            item.answers[item.sortedRightAnswers[0]].borderColorName = "QuestionDone";
+        }
+        RecordAnswer(item, answer.isRight);
+    }
+
+    /// <summary>
+    /// Checks a card with several right answers. An ordered question shows all answers grey and
+    /// carries the result in its order marks; otherwise marked answers turn right or wrong and the
+    /// missed right ones are outlined.
+    /// </summary>
+    async Task ConfirmAnswers(CarouselItem item)
+    {
+        if (!item.answers.Exists(x => x.marked))
+        {
+            await DisplayAlert(Locales.generic_attension, Locales.exam_please_select_answer_multi, "OK");
+            return;
+        }
+        if (await IsTapLimitReached())
+        {
+            return;
+        }
+        item.confirmed = true;
+        foreach (var answer in item.answers)
+        {
+            if (item.considerAnswersOrder)
+            {
+                var rightOrderStr = UIExtensions.GetAnswerOrderText(item.dataItem, item.sortedRightAnswers.IndexOf(item.answers.IndexOf(answer)));
+                answer.colorName = "TextLightGrey";
+                if ((answer.markedOrderStr ?? "").Trim() != (rightOrderStr ?? ""))
+                {
+                    answer.markedOrderStrExtra = rightOrderStr ?? "  ";
+                }
+            }
+            else if (answer.marked)
+            {
+                answer.colorName = answer.isRight ? "QuestionDone" : "QuestionFailed";
+            }
+            else if (answer.isRight)
+            {
+                answer.borderColorName = "QuestionDone";
+            }
+        }
+        RecordAnswer(item, IsAccepted(item));
+    }
+
+    void HandleNextButton(object sender, EventArgs e)
+    {
+        CallFilter.Call(this, 0.5f, () =>
+        {
+            Dispatcher.Dispatch(async () =>
+            {
+                var item = m_lastItem;
+                if (item == null)
+                {
+                    return;
+                }
+                if (item.hasMultipleAnswers && !item.confirmed && !onlyAnswers)
+                {
+                    await ConfirmAnswers(item);
+                    return;
+                }
+                // Past the last open card the run is over and the page closes.
+                if (!ScrollToFirstUnanswered(item))
+                {
+                    await MainPage.PopAsync();
+                    await CheckToShowRateUs();
+                }
+            });
+        });
+    }
+
+    void ItemChangedHandler(object sender, CurrentItemChangedEventArgs e)
+    {
+        var item = e.CurrentItem as CarouselItem;
+        if (item == null)
+        {
+            return;
+        }
+        Dispatcher.Dispatch(() =>
+        {
+            m_lastItem = item;
+            // The last question is kept for "continue", outside local progress and for marathons.
+            if (!m_localProgressMode || m_marathon != null)
+            {
+                Prefs.lastQuestionId = item.dataItem.id;
+                Prefs.lastMarathonId = m_marathon != null ? m_marathon.dateCreated : -1;
+            }
+            // In only-answers mode a shown card counts as watched.
+            if (onlyAnswers && Prefs.GetItemTries(item.dataItem) == 0)
+            {
+                Prefs.SetItemTries(item.dataItem, 1);
+                UpdateColors();
+            }
+            foreach (var x in list)
+            {
+                if (x != item && x.scale > 1.0f)
+                {
+                    x.DoScale(false);
+                }
+                else if (x == item && x.scale < 1.2f)
+                {
+                    x.DoScale(true);
+                }
+            }
+            showNextButton = item.answers.Exists(x => x.marked);
+            ScrollTo(list.IndexOf(item), false, true);
+        });
+    }
+
+    void SmallIconClickHandler(object sender, EventArgs args)
+    {
+        Dispatcher.Dispatch(() =>
+        {
+            var it = (sender as BindableObject)?.BindingContext as CarouselItem;
+            if (it == null)
+            {
+                return;
+            }
+            var index = list.IndexOf(it);
+            if (index >= 0 && index < list.Count)
+            {
+                ScrollTo(index);
+            }
+        });
+    }
+
+    void HandleFavoriteClick(object sender, EventArgs e)
+    {
+        var item = (sender as BindableObject)?.BindingContext as CarouselItem;
+        if (item == null)
+        {
+            return;
+        }
+        item.isFavorite = !item.isFavorite;
+        Prefs.SetItemFavorite(item.dataItem, item.isFavorite);
+    }
 }

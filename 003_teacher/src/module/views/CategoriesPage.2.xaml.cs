@@ -4,7 +4,6 @@ using Microsoft.Maui;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
 
-using helpers;
 using models;
 using viewModels;
 using localization;
@@ -13,8 +12,6 @@ using System;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Controls.Xaml;
 
-using static helpers.SimpleExtensions;
-using static helpers.Utils;
 using extensions;
 
 public partial class CategoriesPage: BaseContentPage, INavigationHandler
@@ -27,35 +24,6 @@ public partial class CategoriesPage: BaseContentPage, INavigationHandler
                 InitializeComponent();
         }
 
-
-        protected override void OnDisAppearing()
-        {
-                // The view model is notified only when the context is a CategoriesVM; with another
-                // context the page still calls the base handler.
-                if (BindingContext is CategoriesVM categoriesVM)
-                        categoriesVM.OnDisAppearing();
-                base.OnDisAppearing();
-        }
-
-        protected override void OnAppearing()
-        {
-                if (BindingContext is CategoriesVM categoriesVM)
-                {
-                        // The tap callback is handed to the view model before OnAppearing runs, so
-                        // it is already set when the view model starts its own appearing logic.
-                        categoriesVM.PerformOnItemTap = PerformOnItemTap;
-                        categoriesVM.OnAppearing();
-                }
-                base.OnAppearing();
-        }
-
-
-        /// <summary>
-        /// The cast assumes the page's BindingContext is a CategoriesVM; with any other context
-        /// this throws InvalidCastException when a card is tapped.
-        /// </summary>
-        public void ItemTapped(object? sender, EventArgs e) => 
-                TapAction(sender, ((CategoriesVM)BindingContext).CategorySelected);
 
         /// <summary>
         /// Builds the item view in code: for each item, two caption variants and a category card

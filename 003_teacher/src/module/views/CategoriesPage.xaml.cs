@@ -46,6 +46,8 @@ public partial class CategoriesPage : BaseContentPage, INavigationHandler
     public CategoriesPage(bool autoScrollOnlyOneCategory = true, bool showOnlyAnswers = false)
     {
         InitializeComponent();
+        // The rows are built in code (CategoryItemTemplate).
+        listView.ItemTemplate = new DataTemplate(new CategoryItemTemplate(this).LoadDataTemplate);
 
         RebuildList();
 
@@ -345,9 +347,8 @@ public partial class CategoriesPage : BaseContentPage, INavigationHandler
 
             if (Prefs.questionBlockSize == -1 || found.Count <= Prefs.questionBlockSize)
             {
-                // If the id is not among the found questions, the index passed on is whatever
-                // IndexOf returns for no match.
-                int idx = found.IndexOf(x => x.id == selectedItemId);
+                // If the id is not among the found questions, the index passed on is -1.
+                int idx = found.FindIndex(x => x.id == selectedItemId);
                 return new CarouselPage(found, item.title, idx, false, fromContinue, false, onlyAnswers);
             }
             else

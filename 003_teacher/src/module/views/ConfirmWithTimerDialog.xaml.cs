@@ -1,6 +1,6 @@
 using CommunityToolkit.Maui.Extensions;
 using System.Runtime.CompilerServices;
-using Teacher.localization;
+using localization;
 using Teacher.module.viewModels;
 
 namespace Teacher.module.views;

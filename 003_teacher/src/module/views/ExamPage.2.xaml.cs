@@ -4,7 +4,6 @@ using Microcharts;
 using Teacher.module.models;
 using Teacher.module.services;
 using Teacher.module.viewModels;
-using Teacher.module.views.elements;
 using Color = Microsoft.Maui.Graphics.Color;
 
 namespace Teacher.module.views;
@@ -53,12 +52,12 @@ public partial class ExamPage : BaseContentPage,INavigationHandler
             {
                 if (!list[i].isFixed)
                 {
-                    ScrollTo(i, animate: false, instant: false);
+                    ScrollTo(i, initial: false, justBottomButtons: false);
                     return list[i];
                 }
             }
 
-            ScrollTo(result != null ? list.IndexOf(result) : -1, animate: false, instant: false);
+            ScrollTo(result != null ? list.IndexOf(result) : -1, initial: false, justBottomButtons: false);
             return result;
         }
 
@@ -89,14 +88,14 @@ public partial class ExamPage : BaseContentPage,INavigationHandler
                 finally
                 {
                     m_initialScrollInProgress = false;
-                    // Scrolls twice: once right away, then again after 200 ms with instant set, so
-                    // the item stays in view after the layout settles for the new display.
-                    ScrollTo(pos, animate: false, instant: false);
+                    // Scrolls twice: once right away, then again after 200 ms for the bottom strip
+                    // only, so the item stays in view after the layout settles for the new display.
+                    ScrollTo(pos, initial: false, justBottomButtons: false);
                     await Task.Delay(200);
                     // Resetting the last index to -1 keeps the second scroll from being treated as
                     // a repeat of the first.
                     examScrollLastIndex = -1;
-                    ScrollTo(pos, animate: false, instant: true);
+                    ScrollTo(pos, initial: false, justBottomButtons: true);
                 }
             }
         }

@@ -14,8 +14,6 @@ using System.Threading.Channels;
 using Teacher.module.models;
 using Teacher.module.services;
 using Teacher.module.viewModels;
-using Teacher.module.views.styles;
-using Teacher.utility;
 
 /// <summary>
 /// Страница для прохождения карточек в формате обучения
@@ -189,11 +187,10 @@ public partial class ExamPage : BaseContentPage, INavigationHandler
             Spacing = 3,
             HorizontalOptions = LayoutOptions.Fill,
         };
-        // The answer rows are generated from the answers collection. The template calls
-        // CreateExamAnswerView once per row, and an empty or null collection simply produces no
-        // rows.
+        // The answer rows are generated from the answers collection with the answer template
+        // (CreateAnswerItemTemplate), and an empty or null collection simply produces no rows.
         answersStack.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("answers"));
-        BindableLayout.SetItemTemplate(answersStack, new DataTemplate(this.CreateExamAnswerView));
+        BindableLayout.SetItemTemplate(answersStack, this.CreateAnswerItemTemplate());
         contentStack.Children.Add(answersStack);
 
         var cheatBorder = new Border

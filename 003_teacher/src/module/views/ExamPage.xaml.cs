@@ -98,6 +98,9 @@ public partial class ExamPage: BaseContentPage, INavigationHandler
     {
         correctSafeArea = true;
         InitializeComponent();
+        // The card and the strip tiles are built in code (CreateExamCarouselItemView, CreateSmallIconTemplate).
+        scrollview.ItemTemplate = new DataTemplate(CreateExamCarouselItemView);
+        examScroll.ItemTemplate = CreateSmallIconTemplate();
         m_mock = DependencyService.Get<MockDataStore>();
         scrollview.VisibleViews.CollectionChanged += CarouselViewVisibleViewsChanged;
         // Questions are shuffled inside each ticket only when the caller allows it and the config

@@ -1,6 +1,3 @@
-using Teacher.module.YandexAds;
-using Teacher.module.YandexMetrica;
-
 namespace Teacher.module.views;
 
 public partial class LandingPage : BaseLandingPage

@@ -8,7 +8,6 @@ using Microsoft.Maui.ApplicationModel.DataTransfer;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific;
 using Microsoft.Maui.Graphics;
-using Teacher.module.main;
 using Teacher.module.models;
 using Teacher.module.services;
 using Teacher.module.viewModels;

@@ -1,7 +1,7 @@
 using CommunityToolkit.Maui.Behaviors;
 using Newtonsoft.Json;
 using System.Collections.ObjectModel;
-using Teacher.localization;
+using localization;
 using Teacher.module.models;
 using Teacher.module.services;
 using Teacher.module.viewModels;

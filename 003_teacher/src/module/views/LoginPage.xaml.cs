@@ -1,19 +1,12 @@
 using static Teacher.module.models.CallFilter;
-using static Teacher.module.models.Jl;
 using Teacher.module.models;
 using static Teacher.module.services.AccountService;
 using System.Security.Cryptography;
 using System.Text.Json;
 using Teacher.module.viewModels;
 using System.Net.Mail;
-using Teacher.module.models.Requests;
-using Teacher.module.models.Responses;
 using Teacher.module.extensions;
-using static Teacher.module.services.ManifestService;
 using Teacher.module.services;
-using static Teacher.module.services.ProvidersService;
-using Teacher.module.library.models;
-using MauiYandexMetrica;
 using Application = Microsoft.Maui.Controls.Application;
 using CommunityToolkit.Maui.Views;
 using localization;
@@ -80,7 +73,7 @@ public partial class LoginPage : BasePopup
     void HandleNoButton(object sender, EventArgs e)
     {
         if (finished) return;
-        Call(this, 1f, () =>
+        CallFilter.Call(this, 1f, () =>
         {
             Dispatcher.Dispatch(() =>
             {
@@ -93,7 +86,7 @@ public partial class LoginPage : BasePopup
     async void HandleYesButton(object sender, EventArgs e)
     {
         if (finished) return;
-        await Call(this, 1f, async () =>
+        await CallFilter.Call(this, 1f, async () =>
         {
             await Dispatcher.DispatchAsync(async () =>
             {
@@ -166,7 +159,7 @@ public partial class LoginPage : BasePopup
     }
     void HandleRestoreAccountPassword(object sender, EventArgs e)
     {
-        Call(this, 1f, () =>
+        CallFilter.Call(this, 1f, () =>
         {
             (ProjectSettings.syncSiteUrl + "/reset").OpenURL();
         });
@@ -174,7 +167,7 @@ public partial class LoginPage : BasePopup
     async void HandleCreateNewAccount(object sender, EventArgs e)
     {
         if (finished) return;
-        await Call(this, 1f, async () =>
+        await CallFilter.Call(this, 1f, async () =>
         {
             try
             {

@@ -1,11 +1,126 @@
+using System.Collections.ObjectModel;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Teacher.module.extensions;
+using Teacher.module.models;
+using Teacher.module.services;
 using Teacher.module.viewModels;
 
 namespace Teacher.module.views;
 
 public partial class MarathonCategorySelectorPage : BaseContentPage {
+    public ObservableCollection<MarathonCategorySelectorItem> items { get; set; } = new();
+
+    public MarathonCategorySelectorPage() {
+        InitializeComponent();
+        categoriesView.ItemTemplate = new DataTemplate(new CategoryItemTemplate(this).LoadDataTemplate);
+        buildItems();
+        BindingContext = this;
+    }
+
+    /// <summary>
+    /// One row per question type shown in the filter, under a caption for each group, followed by
+    /// its categories; a type with a single category lists only that category.
+    /// </summary>
+    void buildItems() {
+        var config = DependencyService.Get<MockDataStore>().config;
+        string lastGroup = null;
+        foreach(var typ in config.cfg.itemTypes) {
+            if(!Prefs.GetCategorySelected(typ.bitMask, true))
+                continue;
+            if(!string.IsNullOrEmpty(typ.group) && typ.group != lastGroup)
+                items.Add(new MarathonCategorySelectorItem(typ.group, false, new BitSet(), this) { isGroupCaption = true, group = typ.group });
+            lastGroup = typ.group;
+
+            var type = new MarathonCategorySelectorItem(typ.name, false, typ.bitMask, this) { isCategory = true, group = typ.group };
+            items.Add(type);
+            if(config.cfg.HasTag("no-category")) {
+                type.isCategory = false;
+                continue;
+            }
+            bool hasMultipleCategories = config.ItemTypeHasMultipleCategories(typ.bitMask);
+            var categories = config.categories.FindAll(x => typ.bitMask.IsFlagsEquils(x.mask));
+            foreach(var cat in categories)
+                items.Add(new MarathonCategorySelectorItem(Prefs.useFullCategories ? cat.name : cat.shortName, false, cat.mask, this) {
+                    owner = type, group = typ.group, shortCategoryName = cat.shortName,
+                    extraName = hasMultipleCategories ? config.ItemTypeToString(cat.mask) : null
+                });
+            if(categories.Count == 1)
+                items.Remove(type);
+        }
+        if(items.Count > 0)
+            items[0].isFirst = true;
+    }
+
+    void HandleGroupClick(object sender, EventArgs e) {
+        var caption = (MarathonCategorySelectorItem)((BindableObject)sender).BindingContext;
+        var rows = items.Where(x => !x.isGroupCaption && x.group == caption.group).ToList();
+        // The group is switched on unless all its rows already are.
+        bool check = !rows.All(x => x.isChecked);
+        rows.ForEach(x => x.isChecked = check);
+    }
+
+    void HandleCategoryClick(object sender, EventArgs e) {
+        var item = (MarathonCategorySelectorItem)((BindableObject)sender).BindingContext;
+        item.isChecked = !item.isChecked;
+        if(item.isCategory) {
+            foreach(var x in items.Where(x => x.owner == item))
+                x.isChecked = item.isChecked;
+        }
+        else if(item.owner != null) {
+            item.owner.isChecked = items.Where(x => x.owner == item.owner).All(x => x.isChecked);
+        }
+    }
+
+    async void HandleCreateMarathon(object sender, EventArgs e) {
+        await CallFilter.Call(this, 1f, async () => {
+            var config = DependencyService.Get<MockDataStore>().config;
+            // Only rows without rows of their own pick questions: a category by its type and name, a
+            // type without categories by its type.
+            var picked = items.Where(x => x.isChecked && !x.isGroupCaption && !items.Any(y => y.owner == x)).ToList();
+            var questions = config.items.FindAll(q => picked.Any(x => x.shortCategoryName == null
+                ? x.mask.IsFlagsEquils(q.bitMask)
+                : x.mask == q.bitMask && x.shortCategoryName == q.shortCategory));
+            if(questions.Count == 0) {
+                await DisplayAlert(localization.Locales.generic_error, localization.Locales.marathon_please_select_category, "OK");
+                return;
+            }
+            addMarathon(string.Join(", ", picked.Select(x => x.categoryName)), questions);
+
+            // Back to the marathon list, past the creation mode selector.
+            var below = Navigation.NavigationStack.ElementAtOrDefault(Navigation.NavigationStack.Count - 2);
+            if(below is MarathonCreationModeSelectorPage)
+                Navigation.RemovePage(below);
+            await MainPage.PopAsync(true);
+        });
+    }
+
+    /// <summary>
+    /// A marathon over every question, for databases with one category or none; false (after an
+    /// alert) when there is no question.
+    /// </summary>
+    public static async Task<bool> CreateSingleMarathon(BaseContentPage page) {
+        var questions = DependencyService.Get<MockDataStore>().config.items;
+        if(questions.Count == 0) {
+            await page.DisplayAlert(localization.Locales.generic_error, localization.Locales.generic_empty_list, "OK");
+            return false;
+        }
+        addMarathon(localization.Locales.marathon_type_all_questions, questions);
+        return true;
+    }
+
+    /// <summary>
+    /// Appends a marathon of the questions, in shuffled order, to the stored list.
+    /// </summary>
+    static void addMarathon(string name, List<QuestionItem> questions) {
+        var marathons = Prefs.GetMarathonList();
+        var marathon = new Marathon { name = name, dateCreated = DateTime.Now.Ticks };
+        marathon.questions.AddRange(questions.ConvertAll(x => new MarathonQuestion { id = x.id }));
+        ClientExtensions.Shuffle(marathon.questions);
+        marathons.list.Add(marathon);
+        Prefs.SetMarathonList(marathons);
+    }
+
     /// <summary>
     /// Builds the row template in code: every item gets all parts, and bindings on the item show
     /// exactly one group caption variant or the category row.

@@ -1,6 +1,6 @@
 using Microsoft.Maui.Dispatching;
 using System.Collections.ObjectModel;
-using Teacher.localization;
+using localization;
 using Teacher.module.extensions;
 using Teacher.module.models;
 using Teacher.module.services;

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Maui.Controls;
 using Teacher.module.viewModels;
-using Teacher.module.views.factory;
 
 namespace Teacher.module.views
 {

@@ -2,7 +2,6 @@ using Teacher.module.extensions;
 using Teacher.module.models;
 using Teacher.module.services;
 using Teacher.module.viewModels;
-using Teacher.module.views.specs;
 using Microsoft.Maui.Controls;
 
 namespace Teacher.module.views;

@@ -1,13 +1,10 @@
 using CommunityToolkit.Maui.Views;
 using localization;
-using localization.controls;
-using localization.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Storage;
 using Teacher.module.extensions;
 using Teacher.module.models;
-using Teacher.module.util;
 using Teacher.module.viewModels;
 using app = Microsoft.Maui.Controls.Application;
 using File = System.IO.File;
@@ -23,32 +20,6 @@ namespace Teacher.module.views
         private CustomLabel versionLabel;
         private Label dbVersion;
         private Label buyButton;
-
-        public MenuPage()
-        {
-            // The whole view tree is built here in code, and the style lookups inside it must
-            // resolve before any binding is applied.
-            InitializeComponent();
-
-            _searchPage = new SearchPage();
-            
-            BindingContext = new MenuViewModel();
-        }
-
-        private void ChangeDbClick(object sender, EventArgs e)
-        {
-            ViewUtil.customRequestNavigation(new StarterPackPage());
-        }
-
-        private void ActivateLicense(object sender, EventArgs e)
-        {
-            ViewUtil.OpenLicensePage();
-        }
-
-        private void HandleOpenLanding(object sender, EventArgs e)
-        {
-            ViewUtil.OpenLandingPage();
-        }
 
         /// <summary>
         /// Page resources take precedence over application resources. A missing key returns null,

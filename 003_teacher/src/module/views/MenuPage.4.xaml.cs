@@ -1,6 +1,6 @@
 using Plugin.InAppBilling;
 using System.Collections.ObjectModel;
-using Teacher.localization;
+using localization;
 using Teacher.module.database;
 using Teacher.module.models;
 using Teacher.module.services;

@@ -9,8 +9,16 @@ namespace Teacher.module.views;
 
 public partial class MenuPage : BaseContentView
 {
+    /// <summary>
+    /// The category template of the code-built layout (MenuPage.3).
+    /// </summary>
+    private object LoadCategoryItemTemplate() => new aaa { root = this }.LoadDataTemplate();
+
     private sealed partial class aaa
     {
+        internal MenuPage root;
+        internal object[] parentValues;
+
         /// <summary>
         /// Builds one menu category as a grid of three stacked rows: divider (row 0), header (row
         /// 1) and the category's item list (row 2). The row numbers set below must match this
@@ -161,5 +169,16 @@ public partial class MenuPage : BaseContentView
 
             return null;
         }
+    }
+
+    /// <summary>
+    /// The item template of one category: the menu row built by LoadDataTemplate (MenuPage.6).
+    /// </summary>
+    private sealed class aab
+    {
+        internal MenuPage root;
+        internal object[] parentValues;
+
+        internal object LoadDataTemplate() => root.LoadDataTemplate().CreateContent();
     }
 }

@@ -4,7 +4,6 @@ using Teacher.module.viewModels;
 
 namespace Teacher.module.views;
 
-[System.ComponentModel.DesignTimeVisible(false)]
 public partial class MenuPage : BaseContentView
 {
     /// <summary>

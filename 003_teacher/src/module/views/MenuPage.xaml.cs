@@ -22,8 +22,8 @@ namespace Teacher.module.views
         private const string BOOKMARK_TAG = "bookmark";
         public static event Action<MenuPage> onStart;
 
-        public static string learningMenu;
-        public static string linksMenu;
+        public static string learningMenu = Locales.menu_learning;
+        public static string linksMenu = Locales.menu_links;
 
         private string m_premiumStatus;
         private bool m_rateUsVisible;
@@ -137,9 +137,10 @@ namespace Teacher.module.views
             // that call; before it, FirstOrDefault would return null and nothing would be set.
             CheckLearningVisibility(null, EventArgs.Empty);
             hasMore1Database = DependencyService.Get<MockDataStore>().configList.Count > 1;
-            // BindingContext is set after all properties and categories are filled, so the first
-            // binding pass reads the finished state.
+            // BaseContentView has already bound the view to this page, so the finished category
+            // list (the string-image registrations above raise no change) is announced here.
             BindingContext = this;
+            OnPropertyChanged(nameof(categoryItems));
             StartRefreshingLoop();
         }
 

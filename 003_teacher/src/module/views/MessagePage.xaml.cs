@@ -91,6 +91,14 @@ public partial class MessagePage : BasePopup
             }.Show();
         });
     }
+    /// <summary>
+    /// A message with the close button only and no image.
+    /// </summary>
+    public static Task ShowAlert(string title, string text)
+    {
+        return ShowDialog(title, text);
+    }
+
     public static async Task<bool> ShowDialog(string title, string text, string yes, string no)
     {
         // Without a page no dialog can appear, so the answer is reported as no.

@@ -1,6 +1,5 @@
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Graphics;
-using Teacher.module.adapter;
 using Teacher.Views;
 using Teacher.module.services;
 

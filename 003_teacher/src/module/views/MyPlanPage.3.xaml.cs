@@ -17,23 +17,9 @@ using Plugin.InAppBilling;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using System.Security.Cryptography;
-using Teacher.@object.api;
-
-using Teacher.module.views.element.theme;
-using Teacher.service;
-using Teacher.service.app;
-using Teacher.service.utils;
-using Teacher.tables;
-using Teacher.models;
-using Teacher.stores;
-using static Teacher.service.api.ApiDataSync;
-using MauiYandexAds.MauiYandexAds.ControlLib;
-using Teacher.module.views.element;
-using Teacher.@object.plan;
 
 namespace Teacher.module.views;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class MyPlanPage : BaseContentPage
 {
 

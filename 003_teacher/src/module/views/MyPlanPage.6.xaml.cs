@@ -2,15 +2,11 @@ using Microcharts;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
-using Teacher.Models;
-using Teacher.service;
-using Teacher.module.pages.popUp;
+using Teacher.module.models;
 using CommunityToolkit.Maui.Extensions;
 using Teacher.module.viewModels;
-using Teacher.module.pages;
 
 namespace Teacher.module.views;
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class MyPlanPage : BaseContentPage
 {
     /// <summary>
@@ -23,5 +19,11 @@ public partial class MyPlanPage : BaseContentPage
         /// keep the old name.
         /// </summary>
         public string name { get; set; }
+
+        public BitSet mask;
+
+        public MyPlanCategory(BaseContentPage c) : base(c)
+        {
+        }
     }
 }

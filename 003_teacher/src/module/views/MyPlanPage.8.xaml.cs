@@ -1,15 +1,8 @@
-using Android.OS;
-using AndroidX.Work;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Layouts;
-using Teacher.KB.module.views;
 using Teacher.module.controls;
-using Teacher.module.editors;
-using Teacher.module.helpers;
 using Teacher.module.models;
 using Teacher.module.viewModels;
-using Teacher.Platforms.Android.models;
-using static Android.Graphics.Paint;
 
 namespace Teacher.module.views;
 

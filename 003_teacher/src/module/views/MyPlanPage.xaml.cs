@@ -384,7 +384,7 @@ namespace Teacher.module.views
             // Stores the chosen category before navigating, so it is set when the next page is
             // created.
             data.selectedItem = b.category;
-            await Navigation.PushAsync(new MarathonPage());
+            await Navigation.PushAsync(new MarathonListPage());
         }
 
         async void HandleShowMyErrors(object sender, EventArgs e)
@@ -509,7 +509,8 @@ namespace Teacher.module.views
         void HandleSpecialQuestions(object sender, EventArgs e)
         {
             data.block4_finished = true;
-            Navigation.PushAsync(new SpecialQuestionsPage());
+            // The special questions are those the database marks special, shown as cards.
+            Navigation.PushAsync(new CarouselPage(DependencyService.Get<MockDataStore>().config.items.FindAll(x => x.special), "Специальные вопросы"));
         }
 
         void MinimizeBlock0Handler(object sender, EventArgs e)

@@ -11,7 +11,6 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Storage;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Graphics;
-using Keyboard = Microsoft.Maui.Controls.Keyboard;
 using Microsoft.Maui.Handlers;
 using Microsoft.Maui.Platform;
 using System.Threading.Tasks;

@@ -8,7 +8,6 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Networking;
 using Microsoft.Maui.Graphics;
 using localization;
-using static Teacher.module.services.DeviceInfo;
 
 namespace Teacher.module.views;
 

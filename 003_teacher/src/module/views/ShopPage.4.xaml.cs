@@ -5,7 +5,6 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Layouts;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
-using Teacher.classes;
 using Teacher.module.extensions;
 using Teacher.module.models;
 using Teacher.module.viewModels;

@@ -6,6 +6,8 @@ namespace Teacher.module.views;
 
 public partial class ShopPage : BasePopup, INavigationHandler
 {
+    private CarouselView carouselView;
+
     private void InitializeComponent()
     {
         var backgroundImage = new Image
@@ -232,27 +234,5 @@ public partial class ShopPage : BasePopup, INavigationHandler
             return value;
         }
         return Application.Current!.Resources[key];
-    }
-
-    private async void CarouselViewScrolled(object? sender, ItemsViewScrolledEventArgs e)
-    {
-        if (e.HorizontalDelta != 0.0)
-        {
-            // Background opacity follows carousel progress: index plus fraction of the current
-            // page, divided by item count. Example: 4 items, index 1, offset half the width gives
-            // (1 + 0.5) / 4 = 0.375.
-            bgOpacity = (float)(0 + (((float)e.FirstVisibleItemIndex + e.HorizontalOffset / carouselView.Width) / items.Count));
-        }
-        if (_screensWithoutScroll && items.Count > 0 && e.FirstVisibleItemIndex == items.Count - 1)
-        {
-            // Cleared before the delays so scroll events fired meanwhile cannot start a second
-            // bounce.
-            _screensWithoutScroll = false;
-            await Task.Delay(3000);
-            carouselView.ScrollTo(0, position: ScrollToPosition.Start);
-            await Task.Delay(1000);
-            carouselView.ScrollTo(1, position: ScrollToPosition.Start);
-            _screensWithoutScroll = true;
-        }
     }
 }

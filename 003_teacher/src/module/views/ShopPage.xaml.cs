@@ -6,7 +6,7 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
 using Plugin.InAppBilling;
-using Teacher.localization;
+using localization;
 using Teacher.module.extensions;
 using Teacher.module.models;
 using Teacher.module.services;
@@ -553,6 +553,21 @@ public partial class ShopPage : BasePopup, INavigationHandler
 	private void CarouselViewScrolled(object sender, ItemsViewScrolledEventArgs e)
 	{
 		bgOpacity = 0f;
+	}
+
+	/// <summary>
+	/// Fades the background back in after a scroll hid it, for as long as the popup is open.
+	/// </summary>
+	private async void StartBgAnimationLoop()
+	{
+		while (!IsClosed)
+		{
+			await Task.Delay(100);
+			if (bgOpacity < 1f)
+			{
+				bgOpacity = Math.Min(1f, bgOpacity + 0.05f);
+			}
+		}
 	}
 
 	/// <summary>

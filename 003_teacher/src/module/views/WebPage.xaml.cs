@@ -8,7 +8,6 @@ using Microsoft.Maui.ApplicationModel.DataTransfer;
 using Microcharts;
 using Microsoft.Maui.Controls.Shapes;
 using System.Threading.Tasks;
-using Teacher.module.client;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.ApplicationModel;
 using Newtonsoft.Json;

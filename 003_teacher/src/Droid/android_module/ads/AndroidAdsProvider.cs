@@ -1,14 +1,13 @@
 using Com.Yandex.Mobile.Ads.Appopenad;
 using Com.Yandex.Mobile.Ads.Common;
-using teacher.Droid.android_module.ads;
+using Teacher.Droid.android_module.ads;
 using Com.Yandex.Mobile.Ads.Interstitial;
 using Com.Yandex.Mobile.Ads.Rewarded;
 using Teacher;
 using Teacher.module.services;
 using Teacher.module.views;
-using Teacher.Platforms.Android.module_android.ads;
 
-namespace teacher.Droid.android_module.ads;
+namespace Teacher.Droid.android_module.ads;
 
 /// <summary>
 /// Static coordinator for the three ad kinds. All state lives in static fields and is read and

@@ -4,7 +4,7 @@ using Com.Yandex.Mobile.Ads.Interstitial;
 using Teacher;
 using Teacher.module.services;
 
-namespace teacher.Droid.android_module.ads
+namespace Teacher.Droid.android_module.ads
 {
     // ReSharper disable once ClassNeverInstantiated.Global
     public class AndroidInterstitialAdEventListener : Java.Lang.Object, IInterstitialAdEventListener

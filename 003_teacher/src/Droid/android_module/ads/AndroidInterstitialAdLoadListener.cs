@@ -3,7 +3,7 @@ using Com.Yandex.Mobile.Ads.Interstitial;
 using Com.Yandex.Mobile.Ads.Common;
 using Java.Lang;
 
-namespace teacher.Droid.android_module.ads;
+namespace Teacher.Droid.android_module.ads;
 
 /// <summary>
 /// Connects loading to display: it shows the interstitial at once when it loads, unless the

@@ -5,7 +5,7 @@ using Com.Yandex.Mobile.Ads.Rewarded;
 using Teacher.module.services;
 
 
-namespace teacher.Droid.android_module.ads
+namespace Teacher.Droid.android_module.ads
 {
     // ReSharper disable once ClassNeverInstantiated.Global
     public class AndroidRewardedAdEventListener : Java.Lang.Object, IRewardedAdEventListener

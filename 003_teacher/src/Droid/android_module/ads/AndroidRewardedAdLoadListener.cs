@@ -3,7 +3,7 @@ using Com.Yandex.Mobile.Ads.Common;
 using Com.Yandex.Mobile.Ads.Rewarded;
 using Java.Lang;
 
-namespace teacher.Droid.android_module.ads;
+namespace Teacher.Droid.android_module.ads;
 
 /// <summary>
 /// Shows the rewarded ad as soon as it loads, but only while the provider still wants it.

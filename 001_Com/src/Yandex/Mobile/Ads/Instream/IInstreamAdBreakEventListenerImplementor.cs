@@ -18,7 +18,7 @@ namespace Com.Yandex.Mobile.Ads.Instream
 		/// Creates the Java peer object whose methods call back into this instance; sender is the
 		/// object passed to every handler as the event source.
 		/// </summary>
-		public IInstreamAdBreakEventListenerImplementor (object sender) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe IInstreamAdBreakEventListenerImplementor (object sender) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// If a Java peer already exists for this instance, creation is skipped and sender
 			// stays unset, so handlers would then receive null as the sender.

@@ -17,7 +17,7 @@ namespace Com.Yandex.Mobile.Ads.Instream
 		/// Same construction rules as the ad-break listener: the peer is created only when no
 		/// handle exists yet, and only then is sender stored.
 		/// </summary>
-		public IInstreamAdListenerImplementor (object sender) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe IInstreamAdListenerImplementor (object sender) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != IntPtr.Zero)
 				return;

@@ -13,7 +13,7 @@ namespace Com.Yandex.Mobile.Ads.Instream
 		/// Starts from a null handle so the Java peer is created here; if a handle is already set,
 		/// this object was built around an existing Java instance and no new one is made.
 		/// </summary>
-		public IInstreamAdLoadListenerImplementor (object sender) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe IInstreamAdLoadListenerImplementor (object sender) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != IntPtr.Zero)
 				return;

@@ -3,7 +3,6 @@ using Android.Runtime;
 using Com.Yandex.Mobile.Ads.Common;
 using Java.Interop;
 using Java.Lang;
-using Java.Util;
 
 namespace Com.Yandex.Mobile.Ads.Nativeads
 

@@ -15,7 +15,7 @@ namespace Com.Yandex.Mobile.Ads.Nativeads
 
 		object sender;
 
-		public INativeAdImageLoadingListenerImplementor (object sender) : base (global::System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe INativeAdImageLoadingListenerImplementor (object sender) : base (global::System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A handle is already set when the runtime built this peer from the Java side, so the
 			// managed constructor must not create a second Java object.
@@ -63,7 +63,7 @@ namespace Com.Yandex.Mobile.Ads.Nativeads
 
 		object sender;
 
-		public INativeAdLoadListenerImplementor (object sender) : base (global::System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe INativeAdLoadListenerImplementor (object sender) : base (global::System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != global::System.IntPtr.Zero)
 				return;
@@ -106,7 +106,7 @@ namespace Com.Yandex.Mobile.Ads.Nativeads
 
 		object sender;
 
-		public INativeBulkAdLoadListenerImplementor (object sender) : base (global::System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe INativeBulkAdLoadListenerImplementor (object sender) : base (global::System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != global::System.IntPtr.Zero)
 				return;

@@ -52,7 +52,7 @@ namespace Com.Monetization.Ads.Mediation.Base.Initialize
 			static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/monetization/ads/mediation/base/initialize/MediatedAdapterInitializationResult$Failure", typeof (global::Com.Monetization.Ads.Mediation.Base.Initialize.IMediatedAdapterInitializationResult.Failure));
 
 			// Metadata.xml XPath property reference: path="/package[@name='com.monetization.ads.mediation.base.initialize']/class[@name='MediatedAdapterInitializationResult.Failure']/property[@name='errorCode']"
-			public int ErrorCode {
+			public unsafe int ErrorCode {
 				[global::Android.Runtime.Register ("getErrorCode", "()I", "")]
 				get {
 					// A primitive int getter. The value comes back directly, so there is no

@@ -112,7 +112,7 @@ namespace Com.Monetization.Ads.Quality.Base.Result
 			static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/monetization/ads/quality/base/result/AdQualityVerificationResult$NotVerified", typeof (global::Com.Monetization.Ads.Quality.Base.Result.IAdQualityVerificationResult.NotVerified));
 
 			// Metadata.xml XPath property reference: path="/package[@name='com.monetization.ads.quality.base.result']/class[@name='AdQualityVerificationResult.NotVerified']/property[@name='reason']"
-			public global::Com.Monetization.Ads.Quality.Base.Model.AdQualityVerificationError? Reason {
+			public unsafe global::Com.Monetization.Ads.Quality.Base.Model.AdQualityVerificationError? Reason {
 				[global::Android.Runtime.Register ("getReason", "()Lcom/monetization/ads/quality/base/model/AdQualityVerificationError;", "")]
 				get {
 					// The id is the Java method name, a dot, then the JNI descriptor. It must
@@ -233,7 +233,7 @@ namespace Com.Monetization.Ads.Quality.Base.Result
 			static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/monetization/ads/quality/base/result/AdQualityVerificationResult$Verified", typeof (global::Com.Monetization.Ads.Quality.Base.Result.IAdQualityVerificationResult.Verified));
 
 			// Metadata.xml XPath property reference: path="/package[@name='com.monetization.ads.quality.base.result']/class[@name='AdQualityVerificationResult.Verified']/property[@name='verifiedAd']"
-			public global::Com.Monetization.Ads.Quality.Base.IAdQualityVerificationStateFlow? VerifiedAd {
+			public unsafe global::Com.Monetization.Ads.Quality.Base.IAdQualityVerificationStateFlow? VerifiedAd {
 				[global::Android.Runtime.Register ("getVerifiedAd", "()Lcom/monetization/ads/quality/base/AdQualityVerificationStateFlow;", "")]
 				get {
 					// Same id rule as Reason. The descriptor here returns

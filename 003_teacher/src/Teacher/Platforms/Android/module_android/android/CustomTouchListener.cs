@@ -4,7 +4,7 @@ using Teacher.module.viewModels;
 
 namespace Teacher.Platforms.Android.module_android.android;
 #region CustomTouchListener
-public class CustomTouchListener : Java.Lang.Object, View.IOnTouchListener
+public class CustomTouchListener : Java.Lang.Object, global::Android.Views.View.IOnTouchListener
 {
     /// <summary>
     /// Held weakly so the listener, which Java can keep alive, does not keep the behavior alive;
@@ -18,7 +18,7 @@ public class CustomTouchListener : Java.Lang.Object, View.IOnTouchListener
         this.m_weakBehaviour = new WeakReference<AnimatedTapBehavior>(behaviour);
     }
 
-    public bool OnTouch(View? v, MotionEvent? e)
+    public bool OnTouch(global::Android.Views.View? v, MotionEvent? e)
     {
         var behaviour = this.m_weakBehaviour != null && this.m_weakBehaviour.TryGetTarget(out var @object) ? @object : null;
         if (behaviour == null || v == null)

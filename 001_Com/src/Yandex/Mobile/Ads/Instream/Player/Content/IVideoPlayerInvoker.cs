@@ -64,7 +64,6 @@ internal class IVideoPlayerInvoker : global::Java.Lang.Object, global::Com.Yande
 	/// IVideoPlayer. DoNotTransfer because the reference belongs to the JNI call frame, so the
 	/// managed wrapper must not release it.
 	/// </summary>
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static long n_GetVideoDuration (IntPtr jnienv, IntPtr native__this)
 	{
 		// The receiver of a Java instance call is never null, hence the null-forgiving operator.
@@ -97,7 +96,6 @@ internal class IVideoPlayerInvoker : global::Java.Lang.Object, global::Com.Yande
 		return cb_getVideoPosition_GetVideoPosition_J;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static long n_GetVideoPosition (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -125,7 +123,6 @@ internal class IVideoPlayerInvoker : global::Java.Lang.Object, global::Com.Yande
 		return cb_getVolume_GetVolume_F;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static float n_GetVolume (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -154,7 +151,6 @@ internal class IVideoPlayerInvoker : global::Java.Lang.Object, global::Com.Yande
 		return cb_pauseVideo_PauseVideo_V;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_PauseVideo (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -182,7 +178,6 @@ internal class IVideoPlayerInvoker : global::Java.Lang.Object, global::Com.Yande
 		return cb_prepareVideo_PrepareVideo_V;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_PrepareVideo (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -208,7 +203,6 @@ internal class IVideoPlayerInvoker : global::Java.Lang.Object, global::Com.Yande
 		return cb_resumeVideo_ResumeVideo_V;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_ResumeVideo (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -234,7 +228,6 @@ internal class IVideoPlayerInvoker : global::Java.Lang.Object, global::Com.Yande
 		return cb_setVideoPlayerListener_SetVideoPlayerListener_Lcom_yandex_mobile_ads_instream_player_content_VideoPlayerListener__V;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_SetVideoPlayerListener_Lcom_yandex_mobile_ads_instream_player_content_VideoPlayerListener_ (IntPtr jnienv, IntPtr native__this, IntPtr native_listener)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayer> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;

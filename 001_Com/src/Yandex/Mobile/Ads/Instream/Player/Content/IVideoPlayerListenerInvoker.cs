@@ -66,7 +66,6 @@ internal class IVideoPlayerListenerInvoker : global::Java.Lang.Object, global::C
 	/// Runs when Java reports completion on a listener backed by a managed implementation. The
 	/// receiver reference is borrowed from the JNI frame, hence DoNotTransfer.
 	/// </summary>
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_OnVideoCompleted (IntPtr jnienv, IntPtr native__this)
 	{
 		// A Java instance call always has a receiver, so the result is treated as non-null.
@@ -97,7 +96,6 @@ internal class IVideoPlayerListenerInvoker : global::Java.Lang.Object, global::C
 		return cb_onVideoError_OnVideoError_V;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_OnVideoError (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayerListener __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayerListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -123,7 +121,6 @@ internal class IVideoPlayerListenerInvoker : global::Java.Lang.Object, global::C
 		return cb_onVideoPaused_OnVideoPaused_V;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_OnVideoPaused (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayerListener __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayerListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -149,7 +146,6 @@ internal class IVideoPlayerListenerInvoker : global::Java.Lang.Object, global::C
 		return cb_onVideoPrepared_OnVideoPrepared_V;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_OnVideoPrepared (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayerListener __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayerListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -175,7 +171,6 @@ internal class IVideoPlayerListenerInvoker : global::Java.Lang.Object, global::C
 		return cb_onVideoResumed_OnVideoResumed_V;
 	}
 
-	[global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute (global::System.Runtime.InteropServices.CallingConvention.Winapi)]
 	static void n_OnVideoResumed (IntPtr jnienv, IntPtr native__this)
 	{
 		global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayerListener __this = global::Java.Lang.Object.GetObject<global::Com.Yandex.Mobile.Ads.Instream.Player.Content.IVideoPlayerListener> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;

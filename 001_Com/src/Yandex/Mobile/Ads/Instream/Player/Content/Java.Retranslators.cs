@@ -11,7 +11,7 @@ namespace Com.Yandex.Mobile.Ads.Instream.Player.Content {
         public System.EventHandler OnVideoPausedHandler; 
         public System.EventHandler OnVideoPreparedHandler; 
         public System.EventHandler OnVideoResumedHandler; 
-		public IVideoPlayerListenerImplementor (object sender)
+		public unsafe IVideoPlayerListenerImplementor (object sender)
 			: base (global::System.IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
             // A Java-side construction of this peer arrives here with a handle already set; only a

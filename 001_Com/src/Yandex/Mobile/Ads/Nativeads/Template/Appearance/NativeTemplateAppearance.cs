@@ -9,7 +9,7 @@ namespace Com.Yandex.Mobile.Ads.Nativeads.Template.Appearance
     /// is made for it, so Java can never call back into an override here.
     /// </summary>
     [Register("com/yandex/mobile/ads/nativeads/template/appearance/NativeTemplateAppearance", DoNotGenerateAcw = true)]
-    public sealed class NativeTemplateAppearance : global::Java.Lang.Object, global::Android.OS.IParcelable
+    public sealed unsafe class NativeTemplateAppearance : global::Java.Lang.Object, global::Android.OS.IParcelable
     {
         /// <summary>
         /// Raw JNI class handle of the bound Java class, for code that needs the class reference
