@@ -9,7 +9,7 @@ namespace AndroidHost;
 public static class Program
 {
     /// <summary>The app this host starts.</summary>
-    public static Func<MauiApp> CreateApp = null; // Teacher.MauiProgram.CreateMauiApp
+    public static Func<MauiApp> CreateApp = Teacher.MauiProgram.CreateMauiApp;
 
     public static int Main(string[] args)
     {

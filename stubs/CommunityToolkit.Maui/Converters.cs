@@ -41,14 +41,15 @@ namespace CommunityToolkit.Maui.Converters
         protected override bool Test(object? value) => value is not null;
     }
 
+    /// <summary>A value that is not a string counts as empty only when it is null.</summary>
     public class IsStringNullOrEmptyConverter : OneWayConverter
     {
-        protected override bool Test(object? value) => string.IsNullOrEmpty(value as string);
+        protected override bool Test(object? value) => value is string s ? string.IsNullOrEmpty(s) : value is null;
     }
 
     public class IsStringNotNullOrEmptyConverter : OneWayConverter
     {
-        protected override bool Test(object? value) => !string.IsNullOrEmpty(value as string);
+        protected override bool Test(object? value) => value is string s ? !string.IsNullOrEmpty(s) : value is not null;
     }
 
     public class IsListNullOrEmptyConverter : OneWayConverter

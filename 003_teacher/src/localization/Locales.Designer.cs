@@ -268,7 +268,7 @@ namespace localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Вопрос {0} из {1}
+        ///   Looks up a localized string similar to  из 
         /// </summary>
         public static string carousel_number_of_number {
             get {

@@ -325,7 +325,7 @@ public partial class BaseLandingPage : BaseContentPage
                     answers = Locales.landing_answers_counter2;
 
                 userStats =
-                    $"{(hours > 0 ? hours.ToString() + " " + Locales.generic_hours_short + " " : "")}{mins} {Locales.generic_minutes_short} | {taps} {answers}";
+                    $"{(hours > 0 ? hours.ToString() + " " + Locales.generic_hours_short + " " : "")}{mins} {Locales.generic_minutes_short} | {string.Format(answers, taps)}";
             }
 
             HandleDatabaseChanged(null, EventArgs.Empty);
@@ -446,7 +446,7 @@ public partial class BaseLandingPage : BaseContentPage
                 else if (favCount % 10 == 2 || favCount % 10 == 3 || favCount % 10 == 4) 
                     favc = Locales.generic_questions_counter2;
 
-                favoritesString = $"{favCount} {favc}";
+                favoritesString = string.Format(favc, favCount);
 
                 int errCount = mock.config.items.Count(x => Prefs.GetItemErrors(x) > 0);
                 string errc = Locales.generic_questions_counter5;
@@ -457,7 +457,7 @@ public partial class BaseLandingPage : BaseContentPage
                 else if (errCount % 10 == 2 || errCount % 10 == 3 || errCount % 10 == 4) 
                     errc = Locales.generic_questions_counter2;
 
-                errorsString = $"{errCount} {errc}";
+                errorsString = string.Format(errc, errCount);
             }
             catch
             { }

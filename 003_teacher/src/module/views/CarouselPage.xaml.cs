@@ -1105,8 +1105,8 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
     }
 
     /// <summary>
-    /// Stores one answer to a card: counters, taps, daily stats and the marathon copy; then opens
-    /// the comment and shows the next button.
+    /// Stores one answer to a card: counters, taps (AddAnswerTapToStats counts tapsSpent too), daily
+    /// stats and the marathon copy; then opens the comment and shows the next button.
     /// </summary>
     void RecordAnswer(CarouselItem item, bool isAccept)
     {
@@ -1119,7 +1119,6 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
             Prefs.SetItemErrors(item.dataItem, Prefs.GetItemErrors(item.dataItem) + 1);
         }
         Prefs.SetItemTries(item.dataItem, Prefs.GetItemTries(item.dataItem) + 1);
-        Prefs.tapsSpent++;
         Prefs.tapsSpentOnlyCarousel++;
         Prefs.AddAnswerTapToStats(isAccept);
         item.errors = Prefs.GetItemErrors(item.dataItem);
