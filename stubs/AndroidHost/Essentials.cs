@@ -199,3 +199,17 @@ sealed class HostClipboard : IClipboard
 
     public event EventHandler<EventArgs> ClipboardContentChanged;
 }
+
+// Named font sizes (FontSize="Medium" and the like), in the sizes Android uses.
+sealed class HostFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+{
+    public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+    {
+        NamedSize.Micro => 10,
+        NamedSize.Small or NamedSize.Caption => 12,
+        NamedSize.Medium or NamedSize.Subtitle => 16,
+        NamedSize.Large => 22,
+        NamedSize.Title => 24,
+        _ => 14,
+    };
+}

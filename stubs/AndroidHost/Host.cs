@@ -68,6 +68,7 @@ public static class Host
         SetInternal(typeof(Share), "SetDefault", launcher);
         SetInternal(typeof(Email), "SetDefault", launcher);
         SetInternal(typeof(Clipboard), "SetDefault", new HostClipboard());
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new HostFontSizes());
         typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.NonPublic | BindingFlags.Static)
             .Invoke(null, new object[] { (Func<bool>)(() => !dispatcher.IsDispatchRequired), (Action<Action>)(a => dispatcher.Dispatch(a)) });
 
@@ -120,9 +121,39 @@ public static class Host
                 ShowContent(shell);
                 shell.Navigated += (s, e) => ShowContent(shell);
             }
+            if (element is CarouselView carousel)
+                FollowCarousel(carousel);
         }
         foreach (var child in ((IElementController)element).LogicalChildren.ToList())
             Attach(child, context);
+    }
+
+    // A carousel's platform view shows its first item, moves to the item asked for and reports the
+    // item shown; with no platform that is done here.
+    static void FollowCarousel(CarouselView carousel)
+    {
+        List<object> Items() => carousel.ItemsSource?.Cast<object>().ToList() ?? new();
+        void ShowFirst()
+        {
+            if (carousel.CurrentItem == null && Items().FirstOrDefault() is { } first)
+                carousel.CurrentItem = first;
+        }
+        carousel.ScrollToRequested += (s, e) =>
+        {
+            var items = Items();
+            var i = e.Mode == ScrollToMode.Position ? e.Index : items.IndexOf(e.Item);
+            if (i >= 0 && i < items.Count)
+            {
+                carousel.Position = i;
+                carousel.CurrentItem = items[i];
+            }
+        };
+        carousel.PropertyChanged += (s, e) =>
+        {
+            if (e.PropertyName == nameof(CarouselView.ItemsSource))
+                ShowFirst();
+        };
+        ShowFirst();
     }
 
     static void ShowContent(Shell shell) =>

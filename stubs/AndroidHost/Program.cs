@@ -16,6 +16,8 @@ public static class Program
         string Arg(string name, string fallback) => args.SkipWhile(a => a != name).Skip(1).FirstOrDefault() ?? fallback;
         Host.Install(Arg("--data", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "teacher-host")), Arg("--raw", null));
         Host.Start(CreateApp);
+        // The first page (the preloader) as it shows when the app starts loading, then the settled app.
+        Console.WriteLine(Screen.Text());
         Host.Settle(300, 5000);
         Screen.Do("show");
         while (true)

@@ -12,11 +12,10 @@ using Xunit;
 
 namespace Teacher.Tests;
 
-public class CoreTests
+public class CoreTests : IDisposable
 {
     static readonly object s_lock = new();
-    static string s_dataFolder, s_rawFolder;
-    static MockDataStore s_store;
+    static string s_rawFolder;
 
     static readonly byte[] s_png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==");
 
@@ -46,25 +45,36 @@ public class CoreTests
         zip.Save(zipPath);
     }
 
-    // Installs the host once, with the test's database as the app package's pages.zip, and loads
-    // it through the store the app registers.
-    static MockDataStore Store()
+    // The app runs on the host; each test gives the app a fresh store reading the test's database
+    // as the app package's pages.zip, and puts the app's own store back after.
+    readonly MockDataStore m_appStore;
+
+    public CoreTests()
     {
+        TestApp.Start();
         lock (s_lock)
         {
-            if (s_store != null)
-                return s_store;
-            var root = Path.Combine(Path.GetTempPath(), "teacher-tests-" + Guid.NewGuid().ToString("N"));
-            s_dataFolder = Path.Combine(root, "data");
-            s_rawFolder = Directory.CreateDirectory(Path.Combine(root, "raw")).FullName;
-            MakeDatabase(Path.Combine(s_rawFolder, "pages.zip"));
-            Host.Install(s_dataFolder, s_rawFolder);
-            DependencyService.Register<MockDataStore>();
-            var store = DependencyService.Get<MockDataStore>();
-            Host.Run(() => store.ReadResources(null));
-            return s_store = store;
+            if (s_rawFolder == null)
+            {
+                s_rawFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "teacher-tests-raw-" + Guid.NewGuid().ToString("N"))).FullName;
+                MakeDatabase(Path.Combine(s_rawFolder, "pages.zip"));
+            }
         }
+        m_appStore = DependencyService.Get<MockDataStore>();
+        var store = new MockDataStore { config = null };
+        DependencyService.RegisterSingleton(store);
+        Host.RawFolder = s_rawFolder;
+        Host.Run(() => store.ReadResources(null));
     }
+
+    public void Dispose()
+    {
+        Host.RawFolder = TestApp.AppRaw;
+        DependencyService.RegisterSingleton(m_appStore);
+        Prefs.SetDbName(m_appStore.config.cfg.dbInternalName);
+    }
+
+    static MockDataStore Store() => DependencyService.Get<MockDataStore>();
 
     [Fact]
     public void DatabaseZipGivesQuestionsThemesAndPages()
@@ -97,7 +107,7 @@ public class CoreTests
         Prefs.SetItemErrors(item, 2);
         Prefs.SetItemTries(item, 3);
         Prefs.SetItemDone(item, 1);
-        Host.Install(s_dataFolder, s_rawFolder); // the app starts again on the same storage
+        Host.Install(Host.DataFolder, Host.RawFolder); // the app starts again on the same storage
 
         Assert.Equal(2, Prefs.GetItemErrors(item));
         Assert.Equal(3, Prefs.GetItemTries(item));
@@ -110,8 +120,6 @@ public class CoreTests
     [Fact]
     public void PaidChecksAnswerUnpaidUntilTheStoreHasThePurchase()
     {
-        Store();
-
         var result = Host.Run(() => IapManager.MakePurchase(ProjectSettings.SKU_NoAds));
         Assert.False(result.success);
         Assert.False(Prefs.IsFullVersionOrPremium());
