@@ -323,7 +323,14 @@ sealed class HostViewHandler() : ViewHandler<IView, object>(new PropertyMapper<I
     static readonly CommandMapper<IView, HostViewHandler> Commands = new()
     {
         ["RequestNavigation"] = (h, view, request) => Host.Dispatcher.Dispatch(() =>
-            ((IStackNavigation)view).NavigationFinished(((NavigationRequest)request).NavigationStack))
+            ((IStackNavigation)view).NavigationFinished(((NavigationRequest)request).NavigationStack)),
+        // A web view here renders nothing and runs no script: its page counts as loaded at once,
+        // and a script gives no value.
+        ["EvaluateJavaScriptAsync"] = (h, view, request) =>
+        {
+            var script = (EvaluateJavaScriptAsyncRequest)request;
+            script.SetResult(script.Script.Trim().TrimEnd(';') == "document.readyState" ? "complete" : null);
+        },
     };
 
     protected override object CreatePlatformView() => new();

@@ -134,6 +134,9 @@ namespace CommunityToolkit.Maui.Views
             if (m_closing)
                 return;
             m_closing = true;
+            // Only the top modal page can be popped: under another one, it closes once it is on top.
+            while (m_navigation.ModalStack.Contains(this) && m_navigation.ModalStack[^1] != this)
+                await Task.Delay(50, token);
             if (m_navigation.ModalStack.Contains(this))
                 await m_navigation.PopModalAsync(false);
             if (Popup is Popup p)

@@ -67,6 +67,12 @@ public static class CrossInAppBilling
         lock (s_purchases) s_purchases.Add(purchase);
     }
 
+    /// <summary>For tests only: the store owns nothing again.</summary>
+    public static void TestOnly_ClearPurchases()
+    {
+        lock (s_purchases) s_purchases.Clear();
+    }
+
     private static InAppBillingPurchase[] Find(Func<InAppBillingPurchase, bool> match)
     {
         lock (s_purchases) return s_purchases.Where(match).ToArray();

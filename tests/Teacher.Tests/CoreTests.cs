@@ -133,6 +133,7 @@ public class CoreTests : IDisposable
         }
         finally
         {
+            CrossInAppBilling.TestOnly_ClearPurchases();
             Prefs.SetL(null);
             Prefs.SetSession(null);
         }

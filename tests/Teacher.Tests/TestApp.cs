@@ -27,6 +27,9 @@ public static class TestApp
         }
         Host.Run(async () =>
         {
+            // Popups close through their own Close, as their buttons do; the rest are popped.
+            foreach (var popup in BasePopup.PopupStack.AsEnumerable().Reverse().ToList())
+                await Task.WhenAny(popup.Close(), Task.Delay(2000));
             while (Host.Window.Navigation.ModalStack.Count > 0)
                 await Host.Window.Navigation.PopModalAsync(false);
             await MainPage.mainPage.NavigateFromMenu(5);

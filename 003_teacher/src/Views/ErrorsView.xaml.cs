@@ -92,7 +92,7 @@ namespace Teacher.Views
             secondTitleIcon.GestureRecognizers.Add(secondTitleIconTap);
             titleIconsLayout.Children.Add(secondTitleIcon);
             titleView.Children.Add(titleIconsLayout);
-            NavigationPage.SetTitleView(this, titleView);
+            Shell.SetTitleView(this, titleView);
 
             var rootLayout = new StackLayout();
             rootLayout.Style = (Style)Application.Current.Resources["searchPanelStyle"];

@@ -115,9 +115,12 @@ namespace Teacher.Views
 			// the binding is made.
 			BindingContext = this;
 
+			Prefs.examFinished++;
+
 			// Настала пора оценить приложение.
 			if (examPassed)
 			{
+				Prefs.examPassed++;
 				// Recorded before the rating check, so IsRateUsEnabled may depend on it.
 				Prefs.atLeastOneSuccessExamPassed = true;
 

@@ -139,7 +139,9 @@ namespace Teacher.Views
                 Title = title;
             }
 
-            LoadBody();
+            // Dispatched, so that the callers' push of this page comes first and the loading popup
+            // opens over it.
+            Dispatcher.Dispatch(LoadBody);
         }
 
         public QuestionBlocksPage(Marathon marathon) 
@@ -153,7 +155,7 @@ namespace Teacher.Views
             BindingContext = this;
             Title = Locales.questions_block_marathon_prefix + ": " + marathon.name;
 
-            LoadBody();
+            Dispatcher.Dispatch(LoadBody);
         }
 
         public async void ItemClickHandler(object sender, EventArgs args)
@@ -362,12 +364,13 @@ namespace Teacher.Views
             catch (Exception)
             {
             }
+            // Closed with the blocks built, before callers waiting for them push pages over this one.
+            await loading.Close();
             // Runs even when building the blocks threw, so whatever blocks were made still get
             // their status.
             UpdateErrors();
             await Task.Delay(200);
             await Task.Yield();
-            await loading.Close();
 
             // The tip is shown once per install; the flag is set only after the alert is closed.
             if(!Prefs.questionBlocksTipsShown)

@@ -351,9 +351,9 @@ namespace Teacher.Views
 
         void ColorThemeSlider_ValueChanged(object sender, ValueChangedEventArgs e)
         {
-            // Theme 0 is light, 1 is dark, and any other value is treated as high contrast.
+            // Theme 0 follows the system, 1 is light and 2 is dark, as Prefs.ApplyColorTheme applies them.
             Prefs.colorTheme = (int)Math.Round(e.NewValue);
-            colorThemeLabel.Text = "Цветовая тема:\n" + (Prefs.colorTheme == 0 ? "(Светлая тема)" : Prefs.colorTheme == 1 ? "(Тёмная тема)" : "(Усиленный контраст)");
+            colorThemeLabel.Text = "Цветовая тема:\n(" + (Prefs.colorTheme == 0 ? localization.Locales.settings_color_theme_auto : Prefs.colorTheme == 1 ? localization.Locales.settings_color_theme_light : localization.Locales.settings_color_theme_dark) + ")";
         }
 
         void OnShowHints(object o, System.EventArgs e)

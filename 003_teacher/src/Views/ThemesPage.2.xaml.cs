@@ -63,7 +63,7 @@ namespace Teacher.Views
             image.GestureRecognizers.Add(tapGestureRecognizer);
             stackLayout3.Children.Add(image);
             stackLayout.Children.Add(stackLayout3);
-            NavigationPage.SetTitleView(this, stackLayout);
+            Shell.SetTitleView(this, stackLayout);
             CollectionView collectionView = new CollectionView();
             collectionView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("menuItems"));
             collectionView.VerticalOptions = LayoutOptions.FillAndExpand;

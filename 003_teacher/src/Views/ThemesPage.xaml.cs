@@ -66,7 +66,8 @@ namespace Teacher.Views
                 menuItem.items.ForEach(question =>
                 {
                     // An answered question (in answers-only mode a viewed one) adds to the progress
-                    // sum; one answered right also counts as solved.
+                    // sum; one answered right also counts as solved, one answered only wrong as an
+                    // error (a question just viewed is neither).
                     if (onlyAnswers ? Prefs.GetItemTries(question) > 0 : (Prefs.GetItemDone(question) > 0 || Prefs.GetItemErrors(question) > 0))
                     {
                         progressSum++;
@@ -75,12 +76,14 @@ namespace Teacher.Views
                             successCount++;
                             return;
                         }
+                        if (Prefs.GetItemErrors(question) > 0)
+                        {
+                            num++;
+                        }
                     }
                 });
-                // Attempted minus solved is the number shown as errors. For example, a progress
-                // sum of 5 with 3 solved gives 2 errors; with 8 items the label reads "5/8" and
-                // the bar is 0.625.
-                num = progressSum - successCount;
+                // For example, a progress sum of 5 with 3 solved and 2 errors reads "5/8" with 8
+                // items, and the bar is 0.625.
                 menuItem.progress = progressSum.ToString() + "/" + menuItem.items.Count.ToString();
                 // This is float division, so an empty topic gives NaN (0/0) rather than an
                 // exception.

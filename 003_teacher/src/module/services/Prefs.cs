@@ -1073,6 +1073,17 @@ namespace Teacher.module.services
 			tapsSpent++;
 		}
 		/// <summary>
+		/// Adds time spent learning to today's stats.
+		/// </summary>
+		public static void AddTimeToStats(int seconds)
+		{
+			var stats = GetDailyStats();
+			if (!stats.TryGetValue(DateTime.Today, out var today))
+				stats[DateTime.Today] = today = new DailyStats();
+			today.secondsSpent += seconds;
+			Save(stats, nameof(DailyStats));
+		}
+		/// <summary>
 		/// The totals that the daily stats do not hold: the stored time, and the answers counted
 		/// in tapsSpent but not in any day.
 		/// </summary>

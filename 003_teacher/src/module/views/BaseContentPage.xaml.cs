@@ -251,6 +251,9 @@ public partial class BaseContentPage : ContentPage
         Prefs.onMainFontSizeChanged += HandleMainFontSizeChanged;
         Prefs.onSecondaryFontSizeChanged += HandleSecondaryFontSizeChanged;
         AccountService.onLoggedInChanged += HandleLoggedInChanged;
+        // A change made while the page was hidden reaches it now.
+        HandleMainFontSizeChanged(null, EventArgs.Empty);
+        HandleSecondaryFontSizeChanged(null, EventArgs.Empty);
 
         Dispatcher.Dispatch(() =>
         {

@@ -965,9 +965,12 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
         showBlockProgress = !onlyAnswers && list.Count > ShowBlockProgressQuestionsCount && !m_allFinished;
     }
 
+    DateTime m_shownAt;
+
     protected override void OnAppearing()
     {
         base.OnAppearing();
+        m_shownAt = DateTime.Now;
         // The initial ScrollTo waits for m_isAppeared, so it is set once the page has appeared.
         Dispatcher.Dispatch(() =>
         {
@@ -982,6 +985,8 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
         base.OnDisappearing();
         m_isAppeared = false;
         SaveMarathon();
+        // The time spent on the questions counts in the statistics.
+        Prefs.AddTimeToStats((int)(DateTime.Now - m_shownAt).TotalSeconds);
     }
 
     public void OnPushed()

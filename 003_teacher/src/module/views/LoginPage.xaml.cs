@@ -107,16 +107,16 @@ public partial class LoginPage : BasePopup
                     ResultCodes result = await AccountService.TryAuth(emailEntry.Text, passwordEntry.Text, AuthMode.Password);
                     if (result == ResultCodes.Ok)
                     {
+                        yesNoResult = true;
+                        // finished is set before the message and the sync so that the delayed
+                        // login-changed handler and repeated taps do nothing meanwhile.
+                        finished = true;
                         await MessagePage.ShowDialog(
                             "Успех!",
                             "Вы вошли в аккаунт.",
                             null);
                         Prefs.attemptsToSelectSyncModeCount = 0;
                         Prefs.SetLoginLastDateTime(DateTime.Now);
-                        yesNoResult = true;
-                        // finished is set before the sync so that the delayed login-changed
-                        // handler and repeated taps do nothing while syncing.
-                        finished = true;
                         // Merge keeps local and server progress together rather than replacing
                         // either side.
                         await AccountService.SyncProgress(AccountService.SyncMode.Merge);

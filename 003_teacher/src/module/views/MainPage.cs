@@ -150,7 +150,7 @@ public partial class MainPage : Shell
             {
                 ApiManager.ReportError?.Invoke("NavigationHandlersLoop EXCEPTION", e);
             }
-            await Task.Delay(200);
+            await Task.Delay(500);
         }
     }
 }

@@ -219,7 +219,7 @@ namespace Teacher.module.views
                     // shown as "Title (saved text)"; when they match, the text appears once. Order
                     // 0 and category order 2 put bookmarks after the fixed entries of that
                     // category.
-                    RegisterCustomInfoPage(MainPage.GetFilePage(p), x.text != localizedTitle ? $"{localizedTitle} ({x.text})" : x.text, mock.config.cfg.bookmarksTitle, mock.config.allPageCategoriesText.GetValueOrDefault(p.folder), null, 0, 2, x.entryId);
+                    RegisterCustomInfoPage(MainPage.GetFilePage(p), x.text != localizedTitle ? $"{localizedTitle} ({x.text})" : x.text, mock.config.cfg.bookmarksTitle, mock.config.allPageCategoriesText.GetValueOrDefault(p.folder), null, 0, 2, BOOKMARK_TAG);
                 }
             });
         }
