@@ -67,6 +67,10 @@ public static class Screen
             case "show": break;
             default: Console.WriteLine($"unknown: {line}"); return;
         }
+        // A person takes about a second between taps (the app drops a second tap on the same view
+        // within a second), so an action runs on for that long, and until the app settles.
+        if (cmd is "tap" or "type" or "back")
+            Host.Pump(TimeSpan.FromMilliseconds(800));
         if (cmd != "wait")
             Host.Settle(300, 1500);
         try { Host.Run(() => { Console.WriteLine(Text()); return Task.CompletedTask; }); }

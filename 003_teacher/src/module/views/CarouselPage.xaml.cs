@@ -509,29 +509,7 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
                     // Answers are shuffled only when both the question and the user preference
                     // allow it.
                     if (!it.dataItem.disableRandom && Prefs.randomizeAnswers) //RANDOM
-                    {
-                        var rng = new Random();
-                        for (var i = 0; i < it.answers.Count; i++)
-                        {
-                            var j = rng.Next(it.answers.Count);
-                            if (j != i) //Shuffle
-                            {
-                                (it.answers[j], it.answers[i]) = (it.answers[i], it.answers[j]);
-                            }
-                        }
-                        // After shuffling, sortedRightAnswers holds the new indices of the right
-                        // answers in correct-sequence order. For example, original right answers
-                        // [2, 0], moved to indices 3 and 1, give [3, 1].
-                        it.sortedRightAnswers.Clear();
-                        for (var i = 0; i < it.answers.Count; i++)
-                        {
-                            if (it.answers[i].isRight)
-                            {
-                                it.sortedRightAnswers.Add(i);
-                            }
-                        }
-                        it.sortedRightAnswers.Sort((l, r) => it.answers[l].markedOrderBeforeRandomize - it.answers[r].markedOrderBeforeRandomize);
-                    }
+                        ShuffleAnswers(it);
 
                     tempList.Add(it);
                     id++;
@@ -933,29 +911,8 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
                 });
             }
 
-            // Shuffled as in the marathon constructor: sortedRightAnswers then holds the new
-            // indices of the right answers in their correct-sequence order.
             if (!it.dataItem.disableRandom && Prefs.randomizeAnswers)
-            {
-                var rng = new Random();
-                for (var i = 0; i < it.answers.Count; i++)
-                {
-                    var j = rng.Next(it.answers.Count);
-                    if (j != i)
-                    {
-                        (it.answers[j], it.answers[i]) = (it.answers[i], it.answers[j]);
-                    }
-                }
-                it.sortedRightAnswers.Clear();
-                for (var i = 0; i < it.answers.Count; i++)
-                {
-                    if (it.answers[i].isRight)
-                    {
-                        it.sortedRightAnswers.Add(i);
-                    }
-                }
-                it.sortedRightAnswers.Sort((l, r) => it.answers[l].markedOrderBeforeRandomize - it.answers[r].markedOrderBeforeRandomize);
-            }
+                ShuffleAnswers(it);
 
             tempList.Add(it);
             number++;
@@ -963,6 +920,31 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
         list = new ObservableCollection<CarouselItem>(tempList);
         OnPropertyChanged("list");
         showBlockProgress = !onlyAnswers && list.Count > ShowBlockProgressQuestionsCount && !m_allFinished;
+    }
+
+    static void ShuffleAnswers(CarouselItem it)
+    {
+        var rng = new Random();
+        for (var i = 0; i < it.answers.Count; i++)
+        {
+            var j = rng.Next(it.answers.Count);
+            if (j != i) //Shuffle
+            {
+                (it.answers[j], it.answers[i]) = (it.answers[i], it.answers[j]);
+            }
+        }
+        // After shuffling, sortedRightAnswers holds the new indices of the right
+        // answers in correct-sequence order. For example, original right answers
+        // [2, 0], moved to indices 3 and 1, give [3, 1].
+        it.sortedRightAnswers.Clear();
+        for (var i = 0; i < it.answers.Count; i++)
+        {
+            if (it.answers[i].isRight)
+            {
+                it.sortedRightAnswers.Add(i);
+            }
+        }
+        it.sortedRightAnswers.Sort((l, r) => it.answers[l].markedOrderBeforeRandomize - it.answers[r].markedOrderBeforeRandomize);
     }
 
     DateTime m_shownAt;
