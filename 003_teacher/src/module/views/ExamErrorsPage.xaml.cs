@@ -87,7 +87,7 @@ public partial class ExamErrorsPage : BaseContentPage
                 // The index refers to the current filtered list, which is also what the carousel
                 // receives, so swiping stays within the filter.
                 var index = list.ToList().FindIndex(x => { return x.dataItem == item.dataItem; });
-                await MainPage.PushAsync(new CarouselPage(list, localization.Locales.exam_results_errors_title, index), true);
+                await MainPage.PushAsync(new CarouselPage(list, string.Format(localization.Locales.exam_results_errors_title, list.Count), index), true);
             });
     }
 
