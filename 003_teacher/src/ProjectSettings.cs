@@ -25,6 +25,11 @@ public static class ProjectSettings
 	 get { return "ANDROID_YANDEX_ADS_VIDEO_ID";}
 	}
 
+	public static string ANDROID_yandexAdsStartupId
+	{
+	 get { return "ANDROID_YANDEX_ADS_STARTUP_ID";}
+	}
+
 	public static string IOS_yandexMetricaAppId
 	{
 	 get { return "YANDEX_METRICA_APP_ID";}

@@ -9,8 +9,6 @@ namespace CommunityToolkit.Maui.Core
     public interface IToast
     {
         string Text { get; }
-        ToastDuration Duration { get; }
-        double TextSize { get; }
         Task Show(CancellationToken token = default);
     }
 }
@@ -20,11 +18,9 @@ namespace CommunityToolkit.Maui.Alerts
     public class Toast : IToast
     {
         public string Text { get; private init; } = "";
-        public ToastDuration Duration { get; private init; }
-        public double TextSize { get; private init; }
 
         public static IToast Make(string message, ToastDuration duration = ToastDuration.Short, double textSize = 14)
-            => new Toast { Text = message, Duration = duration, TextSize = textSize };
+            => new Toast { Text = message };
 
         public Task Show(CancellationToken token = default)
         {

@@ -56,11 +56,6 @@ namespace CommunityToolkit.Maui.Converters
     {
         protected override bool Test(object? value) => value is not IEnumerable list || !list.GetEnumerator().MoveNext();
     }
-
-    public class IsListNotNullOrEmptyConverter : OneWayConverter
-    {
-        protected override bool Test(object? value) => value is IEnumerable list && list.GetEnumerator().MoveNext();
-    }
 }
 
 namespace CommunityToolkit.Maui.Behaviors
@@ -129,8 +124,5 @@ namespace CommunityToolkit.Maui.Core.Extensions
 namespace CommunityToolkit.Maui.Storage
 {
     /// <summary>Outcome of saving a file.</summary>
-    public record FileSaverResult(string? FilePath, Exception? Exception)
-    {
-        public bool IsSuccessful => Exception is null;
-    }
+    public record FileSaverResult(string? FilePath, Exception? Exception);
 }

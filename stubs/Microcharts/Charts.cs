@@ -55,7 +55,6 @@ namespace Microcharts
         public SKColor BackgroundColor { get; set; } = SKColors.White;
         public SKPaint YAxisTextPaint { get; } = new SKPaint();
         public bool IsAnimating { get; private set; }
-        public float AnimationProgress { get; private set; } = 1;
 
         /// <summary>Runs the entrance (or exit) animation to its end; here it has no frames to draw.</summary>
         public async Task AnimateAsync(bool entrance, CancellationToken token = default)
@@ -63,10 +62,8 @@ namespace Microcharts
             IsAnimating = true;
             try
             {
-                AnimationProgress = entrance ? 0 : 1;
                 await Task.Yield();
                 token.ThrowIfCancellationRequested();
-                AnimationProgress = entrance ? 1 : 0;
             }
             finally
             {

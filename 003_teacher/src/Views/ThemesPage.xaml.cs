@@ -124,6 +124,67 @@ namespace Teacher.Views
             base.OnAppearing();
         }
 
+        async void ShowRandomMenu(object sender, EventArgs e)
+        {
+            var questions = new List<QuestionItem>();
+            var quests = new List<QuestionItem>();
+            // Taken before the first topic's list is replaced below, so this needs at least one
+            // topic holding at least one item, or the indexer throws.
+            var item = menuItems[0].items[0];
+
+            // Both of the first two topics are pooled only when their lists have the same length.
+            // Otherwise only the first topic is used.
+            if (menuItems.Count >= 2 && menuItems[0].items.Count == menuItems[1].items.Count)
+            {
+                for (int i = 0; i < menuItems[0].items.Count; i++)
+                {
+                    quests.Add(menuItems[0].items[i]);
+                }
+
+                for (int i = 0; i < menuItems[1].items.Count; i++)
+                {
+                    quests.Add(menuItems[1].items[i]);
+                }
+
+                for (int i = 0; i < quests.Count; i++)
+                {
+                    // The random set is capped at 20 questions. Further items in the pool are
+                    // passed over.
+                    if (questions.Count < 20)
+                        questions.Add(quests[i]);
+                }
+
+                for (int i = quests.Count - 1; i > 0; i--)
+                {
+                    if (questions.Count < 20)
+                        questions.Add(quests[i]);
+                }
+
+                // The first topic's own list is replaced by a one-item list, and that topic is
+                // what the question page receives.
+                this.menuItems[0].items = new List<QuestionItem>();
+                this.menuItems[0].items.Add(item);
+            }
+            else
+            {
+                for (int i = 0; i < menuItems[0].items.Count; i++)
+                {
+                    quests.Add(menuItems[0].items[i]);
+                }
+
+                for (int i = quests.Count - 1; i > 0; i--)
+                {
+                    if (questions.Count < 20)
+                        questions.Add(quests[i]);
+                }
+
+                this.menuItems[0].items = new List<QuestionItem>();
+                this.menuItems[0].items.Add(item);
+            }
+
+            await Navigation.PushAsync(new CarouselPage(this.menuItems[0].items, "Решение случайных примеров"));
+        }
+
         void OnMenuPressed(object sender, EventArgs e)
         {
             MenuPage.rootPage.NavigateFromMenu(5);
