@@ -16,9 +16,9 @@ namespace CommunityToolkit.Maui.Converters
     /// <summary>A converter whose result depends on the value only; it does not convert back.</summary>
     public abstract class OneWayConverter : IValueConverter
     {
-        protected abstract bool Test(object? value);
+        public abstract bool ConvertFrom(object? value);
 
-        public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture) => Test(value);
+        public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture) => ConvertFrom(value);
 
         public virtual object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture)
             => throw new NotSupportedException();
@@ -26,35 +26,35 @@ namespace CommunityToolkit.Maui.Converters
 
     public class InvertedBoolConverter : OneWayConverter
     {
-        protected override bool Test(object? value) => value is not true;
+        public override bool ConvertFrom(object? value) => value is not true;
 
         public override object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => value is not true;
     }
 
     public class IsNullConverter : OneWayConverter
     {
-        protected override bool Test(object? value) => value is null;
+        public override bool ConvertFrom(object? value) => value is null;
     }
 
     public class IsNotNullConverter : OneWayConverter
     {
-        protected override bool Test(object? value) => value is not null;
+        public override bool ConvertFrom(object? value) => value is not null;
     }
 
     /// <summary>A value that is not a string counts as empty only when it is null.</summary>
     public class IsStringNullOrEmptyConverter : OneWayConverter
     {
-        protected override bool Test(object? value) => value is string s ? string.IsNullOrEmpty(s) : value is null;
+        public override bool ConvertFrom(object? value) => value is string s ? string.IsNullOrEmpty(s) : value is null;
     }
 
     public class IsStringNotNullOrEmptyConverter : OneWayConverter
     {
-        protected override bool Test(object? value) => value is string s ? !string.IsNullOrEmpty(s) : value is not null;
+        public override bool ConvertFrom(object? value) => value is string s ? !string.IsNullOrEmpty(s) : value is not null;
     }
 
     public class IsListNullOrEmptyConverter : OneWayConverter
     {
-        protected override bool Test(object? value) => value is not IEnumerable list || !list.GetEnumerator().MoveNext();
+        public override bool ConvertFrom(object? value) => value is not IEnumerable list || !list.GetEnumerator().MoveNext();
     }
 }
 

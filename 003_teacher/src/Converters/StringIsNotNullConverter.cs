@@ -1,8 +1,8 @@
-using Xamarin.CommunityToolkit.Converters;
+using CommunityToolkit.Maui.Converters;
 
 namespace teacher.Converters
 {
-    public class StringIsNotNullConverter : BaseNullableConverterOneWay<object, bool>
+    public class StringIsNotNullConverter : OneWayConverter
     {
         public override bool ConvertFrom(object value)
         {

@@ -1,8 +1,8 @@
-using Xamarin.CommunityToolkit.Converters;
+using CommunityToolkit.Maui.Converters;
 
 namespace teacher.Converters
 {
-    public class StringIsNullConverter : BaseNullableConverterOneWay<object, bool>
+    public class StringIsNullConverter : OneWayConverter
     {
         public override bool ConvertFrom(object value)
         {

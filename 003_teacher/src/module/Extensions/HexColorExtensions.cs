@@ -1,4 +1,3 @@
-using Xamarin.Forms;
 namespace teacher.module.Extensions
 {
     public static class HexColorExtensions
@@ -9,9 +8,9 @@ namespace teacher.module.Extensions
         public static string ToHex(this Color c)
         {
             return string.Format("#{0:X2}{1:X2}{2:X2}",
-                (byte)(c.R * 255),
-                (byte)(c.G * 255),
-                (byte)(c.B * 255));
+                (byte)(c.Red * 255),
+                (byte)(c.Green * 255),
+                (byte)(c.Blue * 255));
         }
     }
 }

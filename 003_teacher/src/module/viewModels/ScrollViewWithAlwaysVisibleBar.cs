@@ -1,5 +1,3 @@
-using Xamarin.Forms;
-
 namespace teacher.module.ViewModels
 {
     /// <summary>
