@@ -19,7 +19,7 @@ public class LearningTests
 
     // Opens a theme of a type from the home screen; a carousel with answered cards first asks
     // whether to jump to the first open one, which is declined.
-    static string OpenTheme(string mode, string type, string theme)
+    internal static string OpenTheme(string mode, string type, string theme)
     {
         TestApp.Do("tap Перейти к учебе");
         TestApp.Do("tap " + mode);

@@ -247,9 +247,9 @@ public class ShopTests : IClassFixture<LocalServer>, IDisposable
     [Fact]
     public void BugReportReachesTheFeedbackSite()
     {
-        // Nothing in the app opens the report yet (the old question carousel did); it is opened here as there.
-        var item = DependencyService.Get<MockDataStore>().config.items[0];
-        Host.Run(() => { _ = new BugReport(item).Show(); return Task.CompletedTask; });
+        LearningTests.OpenTheme("Пройти тест по всем вопросам", "Категории A, B", "Общие положения");
+        TestApp.Do("tap Любой пассажир");
+        TestApp.Do("tap Сообщить об ошибке");
         TestApp.Do("type reader@example.com");
         TestApp.Do("type В ответе опечатка");
         TestApp.Do("tap Отправить");
@@ -258,6 +258,17 @@ public class ShopTests : IClassFixture<LocalServer>, IDisposable
         TestApp.Do("tap OK");
         var feedback = File.ReadAllText(Path.Combine(m_server.DataFolder, "feedback.txt"));
         Assert.Contains("В ответе опечатка", feedback);
-        Assert.Contains($"ID{item.id}", feedback);
+        Assert.Contains("ID1 (", feedback);
+    }
+
+    [Fact]
+    public void QuestionCardOpensSuggestCommentOnItsQuestion()
+    {
+        LearningTests.OpenTheme("Пройти тест по всем вопросам", "Категории A, B", "Общие положения");
+        TestApp.Do("tap Любой пассажир");
+
+        var popup = TestApp.Do("tap Предложить свой комментарий");
+        Assert.IsType<SuggestComment>(BasePopup.PopupStack.Last());
+        Assert.Contains("Кто считается водителем?", popup);
     }
 }

@@ -1325,4 +1325,24 @@ public partial class CarouselPage : BaseContentPage, INavigationHandler
         item.isFavorite = !item.isFavorite;
         Prefs.SetItemFavorite(item.dataItem, item.isFavorite);
     }
+
+    async void HandleSuggestCommentClick(object sender, EventArgs e)
+    {
+        var item = (sender as BindableObject)?.BindingContext as CarouselItem;
+        if (item == null)
+        {
+            return;
+        }
+        await new SuggestComment(item.dataItem.id, item.dataItem.question, item.dataItem.getImage).Show();
+    }
+
+    async void HandleBugReportClick(object sender, EventArgs e)
+    {
+        var item = (sender as BindableObject)?.BindingContext as CarouselItem;
+        if (item == null)
+        {
+            return;
+        }
+        await new BugReport(item.dataItem).Show();
+    }
 }
