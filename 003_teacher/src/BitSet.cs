@@ -216,12 +216,12 @@ public class BitSet
     public override bool Equals(object obj)
     {
         var other = obj as BitSet;
-        // Compares word values as a collection regardless of position, so words in a different
-        // order still compare equal.
+        // Compares word values position by position, so words in a different
+        // order do not compare equal.
         if (other != null)
             return 
                 m_bits.Length == other.m_bits.Length &&
-                m_bits.All(x => other.m_bits.Contains(x));
+                m_bits.SequenceEqual(other.m_bits);
         else
             return base.Equals(obj);
     }
