@@ -333,6 +333,8 @@ namespace teacher.Services
 						}
 						catch
 						{
+							configList.Clear();
+							files.Clear();
 							return false;
 						}
 						try
@@ -574,6 +576,8 @@ namespace teacher.Services
 					local.items = new List<QuestionItem>( qcat[qp] );
 					local.items.Sort( ( QuestionItem left, QuestionItem right ) =>
 					{
+						if ( double.TryParse( left.order.ToString(), out double lnum ) && double.TryParse( right.order.ToString(), out double rnum ) )
+							return lnum.CompareTo( rnum );
 						return string.Compare( left.order.ToString(), right.order.ToString() );
 					} );
 					local.items.ForEach( x =>
