@@ -26,8 +26,9 @@ public class ExamTests
 
     static string StartExam()
     {
-        Assert.StartsWith("--- CustomExamSelectorPage", TestApp.Do("tap Экзамен"));
-        TestApp.Do("tap Категории A, B");
+        var selector = TestApp.Do("tap Экзамен");
+        Assert.StartsWith("--- CustomExamSelectorPage", selector);
+        Assert.Contains("image: ico_mark_on.png\nlabel: Категории A, B\nimage: ico_mark_off.png", selector);
         return TestApp.Do("tap НАЧАТЬ");
     }
 
@@ -73,6 +74,23 @@ public class ExamTests
         Assert.StartsWith("--- ExamErrorsPage", report);
         Assert.Equal(3, report.Split('\n').Count(x => x == "label: неверно"));
         Assert.StartsWith("--- CarouselPage", TestApp.Do("tap неверно"));
+    }
+
+    [Fact]
+    public void ExamOfTwoTickedCategoriesGivesATicketEach()
+    {
+        var cd = DependencyService.Get<MockDataStore>().config.cfg.itemTypes[1].bitMask;
+        try
+        {
+            TestApp.Do("tap Экзамен");
+            Assert.Contains("image: ico_mark_on.png\nlabel: Категории A, B\nimage: ico_mark_on.png\nlabel: Категории C, D", TestApp.Do("tap Категории C, D"));
+            Assert.Contains("label: Ваш билет первый билет.", TestApp.Do("tap НАЧАТЬ"));
+            TestApp.Do("tap OK");
+        }
+        finally
+        {
+            Prefs.SetExamCategorySelected(cd, false);
+        }
     }
 
     [Fact]

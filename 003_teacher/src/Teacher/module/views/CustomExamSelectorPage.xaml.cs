@@ -288,9 +288,9 @@ public partial class CustomExamSelectorPage : BaseContentPage
             var bind = (BindableObject)sender;
             var item = (CheckboxItem)bind.BindingContext;
 
-            // In selector mode a tap works as a radio button: the tapped category becomes the only
+            // In single-type mode a tap works as a radio button: the tapped category becomes the only
             // one checked, and the choice is stored for every listed category.
-            if( cfg.cfg.showExamSelector ) {
+            if( cfg.cfg.singleExamTypeOnly ) {
                 item.isChecked = true;
                 Prefs.SetExamCategorySelected(item.mask, true);
                 items.ForEach(x => {
