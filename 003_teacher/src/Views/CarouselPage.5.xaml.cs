@@ -333,8 +333,8 @@ namespace teacher.Views
       }
       // Counters are updated only on the first reveal. The branch above returns early.
       Prefs.SetItemDone(item.dataItem, Prefs.GetItemDone(item.dataItem) + 1);
-      // The stored tries value here is at most 1. For example, 0 becomes 1 and 3 also becomes 1.
-      Prefs.SetItemTries(item.dataItem, Math.Min(1, Prefs.GetItemTries(item.dataItem) + 1));
+      // The stored tries value grows by one. For example, 0 becomes 1 and 3 becomes 4.
+      Prefs.SetItemTries(item.dataItem, Prefs.GetItemTries(item.dataItem) + 1);
       Prefs.tapsSpent++;
       Prefs.tapsSpentOnlyCarousel++;
       pL2eKeXWyr();
