@@ -65,6 +65,7 @@ namespace teacher.Views {
 			// Clearing first lets a rebuild after a selection change start from an empty list.
 			menuItems.Clear();
 			DependencyService.Get<MockDataStore>().config.cfg.itemTypes.ForEach(x => {
+				if (!Prefs.GetCategorySelected((QuestionTypeMask)x.mask)) return;
 				Item item = new Item(this) {
 					title = x.title,
 					mask = (QuestionTypeMask)x.mask,
