@@ -427,6 +427,8 @@ namespace teacher.Views
                     canAsk += "\n";
                 }
                 var what = await DisplayActionSheet("ВНИМАНИЕ: Если ответить не выбрав необходимые вопрос, вопрос будет засчитан как не верный! Выбирете тоже, что задали ученику на сдаче билета, но не больше положенного. \n" + (currentItem.isNext ? "\n" : canAsk)+ "Если вы не знаете, что должен был задать ученик на сдаче билета - отвечайте на 4 по билету! Нажмите на тот вопрос, на который вы получили ответ от ученика.\n", "Назад", null, currentItem.dataItem.tasksSliced.ToArray());
+                if (what == null || what == "Назад")
+                    return;
                 // The chosen task text is compared with strRightAnswers; a match confirms at once,
                 // any other choice asks for confirmation first.
                 if (what.ToString() == currentItem.dataItem.strRightAnswers)
