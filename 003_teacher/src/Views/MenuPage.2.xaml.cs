@@ -80,14 +80,14 @@ namespace teacher.Views
 			public float scale
 			{
 				get => _scale;
-				set => SetProperty(ref _scale, value, "Scale");
+				set => SetProperty(ref _scale, value, nameof(scale));
 			}
 			
             float _opacity;
 			public float opacity
 			{
 				get => _opacity;
-				set => SetProperty(ref _opacity, value, "Opacity");
+				set => SetProperty(ref _opacity, value, nameof(opacity));
 			}
 
             /// <summary>
@@ -128,14 +128,14 @@ namespace teacher.Views
             public ImageSource image
             {
                 get => _image;
-                set => SetProperty(ref _image, value, "Image");
+                set => SetProperty(ref _image, value, nameof(image));
             }
 
             string _text;
             public string text
             {
                 get => _text;
-                set => SetProperty(ref _text, value, "Text");
+                set => SetProperty(ref _text, value, nameof(text));
             }
 
             public string colorName;
@@ -143,7 +143,7 @@ namespace teacher.Views
 			public Color color
 			{
 				get => _color;
-				set => SetProperty(ref _color, value, "Color");
+				set => SetProperty(ref _color, value, nameof(color));
 			}
             public void UpdateColor()
             {
@@ -165,21 +165,21 @@ namespace teacher.Views
             public string text
             {
                 get => _text;
-                set => SetProperty(ref _text, value, "Text");
+                set => SetProperty(ref _text, value, nameof(text));
             }
 
             bool _visibleInMenu;
             public bool visibleInMenu
 			{
 				get => _visibleInMenu;
-				set => SetProperty(ref _visibleInMenu, value, "VisibleInMenu");
+				set => SetProperty(ref _visibleInMenu, value, nameof(visibleInMenu));
 			}
 
 			Action _action;
             public Action action
             {
                 get => _action;
-                set => SetProperty(ref _action, value, "Action");
+                set => SetProperty(ref _action, value, nameof(action));
             }
 
             public ObservableCollection<CustomMenuItem> m_items { get; set; }
