@@ -82,7 +82,13 @@ namespace teacher.Views
                 // The whole page is disabled first so a second tap cannot start another logout
                 // while the request is in flight.
                 this.IsEnabled = false;
-                _ = Logout();
+                _ = Logout().ContinueWith(t =>
+                {
+                    if (t.Status != TaskStatus.RanToCompletion || !t.Result)
+                    {
+                        Device.BeginInvokeOnMainThread(() => this.IsEnabled = true);
+                    }
+                });
             }
             else
             {
