@@ -83,6 +83,21 @@ namespace teacher.Views
             base.OnAppearing();
             // The back button is shown only when this page is presented modally.
             backVisible = Navigation.ModalStack.Count > 0;
+            Prefs.onSessionChanged -= onSessionChanged;
+            Prefs.onSessionChanged += onSessionChanged;
+            AppConfig.onChanged -= onChangedConfig;
+            AppConfig.onChanged += onChangedConfig;
+            PriceManager.onPriceChanged -= onPriceChanged;
+            PriceManager.onPriceChanged += onPriceChanged;
+            activated = Prefs.IsFullVersion();
+            useFastBuy = !isAndroid || AppConfig.current.useFastBuy;
+        }
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            Prefs.onSessionChanged -= onSessionChanged;
+            AppConfig.onChanged -= onChangedConfig;
+            PriceManager.onPriceChanged -= onPriceChanged;
         }
         void onChangedConfig(AppConfig config)
         {
