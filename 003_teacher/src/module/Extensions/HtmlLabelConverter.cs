@@ -151,7 +151,7 @@ namespace teacher.module.Extensions
                 {
                     Link = Regex.Match(m.Value, @"(?<=◘).*?(?=◘)").Value,
                     Text = Regex.Replace(m.Value, @"((\*{1,2})|(◘))", String.Empty),
-                    Type = m.Value.Substring(1, 1)
+                    Type = m.Value.Length > 1 ? m.Value.Substring(1, 1) : string.Empty
                 };
                 retVal.Add(newSection);
 
