@@ -286,7 +286,8 @@ public static class AccountService
                         "ОК");
                 }
 
-                LogOut();
+                if (authResponse.result != ResultCodes.PleaseTryAgainLater && authResponse.result != ResultCodes.Unknown && Enum.IsDefined(authResponse.result))
+                    LogOut();
                 return authResponse.result;
             }
             if (!response.success)
