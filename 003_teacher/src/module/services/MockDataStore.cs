@@ -397,12 +397,22 @@ namespace Teacher.module.services
                             MemoryStream ms = new MemoryStream();
                             dataFile.Position = 0;
                             await dataFile.CopyToAsync(ms);
+                            dataFile.Dispose();
                             await LoadFromStream(ms, (p, s) =>
                             {
                                 onProcess?.Invoke(0.75f + p * 0.25f, s);
                             });
                         }
-                        catch { return false; }
+                        catch
+                        {
+                            dataFile.Dispose();
+                            if (!isLoaded)
+                            {
+                                files.Clear();
+                                configList.Clear();
+                            }
+                            return false;
+                        }
 
 
                         // The cache is replaced only after the download has loaded successfully.
