@@ -117,6 +117,8 @@ public class CarouselItemAnswer : BaseViewModel
 			float progress = (float)stopwatch.Elapsed.TotalMilliseconds / durationMs;
 			color = UIExtensions.Lerp(fromColor, UIExtensions.GetColor(colorName), (float)Easing.CubicOut.Ease(progress));
 			await Task.Delay(10);
+			if (colorName == null)
+				return;
 		}
 
 		// The last frame comes before 150 ms is reached, so this sets the exact end colour.
@@ -142,6 +144,8 @@ public class CarouselItemAnswer : BaseViewModel
 			float progress = (float)stopwatch.Elapsed.TotalMilliseconds / durationMs;
 			borderColor = UIExtensions.Lerp(fromColor, UIExtensions.GetColor(borderColorName), (float)Easing.CubicOut.Ease(progress));
 			await Task.Delay(10);
+			if (borderColorName == null)
+				return;
 		}
 
 		borderColor = UIExtensions.GetColor(borderColorName);
