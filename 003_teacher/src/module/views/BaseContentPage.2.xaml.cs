@@ -161,10 +161,9 @@ namespace teacher.module.Views
                 if (await MessagePage.Show("RateUs", AppConfig.current.rateUsQuestionOne, AppConfig.current.rateUsButtonYes, AppConfig.current.rateUsButtonNo, -1, true))
                 {
                     ApiManager.ReportEvent?.Invoke("showRateUsQuestionTwo");
-                    // The second question is started from a continuation and only the delay is
-                    // awaited, so this method returns before the user answers it; the short pause
-                    // lets the first message page go away first.
-                    await Task.Delay(200).ContinueWith(async o =>
+                    // The second question is shown after a short pause that lets the first
+                    // message page go away first.
+                    await Task.Delay(200);
                     {
                         if (await MessagePage.Show("RateUs", AppConfig.current.rateUsQuestionTwo, "", AppConfig.current.rateUsButtonCancel, -1, true))
                         {
@@ -174,7 +173,7 @@ namespace teacher.module.Views
                             MenuPage.OpenRateUs();
                             ApiManager.ReportEvent?.Invoke("rateUsOpened");
                         }
-                    });
+                    }
                 }
                 else
                 {
