@@ -69,9 +69,30 @@ public partial class BaseContentView :ContentView
         // Bindings in this view's XAML resolve against the view's own properties.
         BindingContext = this;
 
-        // Every font size change in Prefs updates this view and refreshes its derived sizes.
+        // Every font size change in Prefs updates this view and refreshes its derived sizes
+        // while the view is attached.
         Prefs.onMainFontSizeChanged += HandleMainFontSizeChanged;
         Prefs.onSecondaryFontSizeChanged += HandleSecondaryFontSizeChanged;
+        Loaded += HandleLoaded;
+        Unloaded += HandleUnloaded;
+    }
+
+    private void HandleLoaded(object? sender, EventArgs e)
+    {
+        Prefs.onMainFontSizeChanged -= HandleMainFontSizeChanged;
+        Prefs.onSecondaryFontSizeChanged -= HandleSecondaryFontSizeChanged;
+        Prefs.onMainFontSizeChanged += HandleMainFontSizeChanged;
+        Prefs.onSecondaryFontSizeChanged += HandleSecondaryFontSizeChanged;
+        OnPropertyChanged("mainFontSize");
+        OnPropertyChanged("macroFontSize");
+        OnPropertyChanged("secondaryFontSize");
+        OnPropertyChanged("microFontSize");
+    }
+
+    private void HandleUnloaded(object? sender, EventArgs e)
+    {
+        Prefs.onMainFontSizeChanged -= HandleMainFontSizeChanged;
+        Prefs.onSecondaryFontSizeChanged -= HandleSecondaryFontSizeChanged;
     }
     ~BaseContentView()
     {
