@@ -175,7 +175,13 @@ namespace teacher.module.Views
             loadList();
 
             //анімація при поверненні на попередню сторінку
-            if (idSelected != null && items.Contains(idSelected))
+            if (idSelected != null)
+            {
+                var prev = idSelected.bookmark;
+                idSelected = items.FirstOrDefault(x => x.bookmark.pageId == prev.pageId &&
+                     x.bookmark.position == prev.position && x.bookmark.name == prev.name && x.bookmark.text == prev.text);
+            }
+            if (idSelected != null)
             {
                 // Not awaited, so the slide runs while the list scrolls to the item.
                 idSelected.AnimateBack();
