@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using teacher.module.Models;
@@ -38,16 +39,16 @@ namespace teacher.module.Views
             // Removes whole img tags with a quoted src; script tags only lose their opening text,
             // so "<script>" becomes ">".
             var imgRegex = new Regex(@"\<img.+?src\=(""|')(?<src>.+?)(""|').*?\>");
-            var text = imgRegex.Replace(messageEditor.Text
+            var text = WebUtility.HtmlEncode(imgRegex.Replace(messageEditor.Text
                 .Replace("<script", "")
-                .Replace("</script", ""), "").Trim();
+                .Replace("</script", ""), "").Trim());
 
             // The email gets the same stripping as the message because both are joined into one
             // br-separated body.
             var email = !string.IsNullOrEmpty(emailEntry.Text)
-                ? imgRegex.Replace(emailEntry.Text
+                ? WebUtility.HtmlEncode(imgRegex.Replace(emailEntry.Text
                     .Replace("<script", "")
-                    .Replace("</script", ""), "").Trim()
+                    .Replace("</script", ""), "").Trim())
                 : "(no email provided)";
             
             // Sanitising can leave nothing, e.g. an editor holding only an img tag or spaces; such
