@@ -60,7 +60,7 @@ public partial class CategoriesPage : BaseContentPage, INavigationHandler
         // скипаем активность если только одна категория
         if (autoScrollOnlyOneCategory && dataStore.config.cfg.itemTypes.Count == 1)
         {
-            SwitchNext(menuItems[0], true);
+            SwitchNext(menuItems.First(x => !x.isGroupCaption), true);
             return;
         }
 
