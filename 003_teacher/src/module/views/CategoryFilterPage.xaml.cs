@@ -170,7 +170,7 @@ namespace Teacher.module.views
                 isAllChecked = !isAllChecked;
                 foreach (var item in items)
                 {
-                    item.isChecked = isAllChecked;
+                    item.isChecked = isAllChecked && !item.isGroupCaption;
                 }
             });
         }
