@@ -119,7 +119,6 @@ public partial class ExamPage: BaseContentPage, INavigationHandler
         BindingContext = this;
 
         ApiManager.ReportEvent?.Invoke("exam_started");
-        Prefs.onColorThemeChanged += HandleColorThemeChanged;
     }
 
     ~ExamPage()
@@ -182,6 +181,8 @@ public partial class ExamPage: BaseContentPage, INavigationHandler
         base.OnAppearing();
         Microsoft.Maui.Devices.DeviceDisplay.MainDisplayInfoChanged += HandleMainDisplayChanged;
         App.OnVolumeClick += HandleVolumeKeys;
+        Prefs.onColorThemeChanged += HandleColorThemeChanged;
+        HandleColorThemeChanged(this, EventArgs.Empty);
 
         // Dispatching lets the timer restart and the m_isAppeared flag run after the page has
         // finished appearing. The initial ScrollTo waits on that flag.
@@ -236,6 +237,7 @@ public partial class ExamPage: BaseContentPage, INavigationHandler
             m_timer?.Stop();
         });
         App.OnVolumeClick -= HandleVolumeKeys;
+        Prefs.onColorThemeChanged -= HandleColorThemeChanged;
         Microsoft.Maui.Devices.DeviceDisplay.MainDisplayInfoChanged -= HandleMainDisplayChanged;
         base.OnDisappearing();
         // Clearing the flag makes any later initial ScrollTo wait until the page is shown again.
@@ -666,7 +668,7 @@ public partial class ExamPage: BaseContentPage, INavigationHandler
                 // Each error unlocks extraQuestionsPerOpen extra questions, limited by how many
                 // are left. For example, 2 errors with 5 per open and 7 remaining gives min(7, 10)
                 // = 7.
-                var cnt = Math.Min(ticket.extraQuestions.Count,
+                var cnt = list.Any(x => x.isExtra) ? 0 : Math.Min(ticket.extraQuestions.Count,
                     ticket.extraQuestionsPerOpen * ticket.factErrors);
 
                 if (cnt > 0)
@@ -822,7 +824,9 @@ public partial class ExamPage: BaseContentPage, INavigationHandler
                 // is. An extra wrong mark fails the count check even if all the right ones are
                 // marked.
                 bool isAccept = item.sortedRightAnswers.All(y => item.answers[y].marked) &&
-                                item.sortedRightAnswers.Count == item.answers.Count(p => p.marked);
+                                item.sortedRightAnswers.Count == item.answers.Count(p => p.marked) &&
+                                (!item.dataItem.considerAnswerOrder ||
+                                 Enumerable.Range(0, item.sortedRightAnswers.Count).All(k => item.answers[item.sortedRightAnswers[k]].markedOrder == k));
                 if (!isAccept)
                 {
                     // Errors are counted on the current ticket. HandleNextButton later compares
