@@ -226,10 +226,10 @@ namespace teacher.module.Views
                     // likewise for 2 to 5 below. So every listed category must have all five
                     // subcategories.
                     items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category1, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 1 && f.mask == val.mask).categoryName, mask = val.mask, type = 1, owner = items.Last(), isCategory = false, itemCount = all.FindAll(f => f.category == 1 && f.mask == val.mask).Count });
-                    items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category2, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 2 && f.mask == val.mask).categoryName, mask = val.mask, type = 2, owner = items.Last(), isCategory = false, itemCount = all.FindAll(f => f.category == 2 && f.mask == val.mask).Count });
-                    items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category3, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 3 && f.mask == val.mask).categoryName, mask = val.mask, type = 3, owner = items.Last(), isCategory = false, itemCount = all.FindAll(f => f.category == 3 && f.mask == val.mask).Count });
-                    items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category4, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 4 && f.mask == val.mask).categoryName, mask = val.mask, type = 4, owner = items.Last(), isCategory = false, itemCount = all.FindAll(f => f.category == 4 && f.mask == val.mask).Count });
-                    items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category5, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 5 && f.mask == val.mask).categoryName, mask = val.mask, type = 5, owner = items.Last(), isCategory = false, itemCount = all.FindAll(f => f.category == 5 && f.mask == val.mask).Count });
+                    items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category2, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 2 && f.mask == val.mask).categoryName, mask = val.mask, type = 2, owner = items.Last(x => x.isCategory), isCategory = false, itemCount = all.FindAll(f => f.category == 2 && f.mask == val.mask).Count });
+                    items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category3, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 3 && f.mask == val.mask).categoryName, mask = val.mask, type = 3, owner = items.Last(x => x.isCategory), isCategory = false, itemCount = all.FindAll(f => f.category == 3 && f.mask == val.mask).Count });
+                    items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category4, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 4 && f.mask == val.mask).categoryName, mask = val.mask, type = 4, owner = items.Last(x => x.isCategory), isCategory = false, itemCount = all.FindAll(f => f.category == 4 && f.mask == val.mask).Count });
+                    items.Add(new CheckboxItem() { isChecked = teacher.module.Services.Prefs.GetCategorySelected(QuestionTypeMask.Category5, true), categoryName = "", shortCategoryName = val.shortName + ", " + all.First(f => f.category == 5 && f.mask == val.mask).categoryName, mask = val.mask, type = 5, owner = items.Last(x => x.isCategory), isCategory = false, itemCount = all.FindAll(f => f.category == 5 && f.mask == val.mask).Count });
                 }
             }
         }
@@ -294,10 +294,9 @@ namespace teacher.module.Views
                 if (item.isChecked && !item.isCategory)
                 {
                     mask |= item.mask;
-                    // The pair value is the display label "short, subcategory", and the filter
-                    // below compares it with the question's own categoryName, so the label format
-                    // decides which questions match.
-                    categories.Add(new KeyValuePair<QuestionTypeMask, string>(item.mask, item.shortCategoryName));
+                    // The pair value is the questions' own categoryName for this row, which the
+                    // filter below compares with each question's categoryName.
+                    categories.Add(new KeyValuePair<QuestionTypeMask, string>(item.mask, DependencyService.Get<MockDataStore>().config.items.First(f => f.category == item.type && f.mask == item.mask).categoryName));
                 }
             }
 
@@ -306,14 +305,13 @@ namespace teacher.module.Views
             List<QuestionItem> all = null;
             if (DependencyService.Get<MockDataStore>().config.cfg.HasTag("distinct"))
             {
-                // A question passes only if its mask equals the OR of every checked mask. With
-                // checked rows from two different categories, say masks 1 and 2, the combined mask
-                // is 3 and no single-mask question matches, so the list comes back empty.
-                all = DependencyService.Get<MockDataStore>().config.items.FindAll(x => (x.mask == mask && categories.Any(y => y.Key == x.mask && y.Value == x.categoryName)));
+                // A question passes only if its mask is contained in the OR of every checked mask
+                // and a checked row names its mask and category.
+                all = DependencyService.Get<MockDataStore>().config.items.FindAll(x => ((mask & x.mask) == x.mask && categories.Any(y => y.Key == x.mask && y.Value == x.categoryName)));
             }
             else
             {
-                all = DependencyService.Get<MockDataStore>().config.items.FindAll(x => (x.mask == mask && categories.Any(y => y.Key == x.mask && y.Value == x.categoryName)));
+                all = DependencyService.Get<MockDataStore>().config.items.FindAll(x => ((mask & x.mask) == x.mask && categories.Any(y => y.Key == x.mask && y.Value == x.categoryName)));
             }
 
             // An empty selection ends here, before anything is added to the list or saved.
