@@ -209,6 +209,8 @@ namespace teacher.module.Views
 			Task.Run(async () =>
 			{
 				UserDialogs.Instance.ShowLoading("Загрузка...");
+				try
+				{
 				// Clearing first keeps rows from piling up on every appearance.
 				items.Clear();
 				var config = DependencyService.Get<MockDataStore>().config;
@@ -226,7 +228,6 @@ namespace teacher.module.Views
 				{
 					if (list.list[i] == null)
 					{
-						items.RemoveAt(i);
 						continue;
 					}
 					// Walks backwards so RemoveAt(j) does not shift questions still to be visited.
@@ -261,7 +262,11 @@ namespace teacher.module.Views
 						color = (completeCount == list.list[i].questions.Count && completeCount - erorsCount == 0 ? "#00CA01".GetColor() : new Xamarin.Forms.Color())
 					});
 				}
-				UserDialogs.Instance.HideLoading();
+				}
+				finally
+				{
+					UserDialogs.Instance.HideLoading();
+				}
 			});
 		}
 
