@@ -20,7 +20,13 @@ namespace teacher.module.Views
         //item class to hold listview items
         public class ListItem : BaseViewModel
         {
-            public Marathon marathon { get; set; }
+            private Marathon _marathon;
+
+            public Marathon marathon
+            {
+                get { return _marathon; }
+                set { _marathon = value; OnPropertyChanged(nameof(marathon)); OnPropertyChanged(nameof(name)); }
+            }
 
             Command? animateCommand;
             public Command AnimateCommand
@@ -50,10 +56,16 @@ namespace teacher.module.Views
             }
 
             /// <summary>
-            /// Shallow copy: the clone shares the marathon and the cached Ad object with the
-            /// original until they are reassigned.
+            /// Shallow copy: the clone shares the marathon with the original until it is
+            /// reassigned; the command and Ad object are created afresh for the clone.
             /// </summary>
-            public ListItem Clone() => (ListItem)MemberwiseClone();
+            public ListItem Clone()
+            {
+                var copy = (ListItem)MemberwiseClone();
+                copy.animateCommand = null;
+                copy.ad = null;
+                return copy;
+            }
 
 
             AdItem? ad;
@@ -119,7 +131,13 @@ namespace teacher.module.Views
 
             public string name => marathon != null ? marathon.marathonName : "";
 
-            public string? marName { get; set; }
+            private string? _marName;
+
+            public string? marName
+            {
+                get { return _marName; }
+                set { _marName = value; OnPropertyChanged(nameof(marName)); }
+            }
         }
 
         public ListItem? selectedItem;
@@ -301,6 +319,7 @@ namespace teacher.module.Views
             // marking sent ones short.
             if (selectedItem != null)
             {
+                var template = selectedItem;
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     items.Clear();
@@ -313,13 +332,13 @@ namespace teacher.module.Views
                     foreach (var i in dataService.GetMarathons()!
                         .Where(i => i != null && i.isAccess))
                     {
-                        var item = selectedItem.Clone();
+                        var item = template.Clone();
                         item.marathon = i;
                         if (text.IsSent(i.pk) == true)
                             item.isShort = true;
                         items.Add(item);
                     }
-                    // Cleared inside the queued action since the clone loop above depends on it.
+                    // Cleared inside the queued action once the rows are rebuilt.
                     selectedItem = null;
                 });
             }
@@ -370,19 +389,26 @@ namespace teacher.module.Views
         List<ListItem> items = new List<ListItem>();
         protected override bool OnBackButtonPressed()
         {
-            // The prompt result is ignored; returning true always blocks the hardware back button.
+            // Returning true blocks the default back handling; choosing Exit leaves the page.
             Device.BeginInvokeOnMainThread(async () =>
             {
-                await DisplayPromptAsync("Do Your Want Close teacher Test ?", "", "Exit", "Cancel");
+                var answer = await DisplayPromptAsync("Do Your Want Close teacher Test ?", "", "Exit", "Cancel");
+                if (answer != null)
+                    await Navigation.PopAsync();
             });
             return true;
         }
 
+        int goNextToken;
         async Task GoNext()
         {
+            var token = ++goNextToken;
             // Waits three seconds so the list has been laid out before scrolling to the active
             // marathon.
             await Task.Delay(3000);
+            // Only the most recent call goes on to toggle the active row.
+            if (token != goNextToken)
+                return;
             // Only runs while ApiManager.active is unset.
             if (ApiManager.active == null)
             {
