@@ -88,7 +88,7 @@ public partial class MarathonListPage: BaseContentPage
             {
                 if (m_marathons[i] == null)
                 {
-                    newItems.RemoveAt(i);
+                    m_marathons.RemoveAt(i);
                     continue;
                 }
                 
