@@ -60,8 +60,8 @@ public partial class MenuPage : BaseContentView
             }
             catch
             {
-                // Any failure while opening a store page falls back to OpenDevPage.
-                OpenDevPage();
+                // Any failure while opening a store page falls back to the market URL.
+                try { MockDataStore.androidMarketURL.OpenURL(); } catch { }
             }
             
         }
