@@ -172,9 +172,8 @@ public partial class StatisticsPage : BaseContentPage
         }
         // Average over every calendar day from the first to the last recorded day, gaps included,
         // so idle days lower it. Example: 30 answers across a 3-day span with one empty day gives
-        // 10. With no stats the loop adds nothing, the division is by zero, and the float result
-        // is NaN.
-        questionsPerDay = ((int)Math.Round((float)questionsSum / timeEntries.Count)).ToString();
+        // 10. With no stats the loop adds nothing and the average is shown as 0.
+        questionsPerDay = timeEntries.Count > 0 ? ((int)Math.Round((float)questionsSum / timeEntries.Count)).ToString() : "0";
 
         // The deprecated totals are added only after the per-day average, so they count toward the
         // totals but not toward the average.
@@ -198,7 +197,7 @@ public partial class StatisticsPage : BaseContentPage
                 this.timeSpentSub = " часа";
             }
         } else {
-            float min = secondsSum / 60f;
+            float min = (float)Math.Round(secondsSum / 60f, 1);
             this.timeSpent = Math.Truncate(min).ToString("0");
             this.timeSpent2 = (min - Math.Truncate(min)).ToString(".#");
             float m = secondsSum / 60f;
