@@ -92,7 +92,15 @@ namespace teacher.module.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            Prefs.onLiteratureFontSizeChanged -= Prefs_onLiteratureFontSizeChanged;
+            Prefs.onLiteratureFontSizeChanged += Prefs_onLiteratureFontSizeChanged;
             OnPageAppearing();
+        }
+
+        protected override void OnDisappearing()
+        {
+            Prefs.onLiteratureFontSizeChanged -= Prefs_onLiteratureFontSizeChanged;
+            base.OnDisappearing();
         }
 
         /// <summary>
@@ -300,7 +308,7 @@ namespace teacher.module.Views
         }
 
         string CleanJS(string js) {
-            return js.Replace("\a", "").Replace("\"", "").Replace("\\", "").Trim();
+            return js.Replace("\a", "").Replace("\\", "").Trim();
         }
 
         void UpdateSearchResults() {
