@@ -157,13 +157,37 @@ namespace Teacher.module.views
             // values.
             BindingContext = this;
 
-            // Static events hold a reference to this view, so the finalizer never runs while these
-            // subscriptions exist.
+            // Static events hold a reference to this view, so the subscriptions are dropped when
+            // the view is unloaded and taken again, with the state refreshed, when it is loaded.
             Prefs.onPremiumChanged += UpdatePremiumStatus;
             AccountService.onLoggedInChanged += HandleLoggedInChanged;
             AccountService.onSyncFinished += HandleAccountSyncFinished;
             Prefs.onMainFontSizeChanged += HandleMainFontSizeChanged;
             Prefs.onSecondaryFontSizeChanged += HandleSecondaryFontSizeChanged;
+            Loaded += HandleLoaded;
+            Unloaded += HandleUnloaded;
+        }
+
+        private void HandleLoaded(object? sender, EventArgs e)
+        {
+            HandleUnloaded(sender, e);
+            Prefs.onPremiumChanged += UpdatePremiumStatus;
+            AccountService.onLoggedInChanged += HandleLoggedInChanged;
+            AccountService.onSyncFinished += HandleAccountSyncFinished;
+            Prefs.onMainFontSizeChanged += HandleMainFontSizeChanged;
+            Prefs.onSecondaryFontSizeChanged += HandleSecondaryFontSizeChanged;
+            HandleLoggedInChanged(this, new AccountService.BoolEventArgs(AccountService.isLoggedIn));
+            HandleMainFontSizeChanged(this, e);
+            HandleSecondaryFontSizeChanged(this, e);
+        }
+
+        private void HandleUnloaded(object? sender, EventArgs e)
+        {
+            Prefs.onPremiumChanged -= UpdatePremiumStatus;
+            AccountService.onLoggedInChanged -= HandleLoggedInChanged;
+            AccountService.onSyncFinished -= HandleAccountSyncFinished;
+            Prefs.onMainFontSizeChanged -= HandleMainFontSizeChanged;
+            Prefs.onSecondaryFontSizeChanged -= HandleSecondaryFontSizeChanged;
         }
 
         ~EmbeddedLoginPage() 
