@@ -10,7 +10,7 @@ namespace Teacher.module.views;
 public partial class MenuPage : BaseContentView
 {
     /// <summary>
-    /// The category template of the code-built layout (MenuPage.3).
+    /// The category template of the code-built layout (MenuPage.Layout.cs).
     /// </summary>
     private object LoadCategoryItemTemplate() => new aaa { root = this }.LoadDataTemplate();
 
@@ -172,7 +172,7 @@ public partial class MenuPage : BaseContentView
     }
 
     /// <summary>
-    /// The item template of one category: the menu row built by LoadDataTemplate (MenuPage.6).
+    /// The item template of one category: the menu row built by LoadDataTemplate (MenuPage.ItemTemplate.cs).
     /// </summary>
     private sealed class aab
     {
