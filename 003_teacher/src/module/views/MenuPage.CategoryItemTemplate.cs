@@ -12,9 +12,9 @@ public partial class MenuPage : BaseContentView
     /// <summary>
     /// The category template of the code-built layout (MenuPage.Layout.cs).
     /// </summary>
-    private object LoadCategoryItemTemplate() => new aaa { root = this }.LoadDataTemplate();
+    private object LoadCategoryItemTemplate() => new CategoryTemplateLoader { root = this }.LoadDataTemplate();
 
-    private sealed partial class aaa
+    private sealed partial class CategoryTemplateLoader
     {
         internal MenuPage root;
         internal object[] parentValues;
@@ -130,7 +130,7 @@ public partial class MenuPage : BaseContentView
             itemParentValues[0] = itemTemplate;
             itemParentValues[1] = itemsLayout;
             itemParentValues[2] = categoryGrid;
-            var itemTemplateLoader = new aab
+            var itemTemplateLoader = new ItemTemplateLoader
             {
                 parentValues = itemParentValues,
                 root = root
@@ -174,7 +174,7 @@ public partial class MenuPage : BaseContentView
     /// <summary>
     /// The item template of one category: the menu row built by LoadDataTemplate (MenuPage.ItemTemplate.cs).
     /// </summary>
-    private sealed class aab
+    private sealed class ItemTemplateLoader
     {
         internal MenuPage root;
         internal object[] parentValues;
