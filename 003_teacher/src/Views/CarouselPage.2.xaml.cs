@@ -84,7 +84,7 @@ namespace teacher.Views {
                 OnPropertyChanged("list");
             } catch (Exception el) {
             } finally {
-                pL2eKeXWyr();
+                RefreshView();
             }
         }
 

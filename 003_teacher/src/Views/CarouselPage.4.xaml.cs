@@ -380,8 +380,8 @@ namespace teacher.Views
         bool IsCurrent(Marathon c)
         {
             // Two marathons count as the same only when both dateCreated and name match
-            // L2ee7PHxbr.
-            return c.dateCreated == L2ee7PHxbr.dateCreated && c.name == L2ee7PHxbr.name;
+            // m_marathon.
+            return c.dateCreated == m_marathon.dateCreated && c.name == m_marathon.name;
         }
 
         /// <summary>

@@ -134,7 +134,7 @@ namespace teacher.Views
           {
             scrollView = null;
           }
-          pL2eKeXWyr();
+          RefreshView();
         }
         else if (!item.commentOpened || allHelpSelected)
         {
@@ -146,38 +146,38 @@ namespace teacher.Views
             if (list.IndexOf(item) + 1 < list.Count)
             {
               showNextButton = false;
-              if (!XrmenAVAGR(item, false))
+              if (!MoveToNextItem(item, false))
               {
                 showNextButton = true;
               }
-              pL2eKeXWyr();
+              RefreshView();
               return;
             }
-            pL2eKeXWyr();
+            RefreshView();
             if (!showNextButton)
             {
               showNextButton = true;
               // The next button grows from 0.7 scale and zero opacity to full over 150 ms, after a
               // 300 ms pause. It does this only when the button was hidden.
-              fwR0RfuwPe.Scale = 0.7f;
-              fwR0RfuwPe.Opacity = 0;
+              nextButton.Scale = 0.7f;
+              nextButton.Opacity = 0;
               await Task.Delay(300);
-              fwR0RfuwPe.ScaleTo(1, 150);
-              fwR0RfuwPe.FadeTo(1, 150);
+              nextButton.ScaleTo(1, 150);
+              nextButton.FadeTo(1, 150);
             }
             showNextButton = true;
           }
           else
           {
-            pL2eKeXWyr();
+            RefreshView();
             if (!showNextButton)
             {
               showNextButton = true;
-              fwR0RfuwPe.Scale = 0.7f;
-              fwR0RfuwPe.Opacity = 0;
+              nextButton.Scale = 0.7f;
+              nextButton.Opacity = 0;
               await Task.Delay(300);
-              fwR0RfuwPe.ScaleTo(1, 150);
-              fwR0RfuwPe.FadeTo(1, 150);
+              nextButton.ScaleTo(1, 150);
+              nextButton.FadeTo(1, 150);
             }
             showNextButton = true;
           }
@@ -189,11 +189,11 @@ namespace teacher.Views
           if (!showNextButton)
           {
             showNextButton = true;
-            fwR0RfuwPe.Scale = 0.7f;
-            fwR0RfuwPe.Opacity = 0;
+            nextButton.Scale = 0.7f;
+            nextButton.Opacity = 0;
             await Task.Delay(300);
-            fwR0RfuwPe.ScaleTo(1, 150);
-            fwR0RfuwPe.FadeTo(1, 150);
+            nextButton.ScaleTo(1, 150);
+            nextButton.FadeTo(1, 150);
           }
           showNextButton = true;
           await Task.Yield();
@@ -202,11 +202,11 @@ namespace teacher.Views
         {
           Frame commentView = (scrollView.FindByName("commentView") as Frame);
           Label commentTitle = (scrollView.FindByName("commentTitle") as Label);
-          double commentTop = Ir7erlCAth(commentView, scrollView);
+          double commentTop = GetRelativeYOf(commentView, scrollView);
           // The view scrolls only when the comment bottom, less two title heights, falls below the
-          // visible area above Ggr0TnwySJ. For example, with top 900, height 200 and title 30,
+          // visible area above bottomBar. For example, with top 900, height 200 and title 30,
           // 1040 exceeds a view of 800 minus 100.
-          if (Prefs.autoScrollToCommentOrAnswer && commentTop + commentView.Height - commentTitle.Height * 2 > scrollView.Height - Ggr0TnwySJ.Height)
+          if (Prefs.autoScrollToCommentOrAnswer && commentTop + commentView.Height - commentTitle.Height * 2 > scrollView.Height - bottomBar.Height)
           {
             // Math.Min clamps the target to the largest valid offset. With content 1200 and view
             // 800, 840 becomes 400.
@@ -218,19 +218,19 @@ namespace teacher.Views
       {
         if (item.sortedRightAnswers.Count == 1 || item.sortedRightAnswers.All(index => !item.answers[index].marked))
         {
-          if (!XrmenAVAGR(cwMeVYFeaR, false))
+          if (!MoveToNextItem(cwMeVYFeaR, false))
           {
             await Navigation.PopAsync();
             CheckToShowRateUs();
           }
           else
           {
-            pL2eKeXWyr();
+            RefreshView();
           }
         }
         else
         {
-          if (!XrmenAVAGR(cwMeVYFeaR, false))
+          if (!MoveToNextItem(cwMeVYFeaR, false))
           {
             await Navigation.PopAsync();
           }
@@ -285,7 +285,7 @@ namespace teacher.Views
       // again.
       if (allHelpSelected || showNextButton)
       {
-        if (XrmenAVAGR(item, true))
+        if (MoveToNextItem(item, true))
         {
           // This still asks the user to confirm before errors are cleared.
           OnRemoveErrorsClicked(sender, new System.EventArgs());
@@ -323,8 +323,8 @@ namespace teacher.Views
             // This relies on the answer button sitting exactly six levels below the scroll view.
             ScrollView scrollView = ((sender as Xamarin.Forms.Element).Parent.Parent.Parent.Parent.Parent.Parent) as ScrollView;
             var answerLayout = (scrollView.FindByName("answersStack") as StackLayout).Children.ToList()[firstHelpedIndex] as Layout;
-            double answerTop = Ir7erlCAth(answerLayout, scrollView);
-            if (answerTop + answerLayout.Height > scrollView.Height - Ggr0TnwySJ.Height)
+            double answerTop = GetRelativeYOf(answerLayout, scrollView);
+            if (answerTop + answerLayout.Height > scrollView.Height - bottomBar.Height)
             {
               scrollView.ScrollToAsync(0, Math.Min(scrollView.Content.Height - scrollView.Height, answerTop), true);
             }
@@ -337,7 +337,7 @@ namespace teacher.Views
       Prefs.SetItemTries(item.dataItem, Prefs.GetItemTries(item.dataItem) + 1);
       Prefs.tapsSpent++;
       Prefs.tapsSpentOnlyCarousel++;
-      pL2eKeXWyr();
+      RefreshView();
     }
   }
 }

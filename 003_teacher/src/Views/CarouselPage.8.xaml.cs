@@ -29,7 +29,7 @@ namespace teacher.Views
 			var tap = new TapGestureRecognizer {
 				NumberOfTapsRequired = 1
 			};
-			tap.Tapped += LOXe8WDVGc;
+			tap.Tapped += SmallIconClickHandler;
 
 			var frame = new Frame {
 				HasShadow = true,

@@ -28,7 +28,7 @@ public partial class ExamErrorsPage : BaseContentPage
 	void __XamlInitialize ()
 	{
 		global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml (this, typeof(ExamErrorsPage));
-		KQCisPjjRc = this.FindByName<Frame> ("topFrame");
+		topFrame = this.FindByName<Frame> ("topFrame");
 	}
 	async void ListViewItemTapped ( object sender, EventArgs args )
  {

@@ -42,7 +42,7 @@ namespace teacher.Views
 				var tap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
 				// The tap handler lives on the root page object, so every card raises the same
 				// handler and it must work out which item was tapped from the sender.
-				tap.Tapped += root.Sd9ilL8jLA;
+				tap.Tapped += root.ListViewItemTapped;
 				// The recognizer is attached to the inner stack rather than the Frame, so taps in
 				// the Frame's own padding are not caught.
 				content.GestureRecognizers.Add(tap);

@@ -130,7 +130,7 @@ namespace teacher.Views
                 Margin = new Thickness(0d)
             };
             carousel.SetBinding(ItemsView.ItemsSourceProperty, new Binding(OxUwBBHP2Gmh1c4Ki8d.NI3uGwH3EDFpdO2YoZM.tnvAvmMu24(unchecked(-(-1225192911)) ^ 1225148117)));
-            carousel.CurrentItemChanged += f2eiIJ9Kgl;
+            carousel.CurrentItemChanged += ItemChangedHandler;
             carousel.HorizontalScrollBarVisibility = ScrollBarVisibility.Always;
             carousel.ItemsUpdatingScrollMode = ItemsUpdatingScrollMode.KeepItemsInView;
             carousel.VerticalOptions = LayoutOptions.FillAndExpand;
@@ -268,11 +268,11 @@ namespace teacher.Views
             bottomStack.Children.Add(actionsStack);
             rootLayout.Children.Add(bottomStack);
 
-            iKGladVYfy = counterLabel;
-            ffMlvkAcGV = carousel;
+            timerLabel = counterLabel;
+            carouselView = carousel;
             S9plxF4sVw = firstButton;
             a1Rl40VmZh = secondButton;
-            i2elUFDBju = markersScroll;
+            examScroll = markersScroll;
 
             Content = rootLayout;
         }

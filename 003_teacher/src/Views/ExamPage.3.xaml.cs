@@ -34,9 +34,9 @@ namespace teacher.Views
                 // The format follows the total exam length, not the remaining time, so a long exam
                 // keeps the hours field the whole way.
                 if (totalTime.TotalHours >= 1d)
-                    iKGladVYfy.Text = expectedTime.ToString(@"hh\:mm\:ss");
+                    timerLabel.Text = expectedTime.ToString(@"hh\:mm\:ss");
                 else
-                    iKGladVYfy.Text = expectedTime.ToString(@"mm\:ss");
+                    timerLabel.Text = expectedTime.ToString(@"mm\:ss");
             }
         }
         /// <summary>
@@ -225,7 +225,7 @@ namespace teacher.Views
                     var last = list.Last();
                     AddExtraQuestions(index3);
                     await DisplayAlert("Перерыв", message, "ок");
-                    i2elUFDBju.IsVisible = true;
+                    examScroll.IsVisible = true;
 
                     // Each yield gives the view a pass to take in the new items before the refresh
                     // and the scroll.
@@ -234,7 +234,7 @@ namespace teacher.Views
                     await Task.Yield();
                     // After appending, list.Count minus the added count is the index of the first
                     // extra item.
-                    ffMlvkAcGV.ScrollTo(list.Count - index3, -1, ScrollToPosition.MakeVisible, true);
+                    carouselView.ScrollTo(list.Count - index3, -1, ScrollToPosition.MakeVisible, true);
                 }
                 else
                 {

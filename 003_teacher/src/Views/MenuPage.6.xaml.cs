@@ -117,7 +117,7 @@ namespace teacher.Views
             return result;
         }
 
-        private async void FoUfnLogSQ(object sender, EventArgs e)
+        private async void HandleCloseTapped(object sender, EventArgs e)
         {
             await this.Hide();
         }

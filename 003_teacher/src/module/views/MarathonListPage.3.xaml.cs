@@ -194,7 +194,7 @@ namespace teacher.module.Views
 
 		private bool ListItemEquals(ListItem c)
 		{
-			return c.marathon.dateCreated == JbZvnZyPcw.marathon.dateCreated && c.marathon.name == JbZvnZyPcw.marathon.name;
+			return c.marathon.dateCreated == m_lastItem.marathon.dateCreated && c.marathon.name == m_lastItem.marathon.name;
 		}
 
 		public MarathonListPage()
@@ -327,7 +327,7 @@ namespace teacher.module.Views
 								teacher.module.Services.Prefs.SetMarathonList(list);
 							}
 						}
-						xWwvH4uUPW();
+						ReloadItems();
 					}
 				}
 				catch

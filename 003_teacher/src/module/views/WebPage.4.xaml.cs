@@ -100,44 +100,44 @@ namespace teacher.module.Views
 		async Task UpdateSliderCorrectlyAsync(bool focus)
         {
 			isSizeChanged = false;
-			l6AxJwqpGY.Text = null;
+			searchBar.Text = null;
 			// Clearing lastValue makes the next submit count as a new search.
 			lastValue = null;
 			UpdateFindLabel();
 			await UpdateBookmarksAsync();
 			if (focus)
             {
-				l6AxJwqpGY.Focus();
+				searchBar.Focus();
 			}
 		}
 		public async Task<string> GetPagingCount()
         {
 			string dataResult;
 			const string js = "document.querySelector('.pageCount').textContent;";
-			dataResult = await JB8x7RTguy.EvaluateJavaScriptAsync(WrapScript(js));
+			dataResult = await web.EvaluateJavaScriptAsync(WrapScript(js));
 			return dataResult;
 		}
 
 		async Task GetPageCoordinates()
         {
 			string js = "document.querySelector('input').value;";
-			await JB8x7RTguy.EvaluateJavaScriptAsync(WrapScript(js));
+			await web.EvaluateJavaScriptAsync(WrapScript(js));
 		}
 
 		async Task<string> GetFindCount()
         {
 			string js = "document.querySelector('.textLayer').querySelectorAll('span').length;";
-			string dataResult = await JB8x7RTguy.EvaluateJavaScriptAsync(WrapScript(js));
+			string dataResult = await web.EvaluateJavaScriptAsync(WrapScript(js));
 			return dataResult;
 		}
 
 		async void Search_Completed(object sender, EventArgs e)
 		{
-			if (l6AxJwqpGY.Text != lastValue)
+			if (searchBar.Text != lastValue)
 			{
 				findIndex = 0;
 				await UpdateBookmarksAsync();
-				string search = new Regex("").Replace(l6AxJwqpGY.Text, "");
+				string search = new Regex("").Replace(searchBar.Text, "");
 				search = search.Replace("", "").Replace("", "").Replace("", "").Replace("", "");
 				// Returning here leaves lastValue unchanged, so submitting the same text again
 				// reruns the search.
@@ -147,7 +147,7 @@ namespace teacher.module.Views
 				}
 				isSizeChanged = true;
 				string js = "" + search + "";
-				string dataResult = await JB8x7RTguy.EvaluateJavaScriptAsync(WrapScript(js));
+				string dataResult = await web.EvaluateJavaScriptAsync(WrapScript(js));
 				// If the result is not a number, findCount keeps its old value and only the label
 				// is refreshed.
 				if (int.TryParse(dataResult, out int count))
@@ -177,7 +177,7 @@ namespace teacher.module.Views
 			}
 			// Remembering the submitted text lets a repeated submit step to the next match instead
 			// of searching again.
-			lastValue = l6AxJwqpGY.Text;
+			lastValue = searchBar.Text;
 		}
 
 		async void ResetSearch()
@@ -188,7 +188,7 @@ namespace teacher.module.Views
 		async void FindNext(object sender, EventArgs e)
 		{
 			string js = "" + findIndex.ToString() + "";
-			await JB8x7RTguy.EvaluateJavaScriptAsync(WrapScript(js));
+			await web.EvaluateJavaScriptAsync(WrapScript(js));
 			UpdateFindLabel();
 			// Wraps back to the first match after the last one; with 3 matches the index runs 0,
 			// 1, 2, 0. Callers only reach here when findIndex < findCount, so findCount is above
