@@ -8,7 +8,7 @@ namespace Teacher.Views
 {
     public partial class ErrorsPage : Teacher.module.views.BaseContentPage
     {
-        private sealed partial class ij
+        private sealed partial class ItemTemplateLoader
         {
             internal object[] parentValues;
             internal ErrorsPage root;

@@ -293,7 +293,7 @@ namespace Teacher.Views
             errorsList.VerticalOptions = LayoutOptions.FillAndExpand;
             errorsList.HorizontalOptions = LayoutOptions.FillAndExpand;
             errorsList.Margin = new Thickness(0);
-            var templateLoader = new ij { root = this };
+            var templateLoader = new ItemTemplateLoader { root = this };
             var itemTemplate = new DataTemplate(templateLoader.LoadDataTemplate);
             templateLoader.parentValues = new object[] { itemTemplate, errorsList, rootLayout, this };
             errorsList.ItemTemplate = itemTemplate;

@@ -8,7 +8,7 @@ namespace teacher.Views
 {
 	public partial class ExamErrorsPage : BaseContentPage
 	{
-		private sealed partial class iq
+		private sealed partial class ItemTemplateLoader
 		{
 			/// <summary>
 			/// Builds one card per item: an outer grid with vertical padding wraps a Frame whose

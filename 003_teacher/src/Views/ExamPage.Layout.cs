@@ -137,7 +137,7 @@ namespace teacher.Views
             carousel.HorizontalOptions = LayoutOptions.FillAndExpand;
 
             var questionTemplate = new DataTemplate();
-            var questionTemplateLoader = new jb
+            var questionTemplateLoader = new QuestionTemplateLoader
             {
                 parentValues = new object[] { questionTemplate, carousel, carouselStack, rootLayout, this },
                 root = this
@@ -255,7 +255,7 @@ namespace teacher.Views
             markersStack.HeightRequest = 40d;
 
             var markerTemplate = new DataTemplate();
-            var markerTemplateLoader = new jd
+            var markerTemplateLoader = new MarkerTemplateLoader
             {
                 parentValues = new object[] { markerTemplate, markersStack, markersScroll, actionsStack, bottomStack, rootLayout, this },
                 root = this
