@@ -164,15 +164,13 @@ namespace teacher.module.Views
                     // The second question is shown after a short pause that lets the first
                     // message page go away first.
                     await Task.Delay(200);
+                    if (await MessagePage.Show("RateUs", AppConfig.current.rateUsQuestionTwo, "", AppConfig.current.rateUsButtonCancel, -1, true))
                     {
-                        if (await MessagePage.Show("RateUs", AppConfig.current.rateUsQuestionTwo, "", AppConfig.current.rateUsButtonCancel, -1, true))
-                        {
-                            // Rate-us is disabled only if the user accepts the second question;
-                            // cancelling it leaves the prompt due again.
-                            Prefs.DisableRateUs();
-                            MenuPage.OpenRateUs();
-                            ApiManager.ReportEvent?.Invoke("rateUsOpened");
-                        }
+                        // Rate-us is disabled only if the user accepts the second question;
+                        // cancelling it leaves the prompt due again.
+                        Prefs.DisableRateUs();
+                        MenuPage.OpenRateUs();
+                        ApiManager.ReportEvent?.Invoke("rateUsOpened");
                     }
                 }
                 else
