@@ -93,6 +93,7 @@ public class LibraryTests
         {
             Prefs.SetBookmarks(new Bookmarks());
             Prefs.AddBookmark("regulations", """{"startKey":"4","startTextIndex":"0","endKey":"4","endTextIndex":"0","startOffset":"0","endOffset":"8"}""", "Моя закладка", "Водитель — лицо");
+            Prefs.AddBookmark("regulations", "{}", "Без текста", null); // one without text (from sync) is not shown
         });
         try
         {
@@ -107,7 +108,7 @@ public class LibraryTests
 
             if (TestApp.Do("tap ico_unpinned.png").Contains("--- dialog"))
                 TestApp.Do("tap OK");
-            Assert.True(Prefs.GetBookmarks().list.Single().pinned);
+            Assert.True(Prefs.GetBookmarks().list.Single(x => x.text != null).pinned);
             Assert.Contains("Моя закладка", TestApp.Do("back"));
         }
         finally
@@ -168,7 +169,9 @@ public class LibraryTests
         try
         {
             TestApp.Do("tap ☰");
-            Assert.StartsWith("--- SettingsPage", TestApp.Do("tap Настройки"));
+            var opened = TestApp.Do("tap Настройки");
+            Assert.StartsWith("--- SettingsPage", opened);
+            Assert.Contains($"Блок: / {Prefs.questionBlockSize}", opened); // filled on first display
             // The host's screen has no slider gesture: the sliders are moved as a finger would.
             OnMainThread(() =>
             {

@@ -323,18 +323,18 @@ namespace Teacher.Views
             // Exact comparison with the maximum decides "no limit"; a value just below it counts
             // as a numbered block size.
             var b = e.NewValue == questionBlockSizeSlider.Maximum;
-            // Only act when the slider actually moved off the stored block size: either it left
+            // Back from slider steps to questions: a value of 4 gives 20. At the maximum the
+            // label shows "max" and -1 is stored instead of this number.
+            var size = (int)Math.Round(e.NewValue * 5);
+            questionBlockSize = size.ToString();
+            questionBlockSizeLabel.Text = $"Блок:\n{(b ? "max" : "" + questionBlockSize)}";
+            // Only store when the slider actually moved off the stored block size: either it left
             // the maximum while "no limit" was stored, or its step differs from the stored size
             // divided by five. Reaching the maximum from a stored size also passes the second test
             // and becomes -1.
             if ((!b && ss == -1) || (ss > -1 && (int)Math.Round(e.NewValue) != ss / 5))
             {
-                // Back from slider steps to questions: a value of 4 gives 20. At the maximum the
-                // label shows "max" and -1 is stored instead of this number.
-                var size = (int)Math.Round(e.NewValue * 5);
-                questionBlockSize = size.ToString();
                 Prefs.questionBlockSize = b ? -1 : size;
-                questionBlockSizeLabel.Text = $"Блок:\n{(b ? "max" : "" + questionBlockSize)}";
             }
         }
         void OnAutoFindNext(object o, System.EventArgs e)

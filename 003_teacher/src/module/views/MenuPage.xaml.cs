@@ -212,7 +212,7 @@ namespace Teacher.module.views
                 // A bookmark is shown only while its page still exists in the current config and
                 // its saved search text is still found in the page's searchable text. A null page,
                 // null searchable text or null search text hides the bookmark instead of throwing.
-                if (p != null && (p.searchableText?.Contains(x.searchText?.ToLowerInvariant()) ?? false))
+                if (p != null && x.searchText != null && (p.searchableText?.Contains(x.searchText.ToLowerInvariant()) ?? false))
                 {
                     string localizedTitle = Prefs.GetLocalizedPageTitle(p);
                     // When the saved bookmark text differs from the localized page title, both are
