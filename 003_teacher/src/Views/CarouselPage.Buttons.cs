@@ -112,7 +112,15 @@ namespace teacher.Views
             allHelpSelected = false;
           }
         });
-        // Errors are reloaded from preferences rather than computed from the flags above.
+        // A wrong answer marked or a right one missed counts as an error, otherwise as done.
+        if (hasWrongMarked || hasMissedRight)
+        {
+          Prefs.SetItemErrors(item.dataItem, Prefs.GetItemErrors(item.dataItem) + 1);
+        }
+        else
+        {
+          Prefs.SetItemDone(item.dataItem, Prefs.GetItemDone(item.dataItem) + 1);
+        }
         item.errors = Prefs.GetItemErrors(item.dataItem);
         // Every confirmation counts as one more try and spends one tap on both counters.
         Prefs.SetItemTries(item.dataItem, Prefs.GetItemTries(item.dataItem) + 1);

@@ -18,7 +18,7 @@ namespace teacher.Views
         void _loadLinks(AppConfig c) {
             // Clearing first keeps a config change from appending links after the old ones.
             links.Clear();
-            c.menuLinks.ForEach(m =>  links.Add(new LinkItem(m.title, m.link)));
+            c.menuLinks.ForEach(m =>  links.Add(new LinkItem(this) { name = m.name, link = m.link }));
         }
         public LandingPage()
         {

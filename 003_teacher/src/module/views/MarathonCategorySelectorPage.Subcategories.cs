@@ -101,8 +101,9 @@ namespace teacher.module.Views
             this.showFilterHint = !Prefs.filterHintShown && store.config.cfg.itemTypes.All(x => Prefs.GetCategorySelected(x.mask, true)) && this.hasFilter;
         }
 
-        public class CheckboxItem
+        public class CheckboxItem : System.ComponentModel.INotifyPropertyChanged
         {
+            public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
             public CheckboxItem owner;
 
             public bool isCategory;
@@ -121,7 +122,19 @@ namespace teacher.module.Views
                 }
             }
 
-            public bool isChecked;
+            bool _isChecked;
+            public bool isChecked
+            {
+                get
+                {
+                    return _isChecked;
+                }
+                set
+                {
+                    _isChecked = value;
+                    PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("isChecked"));
+                }
+            }
             public QuestionTypeMask mask;
             public int type;
         }
@@ -236,8 +249,8 @@ namespace teacher.module.Views
 
         private void categorySelected(object s, EventArgs e)
         {
-            // Only the CheckboxItem field is changed. The fields raise no change notification, so
-            // the view is not told of the new checked state.
+            // Each isChecked change notifies the view, so header and child rows show their new
+            // checked states.
             var checkbox = (CheckboxItem)((BindableObject)s).BindingContext;
             checkbox.isChecked = !checkbox.isChecked;
 

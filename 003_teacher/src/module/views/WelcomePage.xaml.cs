@@ -25,7 +25,7 @@ namespace teacher.module.Views
 			items.Clear();
 			// One ChatLink is added per configured menu link, keeping config order.
 			AppConfig.current.menuLinks.ForEach(link => {
-				items.Add(new ChatLink { menu = link });
+				items.Add(new ChatLink { name = link.name, url = link.link });
 			});
 
 			OnPropertyChanged("items");
